@@ -1,0 +1,10 @@
+namespace VPTool.localhost {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.8.3752.0")]
+    public delegate void CompareVersionCompletedEventHandler(object sender, CompareVersionCompletedEventArgs e);
+}

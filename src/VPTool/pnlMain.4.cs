@@ -1,0 +1,660 @@
+using CsView;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO.Ports;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+
+namespace VPTool
+{
+    public partial class pnlMain : Panel
+    {
+        #region Tracker Status
+        /// <summary>
+        /// Lays out the side panel top to bottom. Each control is placed from the location and
+        /// height of the one above it, so the steps must keep this order.
+        /// </summary>
+        private void setTrackersStatusUI()
+        {
+            int iX, iY;
+            //Tracker - Cam
+            if (Program.m_ctrl.m_enCurrentPortId == enPortId.NoCam || Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate CamPose Light Location
+                m_pbCamPoseLight.Image = Properties.Resources.Indicator_State_Waring;
+
+                //caculate background Location 
+                iX = 24;
+                iY = m_lblCam.Location.Y + m_lblCam.Height + 8;
+                m_lblCamPoseWarning.Location = new Point(iX, iY);
+                m_lblCamPoseWarning.Visible = true;
+
+                iX = m_pbCam.Location.X;
+                iY = m_lblCamPoseWarning.Location.Y + m_lblCamPoseWarning.Height + 16;
+                m_pbChart.Location = new Point(iX, iY);
+            }
+            else
+            {
+                m_pbCamPoseLight.Image = Properties.Resources.Indicator_State_Green;
+                m_lblCamPoseWarning.Visible = false;
+                iX = m_pbCam.Location.X;
+                iY = m_lblCam.Location.Y + m_lblCam.Height + 16;
+                m_pbChart.Location = new Point(iX, iY);
+            }
+
+            // Placed only after the branch above, because m_pbChart has just moved.
+            iX = m_pbChart.Location.X + m_pbChart.Width + 8;
+            iY = m_pbChart.Location.Y + 2;
+            m_lblChart.Location = new Point(iX, iY);
+
+            iX = m_lblChart.Location.X + m_lblChart.Width + 2;
+            iY = m_lblChart.Location.Y;
+            m_pbChartPoseLight.Location = new Point(iX, iY);
+
+            //Tracker-Chart
+            if (Program.m_ctrl.m_enCurrentPortId == enPortId.NoChart || Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate ChartPose Light Location
+                m_pbChartPoseLight.Image = Properties.Resources.Indicator_State_Waring;
+
+                //caculate background Location 
+                iX = 24;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 8;
+                m_lblChartPoseWarning.Location = new Point(iX, iY);
+                m_lblChartPoseWarning.Visible = true;
+
+                iX = m_pbDivider1.Location.X;
+                iY = m_lblChartPoseWarning.Location.Y + m_lblChartPoseWarning.Height + 32;
+                m_pbDivider2.Location = new Point(iX, iY);
+            }
+            else if (Program.m_ctrl.m_enCurrentPortId == enPortId.Port012)// Three Port is Plugged in
+            {
+                iX = 24;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 8;
+                m_lblThreePoseWarning.Location = new Point(iX, iY);
+                m_lblThreePoseWarning.Visible = true;
+
+                // In the three-port case divider2 sits 8 px below the warning at x 10, not the
+                // usual 32 px gap.
+                iX = 10;
+                iY = m_lblThreePoseWarning.Location.Y + m_lblThreePoseWarning.Height + 8;
+                m_pbDivider2.Location = new Point(iX, iY);
+            }
+            else
+            {
+                m_pbChartPoseLight.Image = Properties.Resources.Indicator_State_Green;
+                m_lblChartPoseWarning.Visible = false;
+                m_lblThreePoseWarning.Visible = false;
+                iX = m_pbDivider1.Location.X;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 32;
+                m_pbDivider2.Location = new Point(iX, iY);
+            }
+            // Divider2 is final at this point, and the lower sections are stacked from there.
+            setDivid3Area();
+        }
+
+        /// <summary>
+        /// Same layout as setTrackersStatusUI, plus the focus and zoom encoder rows between the
+        /// chart row and divider2.
+        /// </summary>
+        private void setTrackersStatusUI_multiLens()
+        {
+            int iX, iY;
+            //Tracker - Cam
+            if (Program.m_ctrl.m_enCurrentPortId == enPortId.NoCam || Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate CamPose Light Location
+                m_pbCamPoseLight.Image = Properties.Resources.Indicator_State_Waring;
+
+                //caculate background Location 
+                iX = 24;
+                iY = m_lblCam.Location.Y + m_lblCam.Height + 8;
+                m_lblCamPoseWarning.Location = new Point(iX, iY);
+                m_lblCamPoseWarning.Visible = true;
+
+                iX = m_pbCam.Location.X;
+                iY = m_lblCamPoseWarning.Location.Y + m_lblCamPoseWarning.Height + 16;
+                m_pbChart.Location = new Point(iX, iY);
+            }
+            else
+            {
+                m_pbCamPoseLight.Image = Properties.Resources.Indicator_State_Green;
+                m_lblCamPoseWarning.Visible = false;
+                iX = m_pbCam.Location.X;
+                iY = m_lblCam.Location.Y + m_lblCam.Height + 16;
+                m_pbChart.Location = new Point(iX, iY);
+            }
+
+            iX = m_pbChart.Location.X + m_pbChart.Width + 8;
+            iY = m_pbChart.Location.Y + 2;
+            m_lblChart.Location = new Point(iX, iY);
+
+            iX = m_lblChart.Location.X + m_lblChart.Width + 2;
+            iY = m_lblChart.Location.Y;
+            m_pbChartPoseLight.Location = new Point(iX, iY);
+
+            //Tracker-Chart
+            if (Program.m_ctrl.m_enCurrentPortId == enPortId.NoChart || Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate ChartPose Light Location
+                m_pbChartPoseLight.Image = Properties.Resources.Indicator_State_Waring;
+
+                //caculate background Location 
+                iX = 24;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 8;
+                m_lblChartPoseWarning.Location = new Point(iX, iY);
+                m_lblChartPoseWarning.Visible = true;
+
+                iX = 24;
+                iY = m_lblChartPoseWarning.Location.Y + m_lblChartPoseWarning.Height + 16;
+                m_pbEncFocus.Location = new Point(iX, iY);
+            }
+            else if (Program.m_ctrl.m_enCurrentPortId == enPortId.Port012)// Three Port is Plugged in
+            {
+                iX = 24;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 8;
+                m_lblThreePoseWarning.Location = new Point(iX, iY);
+                m_lblThreePoseWarning.Visible = true;
+
+                iX = 24;
+                iY = m_lblThreePoseWarning.Location.Y + m_lblThreePoseWarning.Height + 16;
+                m_pbEncFocus.Location = new Point(iX, iY);
+            }
+            else
+            {
+                m_pbChartPoseLight.Image = Properties.Resources.Indicator_State_Green;
+                m_lblChartPoseWarning.Visible = false;
+                m_lblThreePoseWarning.Visible = false;
+                iX = 24;
+                iY = m_pbChart.Location.Y + m_pbChart.Height + 16;
+                m_pbEncFocus.Location = new Point(iX, iY);
+            }
+
+            iX = m_pbEncFocus.Location.X + m_pbEncFocus.Width + 8;
+            iY = m_pbEncFocus.Location.Y + 2;
+            m_lblEncoderFocus.Location = new Point(iX, iY);
+
+            iX = m_lblEncoderFocus.Location.X + m_lblEncoderFocus.Width + 8;
+            m_lblEncoderFocusNum.Location = new Point(iX, iY);
+
+            iX = m_lblEncoderFocusNum.Location.X + m_lblEncoderFocusNum.Width + 8;
+            m_pbFocusHint.Location = new Point(iX, iY);
+
+            iX = m_pbFocusHint.Location.X + m_pbFocusHint.Width + 8 + 2;
+            // The light sits 6 px lower than the text row.
+            m_pbFocusLight.Location = new Point(iX, iY + 4 + 2);
+
+
+            // Shows the warning when the encoder error is Focus or Both, the port is NoCam, or the
+            // port is None.
+            if (!(Program.m_ctrl.m_enEncoderErr != enEncoderErrTy.Focus
+                &&
+                Program.m_ctrl.m_enEncoderErr != enEncoderErrTy.Both
+                &&
+                Program.m_ctrl.m_enCurrentPortId != enPortId.NoCam)
+                ||
+                Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate Focus Light Location
+                m_pbFocusLight.Image = Properties.Resources.Indicator_State_Waring;
+
+
+                //caculate background Location
+                iX = 24;
+                iY = m_pbEncFocus.Location.Y + m_pbEncFocus.Height + 8;
+                m_lblFocusWarning.Location = new Point(iX, iY);
+                m_lblFocusWarning.Visible = true;
+
+
+                iX = 24;
+                iY = m_lblFocusWarning.Location.Y + m_lblFocusWarning.Height + 16;
+                // The zoom row is offset 2 px right and down from the 24 px column.
+                m_pbEncZoom.Location = new Point(iX + 2, iY + 2);
+
+            }
+            else
+            {
+                m_lblFocusWarning.Visible = false;
+                m_pbFocusLight.Image = Properties.Resources.Indicator_State_Green;
+                iX = 24;
+                iY = m_pbEncFocus.Location.Y + m_pbEncFocus.Height + 16;
+                m_pbEncZoom.Location = new Point(iX + 2, iY + 2);
+            }
+
+            //Encoder-Zoom
+
+            iX = m_pbEncZoom.Location.X + m_pbEncZoom.Width + 8;
+            iY = m_pbEncZoom.Location.Y + 2;
+            m_lblEncoderZoom.Location = new Point(iX, iY);
+
+            iX = m_lblEncoderZoom.Location.X + m_lblEncoderZoom.Width + 8;
+            iY = m_lblEncoderZoom.Location.Y + 2;
+            m_lblEncoderZoomNum.Location = new Point(iX, iY);
+
+
+            iX = m_lblEncoderZoomNum.Location.X + m_lblEncoderZoomNum.Width + 8;
+            iY = m_lblEncoderZoom.Location.Y;
+            m_pbZoomHint.Location = new Point(iX, iY);
+
+            iX = m_pbZoomHint.Location.X + m_pbZoomHint.Width + 8 + 2;
+            iY = m_pbZoomHint.Location.Y;
+            m_pbZoomLight.Location = new Point(iX, iY + 4 + 2);
+
+
+            // Same rule as the focus row, for Zoom or Both.
+            if (!(Program.m_ctrl.m_enEncoderErr != enEncoderErrTy.Zoom
+                &&
+                Program.m_ctrl.m_enEncoderErr != enEncoderErrTy.Both
+                &&
+                Program.m_ctrl.m_enCurrentPortId != enPortId.NoCam)
+                ||
+                Program.m_ctrl.m_enCurrentPortId == enPortId.None)
+            {
+                //caculate Zoom Light Location
+                m_pbZoomLight.Image = Properties.Resources.Indicator_State_Waring;
+
+                //caculate background Location
+                iX = 24;
+                iY = m_pbEncZoom.Location.Y + m_pbEncZoom.Height + 8;
+                m_lblZoomWarning.Location = new Point(iX, iY);
+                m_lblZoomWarning.Visible = true;
+
+
+                iX = m_lblZoomWarning.Location.X;
+                iY = m_lblZoomWarning.Location.Y + m_lblZoomWarning.Height + 32;
+                m_pbDivider2.Location = new Point(iX, iY);
+
+            }
+            else
+            {
+                m_lblZoomWarning.Visible = false;
+                m_pbZoomLight.Image = Properties.Resources.Indicator_State_Green;
+
+                iX = m_pbEncZoom.Location.X;
+                iY = m_pbEncZoom.Location.Y + m_pbEncZoom.Height + 32;
+                m_pbDivider2.Location = new Point(iX, iY);
+            }
+
+            setDivid3Area();
+        }
+        #endregion
+
+        #region Save Location
+        /// <summary>
+        /// The save-location controls are laid out first. Divider3, the version rows and the update
+        /// button are then stacked below m_lblExportLog.
+        /// </summary>
+        private void setDivid3Area()
+        {
+            //Save Location lable
+            setSaveLocationUI();
+            setLblDirectorySize();
+
+            //Export Log Record
+            int iY = m_lblExportLog.Location.Y + m_lblExportLog.Height + 32;
+            int iX = 24;
+            m_pbDivider3.Location = new Point(iX, iY);
+            //Version
+            iY = m_pbDivider3.Location.Y + m_pbDivider3.Height + 32;
+            iX = 24;
+            m_lblVersion.Location = new Point(iX, iY);
+
+            iX = m_lblVersion.Location.X + m_lblVersion.Width;
+            m_pbUpdateLight.Location = new Point(iX, iY + 5);
+
+            //Version Number
+
+            iX = 24;
+            iY = m_lblVersion.Location.Y + m_lblVersion.Height;
+            m_lblVersionNum.Location = new Point(iX, iY);
+
+            iY = m_lblVersionNum.Location.Y + m_lblVersionNum.Height;
+            m_btnChkUpdate.Location = new Point(iX, iY);
+
+
+            // The table is sized to end 4 px below the update button, so setScrollbarVisible can
+            // compare its content against the panel height.
+            m_tblCtrl.Size = new Size(m_tblCtrl.Width, m_btnChkUpdate.Location.Y + m_btnChkUpdate.Height + 4);
+
+            setScrollbarVisible();
+            setLblDirectorySize();
+            m_tblCtrl.Refresh();
+        }
+
+        private void setLblDirectorySize()
+        {
+            int iLabel_H = 25;
+            m_lblDataLocation.Size = new Size(150, iLabel_H);
+            // The width leaves a 24 px margin on each side, matching the x of 24 used for the
+            // stacked controls.
+            m_lblDirectory.Size = new Size(m_tblCtrl.Width - 48, iLabel_H * 2 + 8);
+            m_lblDirectory.MaximumSize = new Size(m_tblCtrl.Width - 48, iLabel_H * 2);
+            m_lblHistory.Size = new Size(165, iLabel_H);
+
+        }
+        private void showUpdater()
+        {
+            // A borderless, maximised, 70% black form dims the screen behind the dialog. As the
+            // dialog's owner, it keeps the dialog above it.
+            Form bg = new Form();
+            try
+            {
+                using (var formPopUp = new DlgOnlineUpdate())
+                {
+                    formPopUp.TopMost = true;
+                    bg.StartPosition = FormStartPosition.Manual;
+                    bg.FormBorderStyle = FormBorderStyle.None;
+                    bg.Opacity = 0.7d;
+                    bg.BackColor = Color.Black;
+                    bg.WindowState = FormWindowState.Maximized;
+                    bg.TopMost = false;
+                    bg.Location = this.Location;
+                    bg.ShowInTaskbar = false;
+                    bg.Show();
+                    formPopUp.Owner = bg;
+
+                    // The "Update" label means a newer version was already found, and that is
+                    // passed to the dialog.
+                    if (m_btnChkUpdate.Text == "Update")
+                        formPopUp.init(true, false);
+                    else
+                        formPopUp.init(false, false);
+                    var result = formPopUp.ShowDialog();
+                    if (result == DialogResult.OK)
+                    {
+                        // After OK the panel waits one second and then closes.
+                        System.Threading.Thread.Sleep(1000);
+                        this.OnClosed();
+                    }
+
+                    // The button is relabelled so the next open starts from the found-update
+                    // state.
+                    if (Program.m_ctrl.m_bFoundNewVer)
+                    {
+                        m_btnChkUpdate.Size = new Size(106, 35);
+                        m_btnChkUpdate.Text = "Update";
+                        m_pbUpdateLight.Visible = true;
+                        Invalidate();
+                    }
+
+                }
+            }
+            catch { }
+            finally { bg.Dispose(); }
+        }
+        #endregion
+
+        private void VisibleStateControls(bool bVisible)
+        {
+            m_IcobtnStart.Visible = bVisible;
+
+            m_pbDotAngleN45.Visible = bVisible;
+            m_pbDotAngleP45.Visible = bVisible;
+            m_pbDotAngle0.Visible = bVisible;
+            m_pbBarLeft.Visible = bVisible;
+            m_pbBarRight.Visible = bVisible;
+
+            m_lblAngle0.Visible = bVisible;
+            m_lblAngleN45.Visible = bVisible;
+            m_lblAngleP45.Visible = bVisible;
+
+
+            // The same flag marks whether a video source is in use, so hiding these controls also
+            // clears it. showHistory passes it to the history page.
+            m_bSelectVideo = bVisible;
+        }
+
+        private void releaseCam()
+        {
+            try
+            {
+                // All three capture back ends are stopped whatever source was active. If one
+                // throws, the steps after it are skipped and only the log records it.
+                StopDirectShow();
+                StopDeckLinkCam();
+                StopAjaThread();
+                m_bRecordLog = false;
+                bCamFormatChanged = false;
+                m_btnCmbVideo.ForeColor = ColorTranslator.FromHtml(m_sFontDarkColor);
+                CamFrameBuffer = null;
+
+                // Hides the angle guides and start button, and also clears m_bSelectVideo.
+                VisibleStateControls(false);
+
+                m_pnlAimReminder.SendToBack();
+                Program.m_ctrl.FormatLine(m_sTAG, "Release camera");
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine(m_sTAG, "Failed to release camera, reason:" + ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Returns true when the stacked controls end below the panel and a scrollbar is needed.
+        /// For example, with Height 500 and m_btnChkUpdate.Bottom 1200: extra area 700, remainder
+        /// 700 % 500 = 200, scrollbar height 500 - 40 - 200 = 260, movement ceil(700 / 200) = 4.
+        /// </summary>
+        private bool setScrollbarVisible()
+        {
+            setLblDirectorySize();
+
+            int iFixedHeight = m_btnChkUpdate.Bottom;
+            if (iFixedHeight > Height)
+            {
+                m_nExtraArea = iFixedHeight - Height;
+                double dRemainder = m_nExtraArea % Height;
+                m_pbScrollbar.Size = new Size(6, Height - 40 - (int)dRemainder);
+                m_pbScrollbar.Visible = true;
+                m_pbScrollbar.BringToFront();
+                double dInformula = m_nExtraArea / dRemainder;
+                double dTimes = Math.Ceiling(dInformula);
+                m_tblCtrl.Size = new Size(m_tblCtrl.Width, iFixedHeight);
+                m_nScrollbarMovement = (int)dTimes;
+                if (m_nScrollbarMovement < 1) m_nScrollbarMovement = 1;
+                return true;
+            }
+            else
+            {
+                // Everything fits, so the table is moved back to the top and keeps its full
+                // content height.
+                m_tblCtrl.Location = new Point(0, 0);
+                m_pbScrollbar.Visible = false;
+                m_tblCtrl.Size = new Size(m_tblCtrl.Width, iFixedHeight);
+                return false;
+            }
+        }
+        private void showHistory()
+        {
+            Form bg = new Form();
+            try
+            {
+                using (var formPopUp = new pgCalibrationHistory(m_bSelectVideo))
+                {
+                    formPopUp.TopMost = true;
+                    bg.StartPosition = FormStartPosition.Manual;
+                    bg.FormBorderStyle = FormBorderStyle.None;
+                    bg.Opacity = 0.7d;
+                    bg.BackColor = Color.Black;
+                    bg.WindowState = FormWindowState.Maximized;
+                    bg.TopMost = false;
+                    bg.Location = this.Location;
+                    bg.ShowInTaskbar = false;
+                    bg.Show();
+                    formPopUp.Owner = bg;
+                    // Yes switches the radio buttons to multi-lens mode. OnResize re-runs the
+                    // layout for the extra encoder rows.
+                    if (formPopUp.ShowDialog() == DialogResult.Yes)
+                    {
+                        m_pbRadioBtnMFL.Checked = true;
+                        m_pbRadioBtnMFL.Image = Properties.Resources.RadioActive;
+                        m_pbRadioBtnSFL.Checked = false;
+                        m_pbRadioBtnSFL.Image = Properties.Resources.RadioNormal;
+                        Program.m_ctrl.m_bMultiLensMode = true;
+                        OnResize(null);
+                    }
+                    BringToFront();
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine("showHistory() Exception", ex.ToString());
+            }
+            finally
+            {
+                bg.Dispose();
+                // Runs even after an exception. Unless the entry was added from history, the
+                // calibration parameters and the selected file path are cleared.
+                if (!Program.m_ctrl.m_bAddFromHistory)
+                {
+                    Program.m_ctrl.ResetAllCalibrationPara();
+                    Program.m_ctrl.m_sSelectFilePathFromHistory
+                        = string.Empty;
+                }
+                Program.m_ctrl.FormatLine("showHistory()", "m_bAddFromHistory = " + Program.m_ctrl.m_bAddFromHistory.ToString());
+            }
+        }
+
+        private void updateCameraList()
+        {
+            // The lists are emptied before the sources are queried again, so repeated refreshes do
+            // not duplicate entries.
+            m_cmbDevice.Items.Clear();
+            m_pnlVideoCmbList.Controls.Clear();
+            m_lsLblCam.Clear();
+            // The list panel's height starts at 4 and is used as the panel's maximum height. The
+            // log after the three updates shows its final value.
+            m_nPnlVideoCmbList_nT = 4;
+            // Sources are added in this order, so the dropdown lists them in the same order.
+            initCam();
+            updateDeckLink();
+            updateAjaInput();
+            Program.m_ctrl.FormatLine("updateCameraList", "m_nPnlVideoCmbList_nT:" + m_nPnlVideoCmbList_nT.ToString());
+        }
+
+        private void updateDeckLink()
+        {
+            List<string> temp = new List<string>();
+            
+            foreach (var item in DeckLinkDeviceDict)
+            {
+                temp.Add(item.Key);
+                Program.m_ctrl.FormatLine("updateDeckLink", item.Key);
+                AddPnlCmbList(item.Key);
+
+                // The panel is clipped to a rounded rectangle after each entry, so the region
+                // matches its current maximum size. The -1 and +1 extend the region one pixel past
+                // each edge.
+                m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
+                m_pnlVideoCmbList.Region = Region.FromHrgn(CreateRoundRectRgn(-1, -1, m_pnlVideoCmbList.MaximumSize.Width + 1, m_pnlVideoCmbList.MaximumSize.Height + 1, 5 ,5));
+            }
+            // The list is replaced with the dictionary keys in enumeration order.
+            TempDeckLinkList = temp;
+        }
+
+        private bool updateAjaInput() // update the AJA Video List
+        {
+            IntPtr allChannelName = getAllChannelName();
+            // The native call returns one ANSI string with channels separated by ';'.
+            string sAllChannel = Marshal.PtrToStringAnsi(allChannelName);
+            Program.m_ctrl.FormatLine("UpdateAjaInput - sAllChannel:",sAllChannel);
+            string[] arraychannel = sAllChannel.Split(';');
+            m_lsAJAInputChannal = arraychannel.ToList();
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
+            // A leading, trailing or doubled ';' leaves empty entries, and these are dropped here.
+            // The two logs show the count before and after.
+            m_lsAJAInputChannal.RemoveAll(item => item == "");
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
+            if (m_lsAJAInputChannal.Count < 0)
+                return false;
+
+            for (int i = 0; i < m_lsAJAInputChannal.Count; i++)
+            {
+                AddPnlCmbList(m_lsAJAInputChannal[i]);
+                m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
+                m_pnlVideoCmbList.Region = Region.FromHrgn(CreateRoundRectRgn(-1, -1, m_pnlVideoCmbList.MaximumSize.Width + 1, m_pnlVideoCmbList.MaximumSize.Height + 1, 5, 5));
+            }
+
+            return true;
+
+
+
+
+        }
+
+        private Bitmap drawMinRedFrame(Bitmap bmpSource)
+        {
+            try
+            {
+                // Draws into the caller's bitmap and returns that same instance. If drawing
+                // throws, the caller gets it partly drawn.
+                using (Graphics g = Graphics.FromImage(bmpSource))
+                {
+                    // The pen width uses integer division, so 1920 wide gives 2 * 3 = 6, and
+                    // widths under 500 give 0.
+                    Pen pBlue = new Pen(ColorTranslator.FromHtml("#00B3E3"), 2 * (Program.m_ctrl.m_nCamResolutionW / 500));
+                    // The blue box is centred and covers a third of each dimension. At 1920x1080
+                    // its corners are (640,360) and (1280,720).
+                    int iMarginW = Program.m_ctrl.m_nCamResolutionW / 3;
+                    int iMarginH = Program.m_ctrl.m_nCamResolutionH / 3;
+                    // P1 is top-left, P2 top-right, P3 bottom-left and P4 bottom-right. The four
+                    // lines join them into a rectangle.
+                    int iP1x = (Program.m_ctrl.m_nCamResolutionW / 2) - (iMarginW / 2);
+                    int iP1y = (Program.m_ctrl.m_nCamResolutionH / 2) - (iMarginH / 2);
+                    int iP2x = (Program.m_ctrl.m_nCamResolutionW / 2) + (iMarginW / 2);
+                    int iP2y = (Program.m_ctrl.m_nCamResolutionH / 2) - (iMarginH / 2);
+                    int iP3x = (Program.m_ctrl.m_nCamResolutionW / 2) - (iMarginW / 2);
+                    int iP3y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
+                    int iP4x = (Program.m_ctrl.m_nCamResolutionW / 2) + (iMarginW / 2);
+                    int iP4y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
+                    g.DrawLine(pBlue, new Point(iP1x, iP1y), new Point(iP2x, iP2y));
+                    g.DrawLine(pBlue, new Point(iP2x, iP2y), new Point(iP4x, iP4y));
+                    g.DrawLine(pBlue, new Point(iP3x, iP3y), new Point(iP4x, iP4y));
+                    g.DrawLine(pBlue, new Point(iP1x, iP1y), new Point(iP3x, iP3y));
+
+                    Pen pread = new Pen(ColorTranslator.FromHtml("#F53232"), 2 * (Program.m_ctrl.m_nCamResolutionW / 500));
+                    // The red box's height is always about H / 3.5, and its width follows the
+                    // chessboard's row to column ratio. With H 1080, 6 columns and 9 rows: ratio
+                    // 1080 / 21 ≈ 51.43, box 462 x 308.
+                    double dRatio = Program.m_ctrl.m_nCamResolutionH / (Program.m_ctrl.m_nChessCol * 3.5);
+                    iMarginW = (int)(dRatio * Program.m_ctrl.m_nChessRow);
+                    iMarginH = (int)(dRatio * Program.m_ctrl.m_nChessCol);
+
+                    iP1x = (Program.m_ctrl.m_nCamResolutionW / 2) - (iMarginW / 2);
+                    iP1y = (Program.m_ctrl.m_nCamResolutionH / 2) - (iMarginH / 2);
+                    iP2x = (Program.m_ctrl.m_nCamResolutionW / 2) + (iMarginW / 2);
+                    iP2y = (Program.m_ctrl.m_nCamResolutionH / 2) - (iMarginH / 2);
+                    iP3x = (Program.m_ctrl.m_nCamResolutionW / 2) - (iMarginW / 2);
+                    iP3y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
+                    iP4x = (Program.m_ctrl.m_nCamResolutionW / 2) + (iMarginW / 2);
+                    iP4y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
+                    g.DrawLine(pread, new Point(iP1x, iP1y), new Point(iP2x, iP2y));
+                    g.DrawLine(pread, new Point(iP2x, iP2y), new Point(iP4x, iP4y));
+                    g.DrawLine(pread, new Point(iP3x, iP3y), new Point(iP4x, iP4y));
+                    g.DrawLine(pread, new Point(iP1x, iP1y), new Point(iP3x, iP3y));
+                }
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine("DrawRedBox", ex.StackTrace + ":" + ex.ToString());
+
+            }
+            return bmpSource;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The designer-generated components are disposed only on an explicit Dispose, not from
+            // the finalizer.
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Drawing.Imaging;
+using System.Windows.Forms;
+using Emgu.CV;
+using Emgu.CV.CvEnum;
+using Emgu.CV.Structure;
+using Emgu.CV.Util;
+using Newtonsoft.Json;
+using VPTool;
+using static VPTool.VPRendererAPI;
+
+namespace VPTool
+{
+    public partial class pnlMain : Panel
+    {
+        #region
+        // ***************
+        // ** Constants **
+        // ***************
+
+        private static readonly string m_sTAG = "Main";
+
+        #endregion
+
+        /// <summary>
+        /// Wraps a capture card display mode so a combo box shows its name, since list controls
+        /// display an item's ToString result.
+        /// </summary>
+        struct DisplayModeEntry
+        {
+            public DeckLinkAPI.IDeckLinkDisplayMode displayMode;
+
+            public DisplayModeEntry(DeckLinkAPI.IDeckLinkDisplayMode displayMode)
+            {
+                this.displayMode = displayMode;
+            }
+
+            /// <summary>
+            /// Asks the card for the mode name each time the entry is drawn; no name is cached.
+            /// </summary>
+            public override string ToString()
+            {
+                string displayModeString;
+                displayMode.GetName(out displayModeString);
+                return displayModeString;
+            }
+        }
+
+        #region
+
+        /// <summary>
+        /// Signatures used with Invoke so worker threads can update panel controls on the interface
+        /// thread.
+        /// </summary>
+        delegate void DelUpdateVideoCmb();
+        delegate void DelUpdateSnsrSizeCmb();
+        /// <summary>
+        /// Matches an event handler so the same method can be invoked directly or wired to an
+        /// event.
+        /// </summary>
+        delegate void DelShowMessage(object sender, EventArgs e);
+        delegate void DelUpdateEncoderData();
+        delegate void DelEncoderSignal();
+        delegate void DelRelaunchReminder();
+        delegate void DelUpdatePoseStatus();
+        delegate void DelRefreshCtrlPnl();
+        delegate void DelAddCamCmb();
+        #endregion
+    }
+}
