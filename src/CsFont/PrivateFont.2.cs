@@ -14,6 +14,14 @@ namespace CsFont
             pfc = LoadFont();
         }
 
+        // index into pfc.Families, in the order LoadFont adds the fonts
+        public enum em
+        {
+            RobotoRegular = 0,
+            Medium = 1,
+            RobotoBold = 2
+        }
+
         /// <summary>
         /// Static and shared. The constructor replaces it with a freshly loaded collection.
         /// </summary>

@@ -74,7 +74,88 @@ namespace CsMod
         Norm,
         Hover,
         Press,
-        Disable
+        Disable,
+        FocusIn,
+        FocusOut,
+        MouseOver
+    }
+
+    /// <summary>
+    /// No state yet: a component starts disabled until setCurStat gives it one.
+    /// </summary>
+    public enum en_stat
+    {
+        STAT_DIS = EnumStat.Disable
+    }
+
+    /// <summary>
+    /// Parts of the LsPnl scroll bars, recorded in m_nIdPress while held.
+    /// </summary>
+    public enum EnumId
+    {
+        BtnUp,
+        BtnDown,
+        ThumbV,
+        TrackV,
+        BtnLeft,
+        BtnRight,
+        ThumbH,
+        TrackH
+    }
+
+    /// <summary>
+    /// Component kinds of LsPnl rows (CmptObj.m_nType). They keep the EnumVar ordinals, which
+    /// CmptObj.getRectPaint and DatetimeDlg test as numbers (3 button, 4 check box, 6 colour, 52
+    /// date and time).
+    /// </summary>
+    public enum EnumCmptType
+    {
+        Btn = EnumVar.Btn,
+        Chk = EnumVar.Chk,
+        Color = EnumVar.Color,
+        Comb = EnumVar.Combo,
+        Date = EnumVar.Date,
+        Edit = EnumVar.Edit,
+        List = EnumVar.ListBox,
+        Folder = EnumVar.EditFolder,
+        File = EnumVar.EditFile,
+        Time = EnumVar.Tm,
+        DateTime = EnumVar.Tm
+    }
+
+    /// <summary>
+    /// Column kinds of TblPnl; the row editor shows them through LsPnl, so they share its kinds.
+    /// </summary>
+    public enum EnumComp
+    {
+        Checkbox = EnumCmptType.Chk,
+        Combo = EnumCmptType.Comb,
+        Color = EnumCmptType.Color,
+        Textbox = EnumCmptType.Edit,
+        Checkbox2 = EnumVar.Txt
+    }
+
+    /// <summary>
+    /// wParam and lParam of the message that shows a panel again.
+    /// </summary>
+    public enum emPanAction
+    {
+        RESUME = 2
+    }
+
+    public enum emPanID
+    {
+        CTRLVIEW = 20
+    }
+
+    /// <summary>
+    /// CsThread.cmd keys: ctPut starts or pauses the job (the SUB key, KEY_IDLE), ctSet picks its
+    /// step (KEY_STEP, nIdxWorkingType).
+    /// </summary>
+    public enum enCmdType
+    {
+        ctPut = ConstDef.en_f.SUB,
+        ctSet = ConstDef.nIdxWorkingType
     }
     public enum EnumUi
     {

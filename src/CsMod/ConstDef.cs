@@ -59,21 +59,128 @@ namespace CsMod
 
 		public const double	dRatioGold			= 1.618;
 
+		// skin folders: <APP_DIR>\<IMG_DIR>\<ColorBkgndTb>\btn_*.png beside the exe
+		public const string	APP_DIR				= "app";
+		public const string	IMG_DIR				= "img";
+
+		/// <summary>
+		/// A button skin is two halves side by side, BTN_LEFT_WIDTH wide each, and two rows of
+		/// BTN_CORNER_SZ; a button of nBtnH draws one row of BTN_BOTTOM_HEIGHT.
+		/// </summary>
+		public const int	BTN_LEFT_WIDTH		= 18;
+		public const int	BTN_CORNER_SZ		= 18;
+		public const int	BTN_BOTTOM_HEIGHT	= 36;
+
+		// button and component states: the EnumStat ordinals (16 to 19) that the VP buttons use
+		public const int	BTN_STAT_NORM		= (int)EnumStat.Norm;
+		public const int	BTN_STAT_HOVER		= (int)EnumStat.Hover;
+		public const int	BTN_STAT_PRESS		= (int)EnumStat.Press;
+		public const int	BTN_STAT_DSBL		= (int)EnumStat.Disable;
+		public const int	nStat_Norm			= (int)EnumStat.Norm;
+		public const int	nStat_Hover			= (int)EnumStat.Hover;
+		public const int	nStat_Press			= (int)EnumStat.Press;
+
+		public enum PIC_BTN_STAT : int
+		{
+			PIC_BTN_NORM	= EnumStat.Norm,
+			PIC_BTN_HOVER	= EnumStat.Hover
+		};
+
+		// marker kinds of CsPicBox: the EnumVar ordinals of the same shapes
+		public const int	nMarkPt				= (int)EnumVar.Pt;
+		public const int	nMarkLn				= (int)EnumVar.Ln;
+		public const int	nMarkRt				= (int)EnumVar.Rect;
+		public const int	nMarkCl				= (int)EnumVar.Circle;
+		public const int	nMarkRectSel		= (int)EnumVar.RectSel;
+		public const int	nMarkColorSel		= (int)EnumVar.Color;
+
+		/// <summary>
+		/// Keys of CsThread.m_dic. Each key is also the wParam a thread posts with notifyObs: the
+		/// dialogs close with OK on CMD (0), count progress on NOTI (32) and show success on SCSS (2).
+		/// </summary>
+		public enum en_f : int
+		{
+			CMD				= 0,
+			SUB				= 1,
+			SCSS			= 2,
+			FNSH			= 3,
+			NOTI			= 32
+		};
+
+		/// <summary>
+		/// Values of the CMD and SUB keys: NOP runs, END stops (SUB = END pauses the thread).
+		/// </summary>
+		public enum EnumCmd : int
+		{
+			NOP				= 14,
+			END				= 15
+		};
+
+		/// <summary>
+		/// m_dic key that holds the check FindChessboardCornersThread runs, set through
+		/// enCmdType.ctSet.
+		/// </summary>
+		public const int	nIdxWorkingType		= 27;
+
+		// wParam / lParam of the calibration worker's messages to DlgCalibration
+		public enum MSG_THREAD : int
+		{
+			MSG_THREAD_TERMINATE	= en_f.CMD,
+			MSG_THREAD_END			= en_f.SCSS,
+			MSG_THREAD_ABORT		= 26,
+			MSG_THREAD_GRAPHIC_DRAW	= 29
+		};
+
+		public enum CMD_THREAD : int
+		{
+			THREAD_CALI		= EnumCmd.NOP,
+			THREAD_CALI_DONE	= EnumCmd.END
+		};
+
+		// wParam of the messages to the progress dialogs (ProgDlg: 32 progress, 29 message, 26 failed)
+		public enum EN_USER_MSG : int
+		{
+			MSG_PROC_FAIL			= MSG_THREAD.MSG_THREAD_ABORT,
+			MSG_PROC_COMPLETE		= 29,
+			MSG_PROGRESS_PERCENT	= en_f.NOTI
+		};
+
+		// wParam / lParam the corner finder posts to the main page
+		public enum enumCell : int
+		{
+			MainButtons		= 30
+		};
+
+		public enum enumBtns : int
+		{
+			Btn_Img_Quality_Check,
+			Btn_FuFilled,
+			Btn_IsNotFulFillBox
+		};
+
+		// wParam that shows the file selection form again, as 29 does for pgCombineLens
+		public enum emUpdateCmdNo : int
+		{
+			MainUi_ShowFormCombineLens	= 29
+		};
+
 		/// <summary>
 		/// This indexes ColorBkgndTb to pick the image folder, so the enum values must stay equal
 		/// to the array positions.
 		/// </summary>
-		public static readonly int	nColorBkgnd			= (int)Bkgnd.BLACK;
+		public static readonly int	nColorBkgnd			= (int)EnumColorBkgnd.BLACK;
 		public static readonly String[]	ColorBkgndTb =
 			{
 				"Background_Black",
 				"Background_White"
 			};
 
-		public enum Bkgnd : int
+		public enum EnumColorBkgnd : int
 		{
 			BLACK			= 0,
-			WHITE			= 1
+			WHITE			= 1,
+			Lit				= WHITE,
+			light			= WHITE
 		};
 
 		/// <summary>

@@ -20,6 +20,10 @@ namespace CsMod
         //	返却
         public Dictionary<int, string> m_dicResp = new Dictionary<int, string>();
 
+        // keys of the capture step machine: 15 in KEY_IDLE pauses it, KEY_STEP holds the step
+        protected readonly int KEY_IDLE = (int)enCmdType.ctPut;
+        protected readonly int KEY_STEP = (int)enCmdType.ctSet;
+
         //	イベント
         ManualResetEvent m_evnIdle = new ManualResetEvent(false);
         ManualResetEvent m_evntAbort = new ManualResetEvent(false);

@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using CsMod;
+using static CsMod.ConstDef;
 
 namespace CsView
 {

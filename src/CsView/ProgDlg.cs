@@ -126,7 +126,7 @@ namespace CsView
 		{
 			Color	colorBkgnd;
 
-			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.Bkgnd.BLACK) {
+			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.EnumColorBkgnd.BLACK) {
                 colorBkgnd = Color.White;
 			}
 			else {

@@ -163,7 +163,7 @@ namespace CsView
 			Rectangle	rect;
 			Color	colorImg, colorLn, colorTxtSel, colorTxtUnsel;
 
-			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.Bkgnd.WHITE) {
+			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.EnumColorBkgnd.WHITE) {
 				colorImg		= Color.FromArgb(64, 158, 255);
 				colorLn			= Color.FromArgb(200, 200, 200);
 				colorTxtSel		= Color.FromArgb(245, 247, 250);

@@ -3,14 +3,8 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Emgu.CV;
-using CsDef;
 using CsFont;
-using CsLib;
-using CsMainPanel;
 using CsMod;
-using CsProc;
-using CsConfig;
-using VTN_CamTrackCalib_InterfaceCS;
 
 namespace CsView
 {
@@ -263,6 +257,12 @@ namespace CsView
 
     public class VPSecondaryBtn_kpDown : System.Windows.Forms.Button
     {
+        // the kept-down state (18) that a caller sets to show the choice made
+        public enum emCurStat
+        {
+            PRESS = 18
+        }
+
         #region Public Members 
 
         public int m_nStat;

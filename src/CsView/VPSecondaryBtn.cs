@@ -13,6 +13,12 @@ namespace CsView
     /// </summary>
     public class VPSecondaryBtn : CsBtn
     {
+        // the CsBtn states (16 to 19), under which setImgPath stores each look
+        public const int BtnSecondaryNormID = CsMod.ConstDef.BTN_STAT_NORM;
+        public const int BtnSecondaryHoverID = CsMod.ConstDef.BTN_STAT_HOVER;
+        public const int BtnSecondaryPressID = CsMod.ConstDef.BTN_STAT_PRESS;
+        public const int BtnSecondaryDisaID = CsMod.ConstDef.BTN_STAT_DSBL;
+
         /// <summary>
         /// Starts in the normal state so the first paint uses the normal image.
         /// </summary>

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices.ComTypes;
 using DeckLinkAPI;
 using System.Security.Cryptography;
-using Emgu.CV.Ocl;
 
 namespace VPTool
 {

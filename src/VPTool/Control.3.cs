@@ -9,7 +9,6 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
-using Emgu.CV.ML.MlEnum;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using MathNet.Numerics.Distributions;

@@ -19,10 +19,8 @@ using MathNet.Numerics;
 using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Dynamic;
-using OpenTK.Graphics.OpenGL;
 using FastBitmapLib;
 using System.IO.Compression;
-using OpenTK.Graphics.OpenGL4;
 
 namespace VPTool
 {

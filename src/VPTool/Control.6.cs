@@ -10,7 +10,6 @@ using System.Linq;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
 using Emgu.CV.Structure;
-using Emgu.CV.Reg;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

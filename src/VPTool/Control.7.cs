@@ -4,7 +4,6 @@ using System.IO;
 using Newtonsoft.Json;
 using System.Xml.Linq;
 using vp_calibration_wrapper;
-using VTN_CamTrackCalib;
 using System.Windows.Forms;
 using System.Linq;
 using Newtonsoft.Json.Linq;

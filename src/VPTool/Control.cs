@@ -1,6 +1,5 @@
 using AForge.Video.DirectShow;
 using Emgu.CV;
-using Emgu.CV.BitmapExtension;
 using Emgu.CV.Structure;
 using Emgu.CV.Util;
 using System;

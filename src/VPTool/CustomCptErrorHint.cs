@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Drawing.Drawing2D;
 using System.Drawing;
 using System.Security.Cryptography;
-using VTN_CamTrackCalibrationInterface;
 
 namespace VPTool
 {

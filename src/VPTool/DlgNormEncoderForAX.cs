@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using CsFont;
 using CsMod;
 using CsView;
-using OpenTK.Graphics.ES11;
 
 namespace VPTool
 {

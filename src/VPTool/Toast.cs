@@ -1,4 +1,3 @@
-using Emgu.CV.Features2D;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -10,10 +9,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using VTNetwork;
-using static CsMod.CsNoise;
-using static CsMod.MyCsFileSystem;
-using static VTN_CamTrackCalib_InterfaceCS.BatchGetNearSizeAll;
 
 namespace VPTool
 {

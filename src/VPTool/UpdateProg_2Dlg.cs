@@ -9,7 +9,6 @@ using CsMod;
 using CsView;
 using System.Security.Permissions;
 using System.Threading;
-using OpenTK.Input;
 using System.Timers;
 
 namespace VPTool

@@ -1,6 +1,4 @@
-using CameraCalibration;
 using CsView;
-using CsJson;
 using System;
 using System.Drawing;
 using System.Numerics;
@@ -11,30 +9,14 @@ using System.Media;
 using AForge.Video;
 using AForge.Video.DirectShow;
 
-using static ALVRClientManagerNS.ALVRClientManager;
 
 using Emgu.CV;
 using Emgu.CV.Structure;
 using Emgu.CV.Util;
 using Emgu.CV.CvEnum;
 
-using Tracker;
 using VPTool.Properties;
 
-using static CsStruct.Struct;
-using static CsMarkers.CsMarkers;
-using static CsCtrl.CsCtrl.CsCtrl;
-using static CsFile.CsFile;
-using static CsFile.CalibrationFile;
-using static CsCtrl.CsAlgorithm;
-using static VPTool.CsGlobal.Group_VpCalibration;
-using static VPTool.CsGlobal.Group_GetPose;
-using static VPTool.CsGlobal.Group_Calculation;
-using static VPTool.CsGlobal.Group_Export;
-using static VPTool.CsGlobal.Group_Detect;
-using static VPTool.CsGlobal.Group_Main;
-using static VPTool.CsGlobal.Group_Threads;
-using static VPTool.CsGlobal.Group_Track;
 
 namespace VPTool {
     public partial class pnlMain : Panel {

@@ -4,7 +4,6 @@ using System.Drawing;
 using CsView;
 using CsFont;
 using CsMod;
-using VTN_CamTrackCalib_InterfaceCS;
 
 //******************************
 //* コンプリートウィンドウページ

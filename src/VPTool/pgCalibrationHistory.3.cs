@@ -4,12 +4,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using VLocalMemDBLib;
 using VPTool.Properties;
-using VTN_CamTrackCalib_InterfaceCS;
-using static VPTool.Ctrl.Ctrl_Common;
-using static VTN_CamTrackCalib_InterfaceCS.Enumeration;
-using static VTN_CamTrackCalib_InterfaceCS.LanguageChoose;
 
 #endregion
 

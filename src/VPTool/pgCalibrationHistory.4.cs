@@ -6,9 +6,7 @@ using System.Threading;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
 using Emgu.CV.Structure;
-using VTN_CamTrackCalib_InterfaceCS;
 using System.Windows.Forms.DataVisualization.Charting;
-using CalibrationTool.Model;
 
 namespace VPTool
 {

@@ -3,12 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using CsMod;
-using ctrCameraPreview;
-using MELVEZACalibration;
-using VPTool.ctrTableColFocMap;
-using VPTool.Parser;
-using VPTool.Model.Calibration.CRData;
-using VPTool.Config.CameraSpecLog;
 using static VPTool.Program;
 
 namespace VPTool

@@ -1,5 +1,4 @@
 using CsFont;
-using CsVPTool;
 using System;
 using System.Drawing;
 using Emgu.CV;
@@ -8,7 +7,6 @@ using System.Numerics;
 using Newtonsoft.Json;
 using System.Threading;
 using System.Windows.Forms;
-using CORELIB;
 using CsMod;
 using Font = System.Drawing.Font;
 using System.Diagnostics;

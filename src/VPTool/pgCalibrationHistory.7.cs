@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VPTool.Core;
-using VPTool.Core.History;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using CsView;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Emgu.CV;
 using Emgu.CV.Structure;
 using Emgu.CV.CvEnum;
-using VTN_CamTrackCalib_InterfaceCS;
 
 namespace VPTool
 {

@@ -1,5 +1,4 @@
 using CsFont;
-using CsModule;
 using CsMod;
 using CsView;
 using System;

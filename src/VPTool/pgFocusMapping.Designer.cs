@@ -1,9 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
-using CsUtilities;
 using CsFont;
 using CsView;
-using CustomHDLDataGridView;
 
 namespace VPTool
 {

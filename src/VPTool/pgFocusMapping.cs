@@ -4,12 +4,9 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using CsUtilities;
 using CsFont;
 using CsView;
 using System.Drawing.Drawing2D;
-using CustomHDLDataGridView;
-using static cCommonAPI;
 
 namespace VPTool
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using CsView;
 using Newtonsoft.Json;
-using VTN_CamTrackCalib_InterfaceCS;
 using System.Threading.Tasks;
 using Emgu.CV;
 using Emgu.CV.Structure;

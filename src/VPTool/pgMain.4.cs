@@ -8,20 +8,15 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
-using BlackMagicDirectshow;
 using AForge.Video;
 using Emgu.CV.Structure;
-using Emgu.CV.Text;
 using AForge.Video.DirectShow;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using MathNet.Numerics.LinearAlgebra;
 using MathNet.Numerics.LinearAlgebra.Double;
 using System.Drawing;
-using CalibrationTool.AverageData;
-using ChartUi;
 using System.Web;
-using CalibrationTool;
 using System.Threading.Tasks;
 
 namespace VPTool

@@ -1,6 +1,3 @@
-using CsCalibrationTool;
-using CsDataModel;
-using CsViewModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

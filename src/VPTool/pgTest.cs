@@ -12,7 +12,6 @@ using Emgu.CV;
 
 using MathNet.Numerics.IntegralTransforms;
 using Newtonsoft.Json;
-using VirtualProduction.Calibration;
 
 using AForge.Video.DirectShow;
 

@@ -7,7 +7,6 @@ using Emgu.CV.Structure;
 using Emgu.CV.Util;
 using Newtonsoft.Json;
 using VPTool;
-using static VPTool.VPRendererAPI;
 
 namespace VPTool
 {

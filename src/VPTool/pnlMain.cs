@@ -1,12 +1,9 @@
-using AForge;
 using AForge.Video;
 using AForge.Video.DirectShow;
 using DeckLinkAPI;
 using Emgu.CV;
 using Emgu.CV.CvEnum;
 using Emgu.CV.Util;
-using Emgu.CV.XFeatures2D;
-using Emgu.CV.Features2D;
 using Emgu.CV.Structure;
 using MathNet.Numerics;
 using MathNet.Numerics.LinearAlgebra;
@@ -25,19 +22,12 @@ using System.Web.Services.Description;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using VPTool;
-using VTN_CamTrackCalib_InterfaceCS;
-using VP_Global = VPTool.cs_gbl.gbl;
 using static System.Net.Mime.MediaTypeNames;
-using static VPTool.CustomCmbDeviceView;
-using static VTN_CamTrackCalib_InterfaceCS.VTN_CamTrackCalib_Interface;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using static System.Windows.Forms.DataFormats;
 using System.Web;
 using System.Runtime;
-using VPNodeControl;
-using VPNodeControl.cs_gbl;
-using static CsView.VPFlyOut;
 
 namespace VPTool
 {

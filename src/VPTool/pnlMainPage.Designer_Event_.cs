@@ -1,8 +1,6 @@
 namespace VPTool
 {
-    using CtrLibrary;
     using CsFont;
-    using CsUpdate;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
