@@ -80,6 +80,17 @@ int GdipCreateRegionRectI(const int *pRect, void **ppRegion);
 int GdipClosePathFigure(void *pPath);
 int GdipCreateRegionPath(void *pPath, void **ppRegion);
 int GdipDeletePath(void *pPath);
+int GdiplusStartup(unsigned long *pToken, const void *pInput, void *pOutput);
+
+// GDI+ may not be started yet when a form's constructor asks for its region first
+static void gdip_start(void)
+{
+	static int s_bStarted = 0;
+	struct { unsigned int nVersion; void *pDebugCallback; int bNoThread; int bNoCodecs; } input = { 1, NULL, 0, 0 };
+	unsigned long token;
+	if (!s_bStarted && GdiplusStartup(&token, &input, NULL) == 0)
+		s_bStarted = 1;
+}
 
 void *CreateRoundRectRgn(int nLeft, int nTop, int nRight, int nBottom, int nWidthEllipse, int nHeightEllipse)
 {
@@ -87,6 +98,7 @@ void *CreateRoundRectRgn(int nLeft, int nTop, int nRight, int nBottom, int nWidt
 	// as in Windows, the corner ellipse is at most as large as the rectangle
 	float w = MIN(nWidthEllipse, nRight - nLeft), h = MIN(nHeightEllipse, nBottom - nTop);
 
+	gdip_start();
 	if (w <= 0 || h <= 0) {
 		// no rounding: the plain rectangle (x, y, width, height), empty when it has no area
 		int rect[4] = { nLeft, nTop, MAX(nRight - nLeft, 0), MAX(nBottom - nTop, 0) };
