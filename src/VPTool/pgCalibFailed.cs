@@ -155,9 +155,9 @@ namespace VPTool
 
             try
             {
-                // The PDF is looked up in the process working directory, not the executable's
-                // folder. If the working directory differs, the file is not found.
-                string strPath = Path.Combine(Directory.GetCurrentDirectory(), "Error_Code.pdf");
+                // The PDF ships beside the executable, so it is looked up in the program's
+                // folder, whatever the working directory is.
+                string strPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Error_Code.pdf");
 
                 // A per-user UserChoice entry for .pdf means some application is registered, so
                 // the file is handed to explorer to open with that association. Without one, it

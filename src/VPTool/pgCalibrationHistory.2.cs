@@ -2,6 +2,7 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using CsFont;
 using CsMod;
+using DortaRen;
 using MathNet.Numerics.LinearAlgebra;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

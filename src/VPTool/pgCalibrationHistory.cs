@@ -513,9 +513,11 @@ namespace VPTool
         {
             string sPath = Program.m_ctrl.m_sSavePath + "\\" + Program.m_ctrl.m_sOriginResultDataFolder;
             // The sorted FileInfo list is built here, but the entries actually shown come from
-            // m_lsFileEntries below.
+            // m_lsFileEntries below. Directory.GetFiles gives no order on every file system, so
+            // the names are sorted, which puts the timestamped records oldest first.
             List<FileInfo> result = new DirectoryInfo(sPath).GetFiles().OrderBy(f => f.Name).ToList();
             m_lsFileEntries = Directory.GetFiles(sPath);
+            Array.Sort(m_lsFileEntries, StringComparer.Ordinal);
             // The day grouping below assumes the files arrive newest first, with the date and time
             // embedded in each file name.
             Array.Reverse(m_lsFileEntries);

@@ -26,7 +26,7 @@ namespace VPTool
 			try
 			{
 				// Init check box status: All
-				if (Program.m_ctrl.m_sSelectedLensFiles != "" && Program.m_ctrl.m_sSelectedLensFiles.Substring(0, Program.m_ctrl.m_sSelectedLensFiles.Length - 1).Split(',').Length < Program.m_ctrl.m_dicCR.Count || Program.m_ctrl.m_dicCR.Count == 0)
+				if (Program.m_ctrl.m_sSelectedLensFiles != "" && Program.m_ctrl.m_sSelectedLensFiles.Substring(0, Program.m_ctrl.m_sSelectedLensFiles.Length - 1).Split(';').Length < Program.m_ctrl.m_dicCR.Count || Program.m_ctrl.m_dicCR.Count == 0)
 				{
 					// Select-all starts unchecked when the earlier selection covers fewer entries
 					// than there are results, or when there are no results.

@@ -403,7 +403,7 @@ namespace VPTool
             {
                 m_btnExport.Enabled = false;
             }
-            else if (CheckFileNameValid(m_txtFileName.Text) && m_btnFileFormat.Text != "Select format" && !m_bFileNameEmpty)
+            else if (CheckFileNameValid(m_txtFileName.Text) && m_btnFileFormat.Text != " Select format" && !m_bFileNameEmpty)
             {
                 m_btnExport.Enabled = true;
             }
