@@ -1,0 +1,230 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace VPTool.Tests
+{
+    // The pages share Program.m_ctrl, so these tests run one at a time.
+    [Collection("Program.m_ctrl")]
+    public class PagesTests : IDisposable
+    {
+        private readonly Control m_ctrl = Program.m_ctrl;
+        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-pages-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_sTitle;
+
+        public PagesTests()
+        {
+            new CsFont.PrivateFont();
+            Directory.CreateDirectory(m_sRoot);
+            m_sTitle = m_ctrl.m_sOriginResultTitle;
+            // The program joins its folders with "\"; every path below is built the same way.
+            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
+            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
+            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
+            m_ctrl.m_sSelectedLensFiles = "";
+            m_ctrl.m_sSelectedFocusMapping = "";
+            m_ctrl.m_bMultiLensMode = false;
+            m_ctrl.m_bAddFromHistory = false;
+            m_ctrl.m_bExportFromHistory = false;
+            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
+            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
+        }
+
+        private static CalibrationResult makeResult(double dZoom, double dFx)
+        {
+            var cr = new CalibrationResult();
+            cr.m_dZoomEncoder = dZoom;
+            cr.m_lsNorm_Fxy = new List<double> { dFx, dFx * 1.77 };
+            cr.m_lsNorm_Cxy = new List<double> { 0.49, 0.51 };
+            cr.m_lsDistort = new List<double> { -0.012, 0.034, 0.001, 0.002, -0.005 };
+            cr.m_lsTransform_Cam_Tc_before = new List<double> { 1, 0, 0, 0.1, 0, 0, 1, -0.2, 0, -1, 0, 0.05, 0, 0, 0, 1 };
+            cr.m_lsImage_Resolution_list = new List<double> { 3840, 2160 };
+            cr.m_lsFovHV = new List<double> { 58.9, 35.2 };
+            cr.m_lsSensorSizeWH = new List<double> { 36, 24 };
+            cr.m_lsF_mm = new List<double> { 24.5 };
+            return cr;
+        }
+
+        // Loads one result the way a finished single-lens calibration leaves it in Control.
+        private void loadSingleResult(CalibrationResult cr)
+        {
+            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+            m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-14.05.33", cr);
+            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
+            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
+            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
+            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
+            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
+            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
+            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
+            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
+        }
+
+        private static T field<T>(object obj, string sName) =>
+            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        private static void call(object obj, string sName, params object[] args) =>
+            obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
+
+        private static void exportAs(string sFileName, string sFormat)
+        {
+            using (var pg = new pgDataExport(""))
+            {
+                field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
+                field<Button>(pg, "m_btnFileFormat").Text = sFormat;
+                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
+            }
+        }
+
+        [Fact]
+        public void ExportWritesUnrealLensFileAndAximmetryXmlFromTheResult()
+        {
+            string sExportDir = m_ctrl.m_sExportLensFilePath;
+            CalibrationResult cr = makeResult(120, 0.88);
+            loadSingleResult(cr);
+            exportAs("lensA", " .ulens (Unreal 5.1)");
+
+            JObject ulens = JObject.Parse(File.ReadAllText(sExportDir + "\\UE5_1_lensA.ulens"));
+            Assert.Equal("36", (string)ulens["sensorDimensions"]["width"]);
+            var tables = (JArray)ulens["cameraParameterTables"];
+            Assert.Equal("0, 120, " + cr.m_lsNorm_Fxy[0] + ", " + cr.m_lsNorm_Fxy[1], (string)tables[0]["data"]);
+            // K1, K2, K3, P1, P2 from OpenCV's k1, k2, p1, p2, k3.
+            List<double> d = cr.m_lsDistort;
+            Assert.Equal(string.Join(", ", 0, 120, d[0], d[1], d[4], d[2], d[3]), (string)tables[3]["data"]);
+
+            // The export resets the calibration, so the result is loaded again.
+            m_ctrl.m_sExportLensFilePath = sExportDir;
+            loadSingleResult(makeResult(120, 0.88));
+            exportAs("lensA", " .xml (Aximmetry)");
+
+            XElement desc = XDocument.Parse(File.ReadAllText(sExportDir + "\\Aximmetry_lensA.xml")).Root;
+            Assert.Equal("36", (string)desc.Attribute("SensorWidth"));
+            XElement item = desc.Element("Items").Element("item");
+            Assert.Equal(24.5.ToString(), (string)item.Attribute("FocalLength"));
+            Assert.Equal((3840.0 / 2160).ToString(), (string)item.Attribute("Aspect"));
+            Assert.Equal(d[0] + ", " + d[1], (string)item.Attribute("Radial"));
+        }
+
+        [Fact]
+        public void DataExportRefusesEmptyInvalidOrTakenFileNames()
+        {
+            File.WriteAllText(m_ctrl.m_sExportLensFilePath + "\\UE5_1_taken.ulens", "{}");
+            using (var pg = new pgDataExport(""))
+            {
+                var txt = field<CustomTextBox>(pg, "m_txtFileName");
+                var btnExport = field<CsView.VPPrimaryBtn>(pg, "m_btnExport");
+                var lblErr = field<Label>(pg, "m_lblFileNameErr");
+                Action<string> type = s => { txt.Text = s; call(pg, "M_txtFileName__TextChanged", txt, EventArgs.Empty); };
+
+                // A good name is still refused until a format is picked.
+                type("lensA");
+                Assert.False(btnExport.Enabled);
+
+                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
+                type("lensA");
+                Assert.True(btnExport.Enabled);
+
+                // Path.GetInvalidFileNameChars decides; "/" is refused on every system.
+                type("lens/A");
+                Assert.False(btnExport.Enabled);
+                Assert.True(lblErr.Visible);
+                Assert.StartsWith("These characters are not allowed", lblErr.Text);
+
+                type("taken");
+                Assert.False(btnExport.Enabled);
+                Assert.Equal("File already exists", lblErr.Text);
+            }
+            using (var pg = new pgDataExport(""))
+            {
+                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
+                var txt = field<CustomTextBox>(pg, "m_txtFileName");
+                txt.Text = "";
+                call(pg, "M_txtFileName__TextChanged", txt, EventArgs.Empty);
+                Assert.False(field<CsView.VPPrimaryBtn>(pg, "m_btnExport").Enabled);
+            }
+        }
+
+        // Ticks the row of sKey in pgDeleteLens and confirms the delete dialog.
+        private static void deleteLens(string sFile, string sKey)
+        {
+            using (var pg = new pgDeleteLens(sFile))
+            {
+                strLensFile row = field<List<strLensFile>>(pg, "m_lsStrLensFile").Single(x => x.sDicKey == sKey);
+                call(pg, "M_pbChk_MouseClick", row.pbCheckbox, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                using (var tmr = new Timer { Interval = 50 })
+                {
+                    tmr.Tick += (s, e) =>
+                    {
+                        foreach (var dlg in Application.OpenForms.OfType<DlgDeleteCalibFile>().ToList())
+                            dlg.DialogResult = DialogResult.OK;
+                    };
+                    tmr.Start();
+                    call(pg, "M_btnDelete_MouseClick", pg, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                }
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void DeletingLensesRewritesTheRecordAndTheLastOneDeletesIt()
+        {
+            string sFolder = m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder;
+            Directory.CreateDirectory(sFolder);
+            string sFile = Path.Combine(sFolder, m_sTitle + "2024-03-12-14.05.33M.txt");
+            string sOld = m_sTitle + "2024-03-12-14.05.33", sNew = m_sTitle + "2024-03-12-15.10.00";
+            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+            m_ctrl.m_dicCR.TryAdd(sOld, makeResult(100, 0.8));
+            m_ctrl.m_dicCR.TryAdd(sNew, makeResult(900, 1.6));
+            m_ctrl.writeResultJson_OriginData_MultiLens(sFile);
+
+            // The history loads the record before it opens pgDeleteLens.
+            Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sFile));
+            deleteLens(sFile, sOld);
+
+            Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sFile));
+            Assert.Equal(new[] { sNew }, m_ctrl.m_dicCR.Keys.ToArray());
+            Assert.Equal(900, m_ctrl.m_dicCR[sNew].m_dZoomEncoder);
+
+            deleteLens(sFile, sNew);
+            Assert.False(File.Exists(sFile));
+        }
+
+        [Fact]
+        public void HistoryListsTheRecordsNewestFirstUnderOneHeaderPerDay()
+        {
+            string sFolder = m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder;
+            Directory.CreateDirectory(sFolder);
+            string[] names = { "2024-03-12-09.30.00", "2024-03-12-14.05.33", "2024-03-13-08.15.00" };
+            File.WriteAllText(Path.Combine(sFolder, m_sTitle + names[0] + ".txt"),
+                Newtonsoft.Json.JsonConvert.SerializeObject(makeResult(0, 0.9)));
+            foreach (string sName in names.Skip(1))
+            {
+                m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+                m_ctrl.m_dicCR.TryAdd(m_sTitle + sName, makeResult(300, 1.1));
+                m_ctrl.writeResultJson_OriginData_MultiLens(Path.Combine(sFolder, m_sTitle + sName + "M.txt"));
+            }
+
+            using (var pg = new pgCalibrationHistory(true))
+            {
+                var labels = field<List<Label>>(pg, "m_lsLablFiles");
+                Assert.Equal(new[] { "2024-03-13", "", "2024-03-12", "", "" },
+                    labels.Select(l => l.Name.StartsWith("day") ? l.Text : "").ToArray());
+                Assert.Equal(new[] { m_sTitle + names[2] + "M.txt", m_sTitle + names[1] + "M.txt", m_sTitle + names[0] + ".txt" },
+                    labels.Where(l => !l.Name.StartsWith("day")).Select(l => Path.GetFileName(l.Name)).ToArray());
+                Assert.Equal("    2:05 PM", labels[3].Text);
+            }
+        }
+    }
+}
