@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace VPTool
 {
@@ -51,5 +52,19 @@ namespace VPTool
         public double m_dIrisEncoder { get; set; }
 
         public double m_dZoomEncoder { get; set; }
+
+        // A single-lens record (Control.writeResultJson_OriginData) names its values as below;
+        // these set-only aliases let readResultJson_OriginData fill the fields from it.
+        [JsonProperty] private List<double> f_xy { set { m_lsNorm_Fxy = value; } }
+        [JsonProperty] private List<double> c_xy { set { m_lsNorm_Cxy = value; } }
+        [JsonProperty] private List<double> distort { set { m_lsDistort = value; } }
+        [JsonProperty] private List<double> Transform_Cam_Tc_before { set { m_lsTransform_Cam_Tc_before = value; } }
+        [JsonProperty] private List<double> Image_Resolution_list { set { m_lsImage_Resolution_list = value; } }
+        [JsonProperty] private List<double> Reprojection_Errors_list { set { m_lsFovHV = value; } }
+        [JsonProperty] private List<double> cameraSensorSize_list { set { m_lsSensorSizeWH = value; } }
+        [JsonProperty] private List<double> f_mm { set { m_lsF_mm = value; } }
+        [JsonProperty] private double focusEncoder { set { m_dFocusEncoder = value; } }
+        [JsonProperty] private double zoomEncoder { set { m_dZoomEncoder = value; } }
+        [JsonProperty] private double irisEncoder { set { m_dIrisEncoder = value; } }
     }
 }
