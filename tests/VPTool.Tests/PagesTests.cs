@@ -202,28 +202,31 @@ namespace VPTool.Tests
         }
 
         [Fact]
-        public void HistoryListsTheRecordsNewestFirstUnderOneHeaderPerDay()
+        public void HistoryListsTheRecordsByDayAndShowsTheNewest()
         {
             string sFolder = m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder;
             Directory.CreateDirectory(sFolder);
-            string[] names = { "2024-03-12-09.30.00", "2024-03-12-14.05.33", "2024-03-13-08.15.00" };
-            File.WriteAllText(Path.Combine(sFolder, m_sTitle + names[0] + ".txt"),
-                Newtonsoft.Json.JsonConvert.SerializeObject(makeResult(0, 0.9)));
-            foreach (string sName in names.Skip(1))
+            foreach (string sName in new[] { "2024-03-12-09.30.00", "2024-03-12-14.05.33" })
             {
                 m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
                 m_ctrl.m_dicCR.TryAdd(m_sTitle + sName, makeResult(300, 1.1));
                 m_ctrl.writeResultJson_OriginData_MultiLens(Path.Combine(sFolder, m_sTitle + sName + "M.txt"));
             }
+            // Today's single-lens record, as a finished calibration writes it.
+            loadSingleResult(makeResult(0, 0.88));
+            m_ctrl.writeResultJson_OriginData();
+            string sToday = Path.GetFileName(Directory.GetFiles(sFolder).Single(f => !f.EndsWith("M.txt")));
 
             using (var pg = new pgCalibrationHistory(true))
             {
                 var labels = field<List<Label>>(pg, "m_lsLablFiles");
-                Assert.Equal(new[] { "2024-03-13", "", "2024-03-12", "", "" },
+                Assert.Equal(new[] { DateTime.Now.ToString("yyyy-MM-dd"), "", "2024-03-12", "", "" },
                     labels.Select(l => l.Name.StartsWith("day") ? l.Text : "").ToArray());
-                Assert.Equal(new[] { m_sTitle + names[2] + "M.txt", m_sTitle + names[1] + "M.txt", m_sTitle + names[0] + ".txt" },
+                Assert.Equal(new[] { sToday, m_sTitle + "2024-03-12-14.05.33M.txt", m_sTitle + "2024-03-12-09.30.00M.txt" },
                     labels.Where(l => !l.Name.StartsWith("day")).Select(l => Path.GetFileName(l.Name)).ToArray());
                 Assert.Equal("    2:05 PM", labels[3].Text);
+                // The newest record is opened with its values.
+                Assert.Equal(0.88.ToString("f15"), field<Label>(pg, "m_lblValFxS").Text);
             }
         }
     }
