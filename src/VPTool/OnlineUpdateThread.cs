@@ -13,6 +13,21 @@ namespace VPTool
 
         public OnlineUpdateThread() : base() { }
 
+        // value of the DS key (enCmdType.ctPut): run the check
+        public enum enSwitchItems : int
+        {
+            CheckVersion = CsMod.ConstDef.EnumCmd.NOP
+        }
+
+        // step it starts at (enCmdType.ctSet): the check at start-up has found the new version
+        // already, so it goes on from the version check to "Update available"; from the button
+        // it checks the internet first
+        public enum enSetItems : int
+        {
+            OnlineUpdate_Check = ST.CHK_VRSN,
+            OnlineUpdate_UI_Change = ST.CMD_STRT
+        }
+
         public override void run()
         {
             if (m_dic[(int)TC.DS] == (int)DS.STPPD)

@@ -9,6 +9,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
+using DortaRen;
 
 namespace VPTool
 {
@@ -745,6 +746,23 @@ namespace VPTool
     /// </summary>
     public class DlgOnlineUpdate : UpdateProgDlg
     {
+        /// <summary>
+        /// lParam of the update thread's messages (EN.CMD): the number in a name is the step. A
+        /// step done comes with MSG_PROC_COMPLETE, a step failed with MSG_PROC_FAIL.
+        /// </summary>
+        public enum step : int
+        {
+            STEP_CHK0_NO_INTERNET = 0,
+            STEP_CHK1_FOUND = 1,
+            STEP_CHK1_NO_UPDATE = 1,
+            STEP_UP3_DOWNLOAD = 3,
+            STEP_UP4_NOT_EXIST = 4,
+            STEP_UP5_CHECKSUM = 5,
+            STEP_UP5_MD5_ERR = 5,
+            STEP_UP6_FINISH = 6,
+            STEP_UP6_FAIL = 6
+        }
+
         private DateTime m_dtUpdate;
         private System.Windows.Forms.Timer m_tmProcTm;
         public void init(bool bHasChked = false, bool bAutoChk = false)
@@ -811,7 +829,7 @@ namespace VPTool
                     switch (procStep)
                     {
                         case step.STEP_CHK1_FOUND:
-                            pgDefaultDB p_Chk1T2 = new pgDefaultDB("Update available", "Software version v" + Program.m_ctrl.m_sVersion + " (" + Program.m_ctrl.m_nDownloadFileSize.ToString() + " MB) contains important improvements and bug fixes. We recommend updating to the latest version for the best experience.", "Update now", "Skip");
+                            pgDefaultDB p_Chk1T2 = new pgDefaultDB("Update available", "Software version v" + Program.m_ctrl.m_sCloudVersion + " (" + Program.m_ctrl.m_nDownloadFileSize.ToString() + " MB) contains important improvements and bug fixes. We recommend updating to the latest version for the best experience.", "Update now", "Skip");
                             p_Chk1T2.Size = new Size(450, 265);
                             p_Chk1T2.TopMost = true;
                             var r1 = p_Chk1T2.ShowDialog();

@@ -1,0 +1,139 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using CsMod;
+using Xunit;
+using static VPTool.EN;
+
+namespace VPTool.Tests
+{
+    /// <summary>
+    /// The online update (J4, J5, J28) through Control and OnlineUpdateThread, against
+    /// stubs/update-server started on a free port of 127.0.0.1.
+    /// </summary>
+    public class OnlineUpdateTests : IDisposable
+    {
+        private readonly string m_sStubs;
+        private readonly string m_sTmp = Path.Combine(Path.GetTempPath(), "vptool-update-" + Guid.NewGuid().ToString("N"));
+        private Process m_procServer;
+
+        public OnlineUpdateTests()
+        {
+            string sDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
+                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
+            m_sStubs = Path.Combine(sDir, "stubs");
+
+            Directory.CreateDirectory(m_sTmp);
+            Program.m_ctrl.m_sDownloadVersionJsonPath = Path.Combine(m_sTmp, "version.json");
+            Program.m_ctrl.m_sDownloadMSIPath = Path.Combine(m_sTmp, "Calibration Tool Installer");
+            Program.m_ctrl.m_sIniPath = Path.Combine(m_sTmp, "sys.ini");
+        }
+
+        public void Dispose()
+        {
+            Program.m_ctrl.abortThreadOnlineUpdate();
+            if (m_procServer != null && !m_procServer.HasExited)
+                m_procServer.Kill();
+            Directory.Delete(m_sTmp, true);
+        }
+
+        // the update addresses point at the server, as the sys.ini keys do in a run
+        private void startServer(string sVersion)
+        {
+            m_procServer = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(m_sStubs, "update-server", "update_server.py") + "\" --port 0 --version " + sVersion)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string sUrl = m_procServer.StandardOutput.ReadLine().Split(' ')[2];
+            Program.m_ctrl.m_sDownloadVersionJsonUrl = sUrl + "version.json";
+            Program.m_ctrl.m_sDownloadMSIUrl = sUrl + "CalibrationToolInstaller.msi";
+        }
+
+        private static bool waitFor(Func<bool> fnDone)
+        {
+            for (int i = 0; i < 150 && !fnDone(); i++)
+                Thread.Sleep(100);
+            return fnDone();
+        }
+
+        [Fact]
+        public void StartupUpdateOffersTheNewVersionThenDownloadsAndStartsTheInstaller()
+        {
+            Control ctrl = Program.m_ctrl;
+            startServer("99.0.0.0");
+            string sPath = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(m_sStubs, "bin") + Path.PathSeparator + sPath);
+            string sLog = Path.Combine(Directory.GetCurrentDirectory(), "msiexec.log");
+            File.Delete(sLog);
+            try
+            {
+                // as DlgOnlineUpdate.init(true, true) from pnlEnterIP.showUpdater
+                CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, true, true);
+
+                // "Update available": the thread waits for "Update now"
+                Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+                Assert.Equal("99.0.0.0", ctrl.m_sCloudVersion);
+                Assert.Equal((int)ST.DWD_MSI, thread.readDta((int)TC.STT));
+                Assert.Equal(1, ctrl.m_nDownloadFileSize);
+
+                thread.resume();
+                string sInstalled = "install \"" + ctrl.m_sDownloadMSIPath + "\": " + new FileInfo(Path.Combine(m_sStubs, "update-server", "www", "CalibrationToolInstaller.msi")).Length + " bytes";
+                Assert.True(waitFor(() => File.Exists(sLog) && File.ReadAllText(sLog).Contains(sInstalled)));
+                // the next start shows the update's result
+                Assert.True(ctrl.m_bHasUpdated);
+                Assert.Equal(ctrl.m_sVersion, ctrl.m_sPriVersion);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", sPath);
+                File.Delete(sLog);
+                ctrl.m_bHasUpdated = false;
+            }
+        }
+
+        [Fact]
+        public void CompareVersionTellsNewerEqualAndOlderApart()
+        {
+            Control ctrl = Program.m_ctrl;
+            string sRunning = ctrl.m_sVersion;
+            ctrl.m_sVersion = "1.2.3.4";
+            try
+            {
+                // bCloud true: an update is there; parts compare as numbers
+                Assert.True(ctrl.CompareVersion("1.2.10.0", true));
+                Assert.False(ctrl.CompareVersion("1.2.3.4", true));
+                Assert.False(ctrl.CompareVersion("1.2.3.3", true));
+                // bCloud false: the update from that version took
+                Assert.True(ctrl.CompareVersion("1.2.3.3", false));
+                Assert.False(ctrl.CompareVersion("1.2.3.4", false));
+            }
+            finally
+            {
+                ctrl.m_sVersion = sRunning;
+            }
+        }
+
+        [Fact]
+        public void WithTheServerStoppedTheCheckStopsAtNoInternetAndDownloadsFail()
+        {
+            Control ctrl = Program.m_ctrl;
+            startServer("99.0.0.0");
+            m_procServer.Kill();
+            m_procServer.WaitForExit();
+
+            ctrl.m_sCloudVersion = "";
+            Assert.False(ctrl.DownloadJsonFromUrl());
+            Assert.Equal("", ctrl.m_sCloudVersion);
+            Assert.False(ctrl.DownloadMsiFromUrl());
+            Assert.NotEqual(100, ctrl.m_nDownloadProgress);
+
+            // the button's check stops at "No internet" and waits for "Retry"
+            CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, false, false);
+            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+            Assert.Equal((int)ST.CHK_NTNT, thread.readDta((int)TC.STT));
+        }
+    }
+}
