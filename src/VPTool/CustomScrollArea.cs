@@ -4,10 +4,10 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
-namespace DortaRen
+namespace VPTool
 {
     [DefaultEvent("_TextChanged")]
-    public class CustomScrollArea_bak : UserControl
+    public class CustomScrollArea : UserControl
     {
         #region paramaters
 
@@ -54,7 +54,7 @@ namespace DortaRen
 
         #endregion
 
-        public CustomScrollArea_bak(int nW, int nH)
+        public CustomScrollArea(int nW, int nH)
         {
             // The child controls must exist before initPnl sizes them.
             InitializeComponent();
@@ -459,6 +459,28 @@ namespace DortaRen
         public void UpdateControlHeight()
         {
             initScroll();
+        }
+
+        /// <summary>
+        /// Scrolls the content so that nOffsetY, a distance from its top, sits at the top of the
+        /// view, held between the top and the last full view. The bar goes where the same number of
+        /// ScrollPanel steps would have put it, so later wheel steps carry on from there.
+        /// </summary>
+        public void setScrollbarLocation(int nOffsetY)
+        {
+            initScroll();
+            if (m_nExtraArea <= 0 || m_nScorllPnlMovement == 0)
+            {
+                m_pnlDataBass.Location = new Point(0, 0);
+                m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, 0);
+                return;
+            }
+            nOffsetY = Math.Max(0, Math.Min(nOffsetY, m_nExtraArea));
+            m_pnlDataBass.Location = new Point(0, -nOffsetY);
+
+            int nBarY = nOffsetY / m_nScorllPnlMovement * m_nScorllbarMovement;
+            m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, Math.Min(nBarY, this.Height - m_pbScrollbar.Height));
+            m_pbFade.BringToFront();
         }
         
         
