@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
+using VPTool;
 
 namespace DortaRen
 {

@@ -5,6 +5,7 @@ using CsFont;
 using CsView;
 using System.Windows.Forms.VisualStyles;
 using System.Runtime.InteropServices;
+using VPTool;
 
 namespace DortaRen
 {

@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 
 using CsMod;
 using CsView;
+using CsFont;
 using System.Security.Permissions;
 using System.Threading;
 using System.Timers;

@@ -16,6 +16,7 @@ using Emgu.CV.Util;
 using Emgu.CV.CvEnum;
 
 using VPTool.Properties;
+using DortaRen;
 
 
 namespace VPTool {

@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using VPTool.Properties;
+using DortaRen;
 
 namespace VPTool
 {

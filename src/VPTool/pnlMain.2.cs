@@ -19,6 +19,7 @@ using AForge.Video;
 using AForge.Video.DirectShow;
 using CsMod;
 using VPTool.Properties;
+using DortaRen;
 
 namespace VPTool
 {

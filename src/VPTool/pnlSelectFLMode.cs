@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using DortaRen;
 
 
 namespace VPTool
