@@ -86,4 +86,59 @@ namespace DeckLinkAPI
 		bmdVideoInputFieldDominanceChanged = 2,
 		bmdVideoInputColorspaceChanged = 4
 	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDDisplayMode")]
+	public enum _BMDDisplayMode
+	{
+		/// <summary>
+		/// Each value is four ASCII characters read as a big-endian number: 0x48703330 is "Hp30".
+		/// </summary>
+		bmdModeHD1080p30 = 0x48703330
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDPixelFormat")]
+	public enum _BMDPixelFormat
+	{
+		/// <summary>
+		/// 8BitYUV packs two pixels in four bytes, Cb Y0 Cr Y1 ("2vuy"); 8BitBGRA is four bytes a
+		/// pixel in the order B G R A ("BGRA").
+		/// </summary>
+		bmdFormat8BitYUV = 0x32767579,
+		bmdFormat8BitBGRA = 0x42475241
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDFrameFlags")]
+	public enum _BMDFrameFlags
+	{
+		bmdFrameFlagDefault = 0
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDDetectedVideoInputFormatFlags")]
+	public enum _BMDDetectedVideoInputFormatFlags
+	{
+		bmdDetectedVideoInputYCbCr422 = 1,
+		bmdDetectedVideoInputDualStream3D = 4
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDDeckLinkConfigurationID")]
+	public enum _BMDDeckLinkConfigurationID
+	{
+		bmdDeckLinkConfigVideoInputConnection = 0x7669636e
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDDeckLinkAttributeID")]
+	public enum _BMDDeckLinkAttributeID
+	{
+		BMDDeckLinkDuplex = 0x64757078
+	}
+
+	[TypeIdentifier("d864517a-edd5-466d-867d-c819f1c052bb", "DeckLinkAPI._BMDDuplexMode")]
+	public enum _BMDDuplexMode
+	{
+		/// <summary>
+		/// An inactive device belongs to a profile that gives its connectors to another device.
+		/// </summary>
+		bmdDuplexHalf = 0x64786861,
+		bmdDuplexInactive = 0x6478696e
+	}
 }
