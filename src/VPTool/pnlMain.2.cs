@@ -805,7 +805,7 @@ namespace VPTool
             {             
                 for (int i = 0; i < m_lsLblCam.Count; i++)
                 {
-                    if (sVideo == m_lsLblCam[i].Text)
+                    if (sVideo == m_lsLblCam[i].Text.Trim())
                     {
                         startCam(sVideo);
                         VisibleStateControls(true);

@@ -384,6 +384,113 @@ namespace VPTool
 
         }
 
+        /// <summary>
+        /// Frame puller of the AJA source: takes each new frame of the native capture, keeps its 8-bit
+        /// YUV 4:2:2 bytes as the only entry of m_lsAJAImageBuffer (the capture saves it at full size)
+        /// and publishes the preview, reduced to display size. Runs until StopAjaThread aborts it; the
+        /// buffer is then emptied, so the capture saves the other sources' m_bmpSave again.
+        /// </summary>
+        private void StartAjaCam()
+        {
+            m_bRecordLog = false;
+            try
+            {
+                while (true)
+                {
+                    try
+                    {
+                        IntPtr pFrame = AJANewFrameArrived4k();
+                        if (pFrame == IntPtr.Zero)
+                        {
+                            Thread.Sleep(10);
+                            continue;
+                        }
+                        if (!m_bRecordLog)
+                        {
+                            Program.m_ctrl.FormatLine(m_sTAG, "In AJA frame loop");
+                            m_bRecordLog = true;
+                        }
+                        int nWidth = AJAGetResolutionW4k();
+                        int nHeight = AJAGetResolutionH4k();
+                        byte[] aryFrame = new byte[AJANewFrameSize4k()];
+                        Marshal.Copy(pFrame, aryFrame, 0, aryFrame.Length);
+                        Bitmap bmp = WriteBMPFileFrom8BitYUVResize(pFrame, nWidth, nHeight);
+
+                        lock (Program.m_ctrl.m_lockerBmpSave)
+                        {
+                            Program.m_ctrl.m_lsAJAImageBuffer.Clear();
+                            Program.m_ctrl.m_lsAJAImageBuffer.Add(aryFrame);
+                            Program.m_ctrl.m_nCamResolutionW = nWidth;
+                            Program.m_ctrl.m_nCamResolutionH = nHeight;
+                            Program.m_ctrl.m_bmpSave = (Bitmap)bmp.Clone();
+                        }
+                        lock (Program.m_ctrl.m_lockerBmpDwScale)
+                        {
+                            m_queBmpSrc.Enqueue(bmp);
+                            Program.m_ctrl.m_bmpDWScale = bmp;
+                        }
+                        m_dtUpdatePic = DateTime.Now;
+
+                        if (m_bSelectVideo && !m_bStartCpt)
+                        {
+                            lock (Program.m_ctrl.m_lockerBmpSave)
+                            {
+                                m_pbCamView.Image = Program.m_ctrl.m_bmpSave;
+                            }
+                        }
+                    }
+                    catch (ThreadAbortException)
+                    {
+                        throw;
+                    }
+                    catch (Exception ex)
+                    {
+                        Program.m_ctrl.FormatLine(m_sTAG, "StartAjaCam: " + ex);
+                        Thread.Sleep(100);
+                    }
+                }
+            }
+            finally
+            {
+                lock (Program.m_ctrl.m_lockerBmpSave)
+                {
+                    Program.m_ctrl.m_lsAJAImageBuffer.Clear();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Watches the AJA input's format once a second while this is the newest watcher and an AJA
+        /// frame thread runs. On a change AjaCheckResolution has already stopped the native capture,
+        /// so the source is released and the user is asked to pick it again.
+        /// </summary>
+        private void threadResolutionChangeRemider()
+        {
+            do
+            {
+                Thread.Sleep(1000);
+                if (m_threadGetAjaNewFrame == null || m_taskCheckAjaResolution == null || m_taskCheckAjaResolution.Id != System.Threading.Tasks.Task.CurrentId)
+                    return;
+            } while (!AjaCheckResolution());
+
+            try
+            {
+                Invoke(new DelRelaunchReminder(() =>
+                {
+                    // a running capture is stopped without asking, as OnHide does
+                    if (m_bStartCpt)
+                        M_IcobtnStart_MouseClick(null, null);
+                    releaseCam();
+                    m_btnCmbVideo.Text = " Select";
+                    CustomMessageBox.ShowMessage("The resolution of the AJA input changed. Select the video source again.", MessageBoxButtons.OK, "", "", "");
+                }));
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine("threadResolutionChangeRemider", ex.ToString());
+            }
+        }
+
         #endregion Aja
 
         #region DeckLink
@@ -415,9 +522,64 @@ namespace VPTool
             }
         }
 
+        /// <summary>
+        /// DeviceArrived handler: keeps each active card that has an input, under its name. It may run
+        /// on the driver's thread, so the card's label is left to threadUpdateCamDevice, through
+        /// m_sAddBMDCamName; a card also listed by DirectShow is then dropped there (m_bRemoveDupliBMD).
+        /// </summary>
+        private void AddDeckLinkDevice(object sender, DeckLinkDiscoveryEventArgs e)
+        {
+            try
+            {
+                // An inactive card has given its connectors to another card of its profile.
+                if (!DeckLinkDeviceTools.IsDeviceActive(e.deckLink))
+                    return;
+                DeckLinkDevice deckLinkDevice = new DeckLinkDevice(e.deckLink);
+                if (DeckLinkDeviceDict.ContainsKey(deckLinkDevice.DeviceName))
+                    return;
+                DeckLinkDeviceDict.Add(deckLinkDevice.DeviceName, deckLinkDevice);
+                m_bRemoveDupliBMD = true;
+                m_sAddBMDCamName = deckLinkDevice.DeviceName;
+                Program.m_ctrl.FormatLine(m_sTAG, "DeckLink device arrived: " + deckLinkDevice.DeviceName);
+            }
+            catch (DeckLinkInputInvalidException)
+            {
+                // a card without an input is no video source
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine(m_sTAG, "Failed to add DeckLink device: " + ex);
+            }
+        }
+
         #endregion DeckLink
 
         #region Hardware Control
+        /// <summary>
+        /// Lists the DirectShow cameras into m_USB_Webcams and adds a label for each to the video
+        /// drop-down. Returns false when there is none or the listing fails.
+        /// </summary>
+        private bool initCam()
+        {
+            try
+            {
+                m_USB_Webcams = new FilterInfoCollection(FilterCategory.VideoInputDevice);
+                for (int i = 0; i < m_USB_Webcams.Count; i++)
+                {
+                    AddPnlCmbList(m_USB_Webcams[i].Name);
+                    m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
+                    m_pnlVideoCmbList.Region = Region.FromHrgn(CreateRoundRectRgn(-1, -1, m_pnlVideoCmbList.MaximumSize.Width + 1, m_pnlVideoCmbList.MaximumSize.Height + 1, 5, 5));
+                }
+                Program.m_ctrl.FormatLine(m_sTAG, "Webcam count: " + m_USB_Webcams.Count.ToString());
+                return m_USB_Webcams.Count > 0;
+            }
+            catch (Exception e)
+            {
+                Program.m_ctrl.FormatLine(m_sTAG, "Failed to init webcam: " + e);
+                return false;
+            }
+        }
+
         /// <summary>
         /// Every start path first stops DirectShow, DeckLink and AJA capture, so only one source
         /// feeds the shared preview and save buffers.

@@ -586,6 +586,97 @@ namespace VPTool
 
         }
 
+        /// <summary>
+        /// Adds one source to the video drop-down: a label below the last one, its text the name after
+        /// one space (removeDupliBMD and lsLblCam_MouseClick read it so), that starts the source when
+        /// clicked.
+        /// </summary>
+        private void AddPnlCmbList(string sName)
+        {
+            Label lblCam = new Label();
+            lblCam.Text = " " + sName;
+            lblCam.Name = sName;
+            lblCam.AutoSize = false;
+            lblCam.Size = new Size(m_nLabelW - 20, 30);
+            lblCam.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
+            lblCam.TextAlign = ContentAlignment.MiddleLeft;
+            lblCam.BackColor = ColorTranslator.FromHtml(m_sColorGrayBlue_txt);
+            lblCam.ForeColor = ColorTranslator.FromHtml("#B6C3D6");
+            lblCam.Location = new Point(10, m_nPnlVideoCmbList_nT);
+            lblCam.MouseClick += new MouseEventHandler(lsLblCam_MouseClick);
+            lblCam.MouseHover += new EventHandler(lsLblCam_MouseHover);
+            lblCam.MouseLeave += new EventHandler(lsLblCam_MouseLeave);
+            m_lsLblCam.Add(lblCam);
+            m_pnlVideoCmbList.Controls.Add(lblCam);
+            m_nPnlVideoCmbList_nT += lblCam.Height + 8;
+        }
+
+        /// <summary>
+        /// Upkeep of the video drop-down every 100 ms: labels for the DeckLink cards that arrived since
+        /// (AddDeckLinkDevice), and the list opened or closed once a click on the button or on a source
+        /// clears m_bVideoCmbPauseThrd. Before it opens, the DirectShow entries of DeckLink cards go.
+        /// The click ends then, so the button takes clicks again.
+        /// </summary>
+        private void threadUpdateCamDevice()
+        {
+            while (!IsDisposed)
+            {
+                System.Threading.Thread.Sleep(100);
+                try
+                {
+                    if (m_sAddBMDCamName != "")
+                    {
+                        m_sAddBMDCamName = "";
+                        Invoke(new DelAddCamCmb(() =>
+                        {
+                            foreach (string sName in DeckLinkDeviceDict.Keys.ToList())
+                            {
+                                if (m_lsLblCam.Exists(x => x.Text.Trim() == sName))
+                                    continue;
+                                AddPnlCmbList(sName);
+                                m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
+                                m_pnlVideoCmbList.Region = Region.FromHrgn(CreateRoundRectRgn(-1, -1, m_pnlVideoCmbList.MaximumSize.Width + 1, m_pnlVideoCmbList.MaximumSize.Height + 1, 5, 5));
+                                if (!m_bVideoCmbCollapsed)
+                                    m_pnlVideoCmbList.Size = new Size(m_nLabelW, m_nPnlVideoCmbList_nT);
+                            }
+                        }));
+                    }
+                    if (!m_bVideoCmbPauseThrd)
+                    {
+                        m_bVideoCmbPauseThrd = true;
+                        try
+                        {
+                            Invoke(new DelUpdateVideoCmb(() =>
+                            {
+                                if (m_bVideoCmbCollapsed)
+                                {
+                                    if (m_bRemoveDupliBMD && m_USB_Webcams != null)
+                                        removeDupliBMD();
+                                    m_pnlVideoCmbList.Size = new Size(m_nLabelW, m_nPnlVideoCmbList_nT);
+                                    m_pnlVideoCmbList.BringToFront();
+                                    m_btnCmbVideo.Image = Properties.Resources.selectUp;
+                                }
+                                else
+                                {
+                                    m_pnlVideoCmbList.Size = new Size(m_nLabelW, 0);
+                                    m_btnCmbVideo.Image = Properties.Resources.selectDown;
+                                }
+                                m_bVideoCmbCollapsed = !m_bVideoCmbCollapsed;
+                            }));
+                        }
+                        finally
+                        {
+                            m_bVideoBtnClicking = false;
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Program.m_ctrl.FormatLine("threadUpdateCamDevice", ex.ToString());
+                }
+            }
+        }
+
         private Bitmap drawMinRedFrame(Bitmap bmpSource)
         {
             try
