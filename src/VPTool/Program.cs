@@ -17,42 +17,6 @@ using static CsFont.PrivateFont;
 
 namespace VPTool
 {
-    // Main dialog class
-    public partial class pgMain : Form
-    {
-        // Tag name for logging
-        private static readonly string m_sTAG = "Main";
-        private struct DisplayModeEntry
-        {
-            public DeckLinkAPI.IDeckLinkDisplayMode displayMode;
-
-            public DisplayModeEntry(DeckLinkAPI.IDeckLinkDisplayMode displayMode)
-            {
-                this.displayMode = displayMode;
-            }
-            /// <summary>
-            /// The display mode's name is used as the combo box text.
-            /// </summary>
-            public override string ToString()
-            {
-                string result;
-                displayMode.GetName(out result);
-                return result;
-            }
-        }
-
-        // For mainthread
-        private delegate void DelShowMessage(object sender, EventArgs e);
-        private delegate void DelUpdateSnsrSizeCmb();
-        private delegate void DelUpdateVideoCmb();
-        private delegate void DelUpdatePoseStatus();
-        private delegate void DelEncoderSignal();
-        private delegate void DelUpdateEncoderData();
-        private delegate void DelRelaunchReminder();
-        private delegate void DelAddCamCmb();
-        private delegate void DelRefreshCtrlPnl();
-    }
-
     // Callback class for decklink video capture
     public class PreviewCallback : DeckLinkAPI.IDeckLinkScreenPreviewCallback
     {
