@@ -10,9 +10,6 @@ namespace VPTool
 {
     public partial class Control
     {
-        [DllImport("VTN_CamTrackCalib_InterfaceCS", CallingConvention = CallingConvention.Cdecl)]
-        static extern int camAxisToUE5_ExportxN(List<double> Transform_Cam_Tc, List<double> Quat_Tc_Cam, List<double> Trans_Tc_Cam_cm_UE5, string log_path);
-
 
         /// <summary>
         /// Writes the lens file using each selected result's own converted rotation and translation

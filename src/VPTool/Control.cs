@@ -15,6 +15,7 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
+using CsMod;
 using VPTool.Properties;
 using static vp_calibration_wrapper.vp_calibration;
 
@@ -51,6 +52,7 @@ namespace VPTool
         }
 
         private clsInitSensorSize m_clsSnsrSize;
+        public Dictionary<EnumSensorSize, strSnsrSize> DicSnsrSize { get { return m_clsSnsrSize.m_dicSnsrSize; } }
 
         protected ExportLogThread m_threadExportLog = null;
         protected CaliThread m_threadCalibration = null;

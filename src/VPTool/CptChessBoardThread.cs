@@ -14,6 +14,11 @@ namespace VPTool
     /// </summary>
     public class CptChessBoardThread : CsMod.CsThread
     {
+        // value of KEY_IDLE: NOP runs the steps (15 pauses them)
+        public enum enSwitchItems { CaptureChessBoard = ConstDef.EnumCmd.NOP }
+        // first value of KEY_STEP: step 0, CmdStrt
+        public enum enSetItems { UpdateStateIcon = 0 }
+
         private int m_nStartX = 0;
         private int m_nStartY = 0;
         public int m_pbWidth = 0;
@@ -34,7 +39,7 @@ namespace VPTool
         private DateTime m_dtStartChkStable;//for check time out
         private string m_sTAG = "CptChessBoardThread";
         private enErrorFailed m_enLastFailed = enErrorFailed.None;
-        private Control m_ptrParentForm = new Control();
+        private System.Windows.Forms.Control m_ptrParentForm = new System.Windows.Forms.Control();
         DateTime m_dtShowErrorHint;
         DateTime m_dtFqInitErrorHint;
         DateTime m_dtChkPoseUKF;
@@ -45,7 +50,7 @@ namespace VPTool
         /// DetectFrame. m_nCurStep = -1 marks that no distance has been started, which FocalLens
         /// checks.
         /// </summary>
-        public CptChessBoardThread(int nW, int nH, bool bNeedPose, Control ptrHendle)
+        public CptChessBoardThread(int nW, int nH, bool bNeedPose, System.Windows.Forms.Control ptrHendle)
         {
             this.m_pbWidth = nW;
             this.m_pbHeight = nH;

@@ -42,6 +42,8 @@ namespace VPTool
     public enum enErrorFailed : int
     {
         None = 0,
+        // chkClarity / chkClarityAdv return 0 when the picture passes
+        NoFailed = None,
         DetectFrame,
         CannotFindChessPoints,
         NotFulFill,
@@ -63,6 +65,23 @@ namespace VPTool
         NoCam,
         NoChart,
         None,
+        // the usual pair: camera tracker on port 0, chart tracker on port 1
+        NotSpecified = Port01,
+    }
+    /// <summary>
+    /// Clarity of the board; Lv1 is the value the corner thread resets to: no result yet, as
+    /// CptChessBoardThread's -1, so ChkClarity does not pass until chkClarity has run.
+    /// </summary>
+    public enum EnumClarity : int
+    {
+        Lv1 = -1,
+    }
+    /// <summary>
+    /// Error states compared with Control.m_enErrorState.
+    /// </summary>
+    public static class ErrStats
+    {
+        public const enErrorFailed NONE = enErrorFailed.None;
     }
     public enum EnumCalibErr : int
     {
@@ -302,47 +321,6 @@ namespace VPTool
         CmdEnd
     }
 
-    /// <summary>
-    /// CmdStrt to ShowErrorHintOff take the implicit values 0 to 18, and cmdCptOK is set to 19
-    /// right after them. Adding a step before cmdCptOK gives it a value that another member already
-    /// uses.
-    /// </summary>
-    public enum EnumCptChessBoard
-    {
-        CmdStrt = 0,
-        ChkImgQuality,
-        FocalLens,
-        ChkDistance,
-        DrawRedBox,
-        PreCheckBox,
-        CheckPoseStable, 
-        FindChessboardCorners,
-        IsFullfillBox,
-        ChkClarity,
-        ShowPic,
-        GetPoseAndSave,
-        shiftBox,
-        Calibration,
-        CmdEnd,        
-        CmdNone,
-        ShowRotateHint,
-        ShowErrorHintOn,
-        ShowErrorHintOff,
-
-        cmdCptOK = 19,
-        cmdCptNG = 20, 
-
-        cmdDetectNG = 21,
-        cmdDetectFrame= 22,
-
-        PenColorRed = 23,
-        PenColorGreen = 24,
-
-    }
-    /// <summary>
-    /// These values equal cmdDetectFrame (22) and PenColorRed (23) in EnumCptChessBoard, so compare
-    /// each value only against members of its own enum.
-    /// </summary>
     public enum EnumGetPose
     {
         cmdWrongIP = 22,

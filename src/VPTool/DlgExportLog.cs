@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows;
 using System.Windows.Forms;
 using CsView;
 using CsMod;
@@ -100,6 +99,9 @@ namespace VPTool
     /// </summary>
     public class ExportLogThread : CsThread
     {
+        // the idle key that the dialog sets to NOP (14) to run
+        public enum CommandList { CMD_RUN = ConstDef.en_f.SUB }
+
         public ExportLogThread()
         {
 

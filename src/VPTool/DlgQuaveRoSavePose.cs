@@ -76,6 +76,9 @@ namespace VPTool
     /// </summary>
     public class QuaveRoSavePoseThread : CsMod.CsThread
     {
+        // slot 1 that run checks: 15 stops saving, the dialog sets 14 to run
+        public enum CommandList { CMD_RUN = ConstDef.en_f.SUB }
+
         private DateTime m_dtSaveStamp;
         int m_nSaveInterval = 10;
 

@@ -230,6 +230,9 @@ namespace VPTool
 
     public class CaliThread : CsMod.CsThread
     {
+        // value of the idle key (enCmdType.ctPut): NOP runs the calibration
+        public enum enSwitchItems { Calibration = CsMod.ConstDef.EnumCmd.NOP }
+
         public CaliThread() : base() { }
 
         public override void run()

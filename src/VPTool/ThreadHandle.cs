@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Emgu.CV;
+using CsMod;
 
 namespace VPTool
 {
@@ -12,6 +13,11 @@ namespace VPTool
     /// </summary>
     public class FindChessboardCornersThread : CsMod.CsThread
     {
+        // value of the idle key (enCmdType.ctPut): NOP runs the checks
+        public enum enSwitchItems { FindChessboardCorners = ConstDef.EnumCmd.NOP }
+        // first command (enCmdType.ctSet): wait until the capture steps ask for a check
+        public enum enSetItems { FindChessboardCorners = EnumCptChessBoard.CmdNone }
+
         public int m_pbWidth;
         public int m_pbHeight;
         private int m_nCurIdx = -1;
