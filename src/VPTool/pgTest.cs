@@ -547,4 +547,16 @@ namespace VPTool
 
         #endregion
     }
+
+    /// <summary>
+    /// One tracker's jitter window: the last distance moved, the samples, and their mean and
+    /// deviation. A value type, so pgTest writes each changed copy back into its dictionary.
+    /// </summary>
+    public struct calDetail
+    {
+        public double dErr;
+        public double dAvg;
+        public double dDev;
+        public List<double> lsData;
+    }
 }
