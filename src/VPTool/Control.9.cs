@@ -62,6 +62,8 @@ namespace VPTool
                 m_bOfficialUI = Convert.ToBoolean(IniReadValue(enIni.OfficialUI, m_bOfficialUI.ToString()));
                 m_bHasUpdated = Convert.ToBoolean(IniReadValue(enIni.Updated, m_bHasUpdated.ToString()));
                 m_sPriVersion = IniReadValue(enIni.PriVersion, m_sPriVersion);
+                m_sDownloadVersionJsonUrl = IniReadValue(enIni.DownloadVersionJsonUrl, m_sDownloadVersionJsonUrl);
+                m_sDownloadMSIUrl = IniReadValue(enIni.DownloadMSIUrl, m_sDownloadMSIUrl);
                 m_lsSensorSizeWH = new List<double> {
                     Convert.ToDouble(IniReadValue(enIni.SnsrSizeW, m_lsSensorSizeWH[0].ToString())),
                     Convert.ToDouble(IniReadValue(enIni.SnsrSizeH, m_lsSensorSizeWH[1].ToString())) };

@@ -178,6 +178,17 @@ namespace VPTool
             textBox1.BackColor = BackColor;
         }
 
+        /// <summary>
+        /// Like the single-line TextBox it holds, the box keeps the height it is given: the
+        /// anchors the pages set stretch its width only.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            if ((specified & BoundsSpecified.Height) == 0)
+                height = Height;
+            base.SetBoundsCore(x, y, width, height, specified);
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);

@@ -19,7 +19,10 @@ namespace VPTool
         Updated,
         PriVersion,
         SnsrSizeW,
-        SnsrSizeH
+        SnsrSizeH,
+        // where the online update looks; Control.cs holds the defaults
+        DownloadVersionJsonUrl,
+        DownloadMSIUrl
     }
     /// <summary>
     /// None follows the two real modes, so it is 2.

@@ -47,6 +47,8 @@ namespace VPTool
     internal class Program
     {
         public static Control m_ctrl = new Control();
+        // the product name the pages compare Application.ProductName with
+        public const string STR_PROD_NAME_VP = "VPTool";
 
         [DllImport("USER32.DLL")]
         private static extern bool SetForegroundWindow(IntPtr hWnd);
@@ -67,9 +69,15 @@ namespace VPTool
                 Process[] processes = Process.GetProcesses();
                 foreach (Process process in processes)
                 {
+                    // A process that ended since the list was taken has no name to read any more
+                    // (Mono throws where Windows keeps the name from the list).
+                    string sName;
+                    try { sName = process.ProcessName; }
+                    catch (InvalidOperationException) { continue; }
+
                     // The current process matches its own name too, so one running copy gives a
                     // count of 1. Only a count above 1 means another copy is already running.
-                    if (process.ProcessName.ToString() == sProcName)
+                    if (sName == sProcName)
                     {
                         // This brings each process with the same name to the foreground, including
                         // this one, before deciding whether to exit.

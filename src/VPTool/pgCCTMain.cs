@@ -452,7 +452,7 @@ namespace VPTool
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgIntroduction));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgCCTMain));
             this.m_pnlTitle = new System.Windows.Forms.Panel();
             this.m_pnlCtrl = new System.Windows.Forms.Panel();
 

@@ -1176,7 +1176,7 @@ namespace VPTool
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pgIntroduction));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(pnlEnterIP));
             this.m_pnlCtrl = new System.Windows.Forms.Panel();
             this.m_lblDescribe = new System.Windows.Forms.Label();
             this.m_pbIntrouction = new System.Windows.Forms.PictureBox();

@@ -2,6 +2,7 @@ using CsView;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Drawing;
 using System.IO.Ports;
 using System.Linq;
@@ -676,6 +677,269 @@ namespace VPTool
                 }
             }
         }
+
+        #region Page state
+        /// <summary>
+        /// Stacks the save-location block below divider2: the label with the folder icon at its
+        /// right, the path (painted by M_tblCtrl_Paint), then the history and export-log rows, whose
+        /// icons line up with the folder icon as their hover handlers expect.
+        /// </summary>
+        private void setSaveLocationUI()
+        {
+            setLblDirectorySize();
+            m_lblDataLocation.ForeColor = ColorTranslator.FromHtml(m_sFontColor);
+
+            int iX = 24;
+            int iY = m_pbDivider2.Location.Y + m_pbDivider2.Height + 32;
+            m_lblDataLocation.Location = new Point(iX, iY);
+            m_pbSelectFolder.Location = new Point(m_tblCtrl.Width - 30 - 30, iY);
+            m_pbSelectFolder.Size = new Size(20, 20);
+
+            iY = m_lblDataLocation.Location.Y + m_lblDataLocation.Height + 16;
+            m_lblDirectory.Location = new Point(iX, iY);
+
+            iY = m_lblDirectory.Location.Y + m_lblDirectory.Height + 16;
+            m_lblHistory.Location = new Point(iX, iY);
+            m_pbHistroy.Location = new Point(m_pbSelectFolder.Location.X + 2, iY + 2);
+            m_pbHistroy.Size = new Size(18, 18);
+
+            iY = m_lblHistory.Location.Y + m_lblHistory.Height + 24;
+            m_lblExportLog.Location = new Point(iX, iY);
+            m_pbExportLog.Location = new Point(m_pbSelectFolder.Location.X, iY);
+            m_pbExportLog.Size = new Size(20, 20);
+            m_pbExportLogHint.Location = new Point(m_lblExportLog.Location.X + m_lblExportLog.Width + 4, iY + 2);
+        }
+
+        /// <summary>
+        /// The history row is white, with its icon, when the save folder holds calibration records
+        /// (OriginData); otherwise it is greyed, and its hover and press images stay off.
+        /// </summary>
+        private void setLblHistoryAndBtn()
+        {
+            string sOriginData = Program.m_ctrl.m_sSavePath + "\\" + Program.m_ctrl.m_sOriginResultDataFolder;
+            bool bHasRecord = Directory.Exists(sOriginData) && Directory.GetFiles(sOriginData).Length > 0;
+
+            m_lblHistory.ForeColor = ColorTranslator.FromHtml(bHasRecord ? m_sFontColor : m_sFontDarkColor);
+            m_pbHistroy.Image = bHasRecord ? Properties.Resources.History : Properties.Resources.History_disable;
+            m_pbHistroy.Refresh();
+        }
+
+        /// <summary>
+        /// Makes sure the save folder exists and shows it; called once the page is built.
+        /// </summary>
+        private void checkDirectory()
+        {
+            try
+            {
+                if (!Directory.Exists(Program.m_ctrl.m_sSavePath))
+                    Directory.CreateDirectory(Program.m_ctrl.m_sSavePath);
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine(m_sTAG, "checkDirectory: " + ex.ToString());
+            }
+            setLblDirectory();
+        }
+
+        /// <summary>
+        /// Before a capture: the save folder and the folders organizeFiles and the history fill.
+        /// </summary>
+        private void initDirectory()
+        {
+            try
+            {
+                foreach (string sSub in new string[] { "", Program.m_ctrl.m_sOriginResultDataFolder, Program.m_ctrl.m_sSaveCalibPic, Program.m_ctrl.m_sSaveCalibLog, Program.m_ctrl.m_sSaveCalibResult })
+                    Directory.CreateDirectory(Program.m_ctrl.m_sSavePath + "\\" + sSub);
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine(m_sTAG, "initDirectory: " + ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// While a capture runs, nothing that changes its parameters, the save folder or the page
+        /// can be used. Enabling again gives the sensor boxes back only where their own rules allow
+        /// (a custom size, no default value), as lsLblSnsr_MouseClick and the default-value box do.
+        /// </summary>
+        private void setUIParaEnable(bool bEnable)
+        {
+            m_btnCmbVideo.Enabled = bEnable;
+            m_pbRadioBtnSFL.Enabled = bEnable;
+            m_pbRadioBtnMFL.Enabled = bEnable;
+            m_pbChkDefaultVal.Enabled = bEnable;
+            m_pbSelectFolder.Enabled = bEnable;
+            m_pbHistroy.Enabled = bEnable;
+            m_pbExportLog.Enabled = bEnable;
+            m_btnChkUpdate.Enabled = bEnable;
+            enableSnsrSizeDropDown(bEnable && !Program.m_ctrl.m_bUseDefaultVal);
+
+            bool bCustom = m_lblSelectedSnsrSize == null || m_lblSelectedSnsrSize.Name.Contains(EnumSensorSize.Custom.ToString());
+            m_txtSensorSizeW.Enabled = bEnable && bCustom && !Program.m_ctrl.m_bUseDefaultVal;
+            m_txtSensorSizeH.Enabled = m_txtSensorSizeW.Enabled;
+        }
+
+        /// <summary>
+        /// img: the picture the view shows (the "select a camera" picture); null keeps the frame.
+        /// Either way the view gets back the whole area right of the side panel, below the angle
+        /// bar.
+        /// </summary>
+        private void setPictureboxSize(Image img)
+        {
+            if (img != null)
+                m_pbCamView.Image = img;
+            m_pbCamView.Location = new Point(m_PnlBass.Location.X + m_PnlBass.Width, m_tblStepCtrl.Location.Y + m_tblStepCtrl.Height);
+            m_pbCamView.Size = new Size(Math.Max(m_tblStepCtrl.Width - 20, 0), Math.Max(Height - m_tblStepCtrl.Height, 0));
+        }
+
+        /// <summary>
+        /// The developer buttons (Start, Stop, Calibration, Record, check clarity and their check
+        /// boxes) show only when the ini's OfficialUI is off.
+        /// </summary>
+        private void enableOfficialUI(bool bOfficialUI)
+        {
+            foreach (System.Windows.Forms.Control ctrl in new System.Windows.Forms.Control[] { m_btnStart, m_btnStop, m_btnCaliTest, m_btnRecordPic, m_btnChkClr, checkBox1, m_chkGetPose })
+                ctrl.Visible = !bOfficialUI;
+        }
+
+        /// <summary>
+        /// The sensor-size list: one label a preset of DicSnsrSize, named by its EnumSensorSize,
+        /// wired like the video list; the picked one stays highlighted.
+        /// </summary>
+        private void AddPnlSnsrCmbList()
+        {
+            m_nPnlSnsrCmbList_nT = 4;
+            foreach (KeyValuePair<EnumSensorSize, strSnsrSize> kv in Program.m_ctrl.DicSnsrSize)
+            {
+                Label lblSnsr = new Label();
+                lblSnsr.Text = " " + kv.Value.sName;
+                lblSnsr.Name = kv.Key.ToString();
+                lblSnsr.AutoSize = false;
+                lblSnsr.Size = new Size(m_nLabelW - 20, 30);
+                lblSnsr.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
+                lblSnsr.TextAlign = ContentAlignment.MiddleLeft;
+                lblSnsr.BackColor = ColorTranslator.FromHtml(m_sColorGrayBlue_txt);
+                lblSnsr.ForeColor = ColorTranslator.FromHtml(m_lblSelectedSnsrSize != null && m_lblSelectedSnsrSize.Name == lblSnsr.Name ? m_sFontColor : "#B6C3D6");
+                lblSnsr.Location = new Point(10, m_nPnlSnsrCmbList_nT);
+                lblSnsr.MouseClick += new MouseEventHandler(lsLblSnsr_MouseClick);
+                lblSnsr.MouseHover += new EventHandler(lsLblCam_MouseHover);
+                lblSnsr.MouseLeave += new EventHandler(lsLblCam_MouseLeave);
+                m_CtrlBassSnsrSize.PnlDataBass.Controls.Add(lblSnsr);
+                m_nPnlSnsrCmbList_nT += lblSnsr.Height + 8;
+            }
+            m_CtrlBassSnsrSize.PnlDataBassSize = new Size(m_nLabelW, m_nPnlSnsrCmbList_nT);
+        }
+
+        /// <summary>
+        /// Keeps the tracker lights and the lens encoder values current: the layout is redone when
+        /// the trackers or the encoders change state, the encoder values every 100 ms.
+        /// </summary>
+        private void threadUpdatePoseStatus()
+        {
+            while (!IsDisposed)
+            {
+                System.Threading.Thread.Sleep(100);
+                try
+                {
+                    if (!IsHandleCreated)
+                        continue;
+                    if (m_enLastPoseStatus != Program.m_ctrl.m_enCurrentPortId || m_enLastEncStatus != Program.m_ctrl.m_enEncoderErr)
+                    {
+                        m_enLastPoseStatus = Program.m_ctrl.m_enCurrentPortId;
+                        m_enLastEncStatus = Program.m_ctrl.m_enEncoderErr;
+                        Invoke(new DelUpdatePoseStatus(() => OnResize(null)));
+                    }
+                    if (Program.m_ctrl.m_bMultiLensMode)
+                    {
+                        Invoke(new DelUpdateEncoderData(() =>
+                        {
+                            m_lblEncoderFocusNum.Text = Program.m_ctrl.m_poseCam.bEnF ? Program.m_ctrl.m_poseCam.dEnF.ToString("F3") : "-";
+                            m_lblEncoderZoomNum.Text = Program.m_ctrl.m_poseCam.bEnZ ? Program.m_ctrl.m_poseCam.dEnZ.ToString("F3") : "-";
+                        }));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Program.m_ctrl.FormatLine("threadUpdatePoseStatus", ex.ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// The error hint sits at the top middle of the view; showing it sizes it for the current
+        /// state and takes the place of the aim reminder, and hiding it hides both.
+        /// </summary>
+        private void ShowErrorPanel(bool bShow)
+        {
+            m_pnlAimReminder.SendToBack();
+            m_pnlAimReminder.Visible = false;
+            if (bShow)
+            {
+                // A size change runs the hint's OnResize, which sets the size of the current state.
+                m_pnlCptErrorHint.Size = new Size(360, 56);
+                m_pnlCptErrorHint.Location = new Point((m_pbCamView.Width - m_pnlCptErrorHint.Width) / 2, 24);
+                m_pnlCptErrorHint.Invalidate();
+                m_pnlCptErrorHint.Visible = true;
+                m_pnlCptErrorHint.BringToFront();
+            }
+            else
+            {
+                m_pnlCptErrorHint.SendToBack();
+                m_pnlCptErrorHint.Visible = false;
+            }
+        }
+
+        /// <summary>
+        /// In the first step (the board looked for in the whole frame) a board not found shows the
+        /// aim reminder in the middle of the view, as the start does; other errors show as later.
+        /// </summary>
+        private void InitShowErrorPanel()
+        {
+            if (Program.m_ctrl.m_enErrorState != enErrorFailed.DetectFrame)
+            {
+                ShowErrorPanel(true);
+                return;
+            }
+            ShowErrorPanel(false);
+            m_pnlAimReminder.BringToFront();
+            m_pnlAimReminder.Location = new Point(m_pbCamView.Location.X + m_pbCamView.Width / 2 - m_pnlAimReminder.Width / 2,
+                                                    m_pbCamView.Location.Y + m_pbCamView.Height / 2 - m_pnlAimReminder.Height / 2);
+            m_pnlAimReminder.Invalidate();
+            m_pnlAimReminder.Visible = true;
+        }
+
+        /// <summary>
+        /// The box the board must fill, in the frame's pixels.
+        /// </summary>
+        private void drawRedBox(Graphics g, Pen pen)
+        {
+            g.DrawRectangle(pen, Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY, Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
+        }
+
+        /// <summary>
+        /// "shot / shots" of the current angle at (nX, nY), sized to the box.
+        /// </summary>
+        private void drawFraction(Graphics g, int nX, int nY, int nDenominator, int nNumerator)
+        {
+            float fSize = Math.Max(12f, Program.m_ctrl.m_nBoxHLen / 12f);
+            using (Font font = new Font(CsFont.PrivateFont.pfc.Families[2], fSize, GraphicsUnit.Pixel))
+            using (Brush brush = new SolidBrush(ColorTranslator.FromHtml(m_sFontColor)))
+            {
+                g.DrawString(nNumerator.ToString() + "/" + nDenominator.ToString(), font, brush, nX, nY);
+            }
+        }
+
+        /// <summary>
+        /// "Record": writes the tracker poses to TrackerPose.csv in the save folder until the
+        /// dialog is closed.
+        /// </summary>
+        private void m_btnRecordPic_Click(object sender, EventArgs e)
+        {
+            DlgQuaveRoSavePose dlg = new DlgQuaveRoSavePose();
+            dlg.init();
+            dlg.ShowDialog();
+        }
+        #endregion
 
         private Bitmap drawMinRedFrame(Bitmap bmpSource)
         {

@@ -21,30 +21,6 @@ namespace VPTool
 
         #endregion
 
-        /// <summary>
-        /// Wraps a capture card display mode so a combo box shows its name, since list controls
-        /// display an item's ToString result.
-        /// </summary>
-        struct DisplayModeEntry
-        {
-            public DeckLinkAPI.IDeckLinkDisplayMode displayMode;
-
-            public DisplayModeEntry(DeckLinkAPI.IDeckLinkDisplayMode displayMode)
-            {
-                this.displayMode = displayMode;
-            }
-
-            /// <summary>
-            /// Asks the card for the mode name each time the entry is drawn; no name is cached.
-            /// </summary>
-            public override string ToString()
-            {
-                string displayModeString;
-                displayMode.GetName(out displayModeString);
-                return displayModeString;
-            }
-        }
-
         #region
 
         /// <summary>

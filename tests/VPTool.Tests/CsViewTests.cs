@@ -50,12 +50,13 @@ namespace VPTool.Tests
             using (var bmp = new Bitmap(37, 36)) bmp.Save(sPath);
             try
             {
+                Image imgHover = btn.m_imgHover;
                 btn.setImgPath(VPSecondaryBtn.BtnSecondaryPressID, sPath);
                 Assert.Equal(37, btn.m_imgPress.Width);
-                Assert.Null(btn.m_imgHover);
+                Assert.Same(imgHover, btn.m_imgHover);
 
                 btn.setImgPath(ConstDef.BTN_STAT_HOVER, sPath + ".missing");
-                Assert.Null(btn.m_imgHover);
+                Assert.Same(imgHover, btn.m_imgHover);
             }
             finally { File.Delete(sPath); }
         }

@@ -123,6 +123,8 @@ namespace VPTool.Tests
             File.WriteAllText(m_ctrl.m_sExportLensFilePath + "\\UE5_1_taken.ulens", "{}");
             using (var pg = new pgDataExport(""))
             {
+                // shown, so that the error label's Visible tells what the user sees
+                pg.Show();
                 var txt = field<CustomTextBox>(pg, "m_txtFileName");
                 var btnExport = field<CsView.VPPrimaryBtn>(pg, "m_btnExport");
                 var lblErr = field<Label>(pg, "m_lblFileNameErr");

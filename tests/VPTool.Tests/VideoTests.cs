@@ -11,6 +11,8 @@ namespace VPTool.Tests
         [Fact]
         public void AjaPreviewDecodesTheCardsYuv422GroupsAndRecordsTheDisplaySize()
         {
+            // the page draws in the program's fonts, which Program.Main loads first
+            new CsFont.PrivateFont();
             // two groups of 8-bit YUV 4:2:2 as the AJA input delivers them, Cb Y0 Cr Y1:
             // white then black, then two red pixels
             byte[] aryFrame = { 128, 235, 128, 16, 90, 81, 240, 81 };

@@ -13,6 +13,12 @@ namespace VPTool.Tests
     // What the program asks of Windows (user32 messages, gdi32 regions) and its private fonts, under Mono.
     public class Win32Tests
     {
+        // the dialogs draw in the program's fonts, which Program.Main loads first
+        public Win32Tests()
+        {
+            new CsFont.PrivateFont();
+        }
+
         class ReportThread : CsThread
         {
             public ProgDlg m_dlg;
@@ -79,7 +85,6 @@ namespace VPTool.Tests
         [Fact]
         public void PrivateFontDrawsRealGlyphs()
         {
-            new CsFont.PrivateFont();
             Func<string, int> ink = sText =>
             {
                 using (var bmp = new Bitmap(60, 60))

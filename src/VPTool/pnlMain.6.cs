@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace VPTool
 {
-    public partial class pgMain : System.Windows.Forms.Form
+    public partial class pnlMain : Panel
     {
 
 
@@ -449,9 +449,9 @@ namespace VPTool
                         #region For other page
                         //其它畫面True
                         case 0:
-                            // Another page reports success by closing this form with OK, which
-                            // only matters while this form is shown modally.
-                            this.DialogResult = DialogResult.OK;
+                            // Another page reports success by closing the window that hosts
+                            // this page with OK, which only matters while it is shown modally.
+                            this.FindForm().DialogResult = DialogResult.OK;
                             break;
 
 
@@ -532,12 +532,6 @@ namespace VPTool
         {
             this.BackColor = ColorTranslator.FromHtml("#131B26");
 
-            //[1]
-
-            m_pnlTitle.Location = new Point(0, 0);
-            m_pnlTitle.Size = new Size(this.Width, 32);
-
-
             //Setting {{start}}
 
             int nX, nY;
@@ -549,11 +543,12 @@ namespace VPTool
             int nLblW = 30;
             int nLblH = 25;
 
-            m_PnlBass.Location = new Point(0, m_pnlTitle.Height);
-            m_PnlBass.Size = new Size(nCtrlBassW + 15, this.Height - m_pnlTitle.Height);
+            // The title bar belongs to the window (pgCCTMain), which places this page below it.
+            m_PnlBass.Location = new Point(0, 0);
+            m_PnlBass.Size = new Size(nCtrlBassW + 15, this.Height);
             m_PnlBass.BackColor = ColorTranslator.FromHtml("#131B26");
             m_tblCtrl.Location = new Point(0, 0);
-            m_tblCtrl.Size = new Size(nCtrlBassW+5, this.Height - m_pnlTitle.Height - 4);
+            m_tblCtrl.Size = new Size(nCtrlBassW+5, this.Height - 4);
             m_tblCtrl.BackColor = ColorTranslator.FromHtml("#131B26");
 
 
@@ -566,32 +561,11 @@ namespace VPTool
             nX = m_PnlBass.Location.X + m_PnlBass.Width;
 
             m_tblStepCtrl.BringToFront();
-            m_tblStepCtrl.Location = new Point(nX, m_pnlTitle.Height);
+            m_tblStepCtrl.Location = new Point(nX, 0);
             m_tblStepCtrl.Size = new Size(nCtrlBassW + 20, nCtrlRsltH);
             m_tblStepCtrl.BackColor = ColorTranslator.FromHtml("#131B26");
             m_pbCamView.Location = new Point(nX, m_tblStepCtrl.Location.Y + m_tblStepCtrl.Height);
-            m_pbCamView.Size = new Size(nCtrlBassW, this.Height - m_tblStepCtrl.Height - m_pnlTitle.Height);
-
-
-            //Title Bar {{start}}
-            nX = 4;
-            nY = 4;
-
-            m_lblTitleName.Location = new Point(nX * 6, nY * 2);
-            m_lblTitleName.Size = new Size(160, m_pnlTitle.Height - 12);
-
-            #region Max Min btn/ Close btn
-            m_pbClose.Size = new Size(12, 12);
-            m_pbClose.Location = new Point(this.Width - m_pbClose.Width - 28, 12);
-
-            m_pbMinimize.Size = new Size(12, 12);
-            m_pbMinimize.Location = new Point((m_pbClose.Location.X - m_pbMinimize.Width - 20), 12);
-
-            m_pbMaximize.Size = new Size(12, 12);
-            m_pbMaximize.Location = new Point((m_pbMinimize.Location.X - m_pbMaximize.Width - 20), 12);
-            #endregion
-
-            //Title Bar {{end}}
+            m_pbCamView.Size = new Size(nCtrlBassW, this.Height - m_tblStepCtrl.Height);
 
 
 
@@ -886,7 +860,6 @@ namespace VPTool
             else
                 setTrackersStatusUI();
             m_tblCtrl.Refresh();
-            m_pnlTitle.Refresh();
             // The capture error hint is refreshed only while capture runs and its panel is
             // visible. That depends on m_threadCptChBrd being non-null whenever m_bStartCpt is
             // true.
@@ -899,17 +872,23 @@ namespace VPTool
         }
 
         /// <summary>
-        /// The form is sized to the primary screen minus 100 pixels and placed at (50, 50), so a 50
-        /// pixel margin is left on every side.
+        /// The window that hosts the page raises Activated, which PgMain_Activated answers.
         /// </summary>
-        protected override void OnShown(EventArgs e)
+        protected override void OnParentChanged(EventArgs e)
         {
-            int nWidth = Screen.PrimaryScreen.Bounds.Width;
-            int nHeight = Screen.PrimaryScreen.Bounds.Height;
+            base.OnParentChanged(e);
+            if (FindForm() != null)
+                FindForm().Activated += PgMain_Activated;
+        }
 
-            Size = new Size(nWidth - 100, nHeight - 100);
-            StartPosition = FormStartPosition.Manual;
-            Location = new Point(50, 50);
+        /// <summary>
+        /// The page is shown inside pgCCTMain, which sizes and places it (showMainPgLocation).
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (!Visible)
+                return;
             Program.m_ctrl.FormatLine("Main page OnShown", "Screen.PrimaryScreen.Bounds.Width:"+ Screen.PrimaryScreen.Bounds.Width.ToString()+ ", Screen.PrimaryScreen.Bounds.Height:"+ Screen.PrimaryScreen.Bounds.Height.ToString());
 
 

@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace VPTool.Tests
+{
+    /// <summary>
+    /// The start (J1, J7): pgCCTMain as Program.Main opens it, connected to stubs/tracker.
+    /// </summary>
+    [Collection("Program.m_ctrl")]
+    public class StartTests : IDisposable
+    {
+        private Process m_procTracker;
+
+        public void Dispose()
+        {
+            if (m_procTracker != null && !m_procTracker.HasExited)
+                m_procTracker.Kill();
+        }
+
+        private static T field<T>(object obj, string sName)
+        {
+            return (T)obj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
+        }
+
+        [Fact]
+        public void TheWindowOpensOnTheConnectPageAndAConnectToTheTrackerShowsTheModePage()
+        {
+            string sDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
+                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
+            int nPort;
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            m_procTracker.StandardOutput.ReadLine();
+
+            new CsFont.PrivateFont();
+            using (var form = new pgCCTMain())
+            {
+                form.Show();
+                var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
+                var pgSelectMode = field<pnlSelectFLMode>(form, "m_pgSelectMode");
+                Assert.True(pgEnterIP.Visible);
+                Assert.False(pgSelectMode.Visible);
+
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
+                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
+
+                // the page posts 19/2 to the window, which shows the mode page
+                for (int i = 0; i < 50 && !pgSelectMode.Visible; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(100);
+                }
+                Assert.True(pgSelectMode.Visible);
+                Assert.False(pgEnterIP.Visible);
+                Assert.Equal(nPort, Program.m_ctrl.m_nPort);
+
+                pgEnterIP.m_bAbortThread = true;
+                pgEnterIP.OnClosed();
+                Program.m_ctrl.closeClient(nPort);
+            }
+        }
+    }
+}
