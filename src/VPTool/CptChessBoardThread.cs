@@ -669,8 +669,9 @@ namespace VPTool
                         // channel is 0. Y=235 gives c≈255.
                         Single c = 1.164f * (b_y1 - 16);
                         Single c2 = 1.164f * (b_y2 - 16);
-                        Single d = b_u1 - 128;
-                        Single e = b_v1 - 128;
+                        // d is the Cr (V) offset, which the red term takes, e the Cb (U) offset
+                        Single d = b_v1 - 128;
+                        Single e = b_u1 - 128;
 
                         r = (c + 1.596f * d);
                         g = (c - 0.813f * d - 0.391f * e);
@@ -682,13 +683,13 @@ namespace VPTool
 
                         byte* scan = (byte*)dstScan0;
                         // Values above 255 are clamped. Negative values are mirrored to their
-                        // absolute value, not set to 0.
-                        scan[idx_dst + 0] = (byte)((r < 0) ? -r : ((r > 255) ? 255 : r));
+                        // absolute value, not set to 0. The bitmap's memory order is B, G, R.
+                        scan[idx_dst + 0] = (byte)((b < 0) ? -b : ((b > 255) ? 255 : b));
                         scan[idx_dst + 1] = (byte)((g < 0) ? -g : ((g > 255) ? 255 : g));
-                        scan[idx_dst + 2] = (byte)((b < 0) ? -b : ((b > 255) ? 255 : b));
-                        scan[idx_dst + 3] = (byte)((r2 < 0) ? -r2 : ((r2 > 255) ? 255 : r2));
+                        scan[idx_dst + 2] = (byte)((r < 0) ? -r : ((r > 255) ? 255 : r));
+                        scan[idx_dst + 3] = (byte)((b2 < 0) ? -b2 : ((b2 > 255) ? 255 : b2));
                         scan[idx_dst + 4] = (byte)((g2 < 0) ? -g2 : ((g2 > 255) ? 255 : g2));
-                        scan[idx_dst + 5] = (byte)((b2 < 0) ? -b2 : ((b2 > 255) ? 255 : b2));
+                        scan[idx_dst + 5] = (byte)((r2 < 0) ? -r2 : ((r2 > 255) ? 255 : r2));
                         idx_dst += 6;
                     } // for i
                 } // for j

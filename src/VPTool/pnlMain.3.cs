@@ -109,10 +109,11 @@ namespace VPTool
                 {
                     // Each 4-byte group holds the two pixels' shared chroma around two luma bytes.
                     // Bytes 1 and 3 are luma for the left and right pixel, and bytes 0 and 2 are
-                    // the chroma pair both pixels use.
-                    YUV0 = *(((byte*)InBuffer) + rTIndex + ix * width * (skipY - 1));
+                    // the chroma pair both pixels use, Cb then Cr (AJA's 8-bit layout): YUV0 takes
+                    // Cr, which the red term uses, and YUV2 Cb, which the blue term uses.
+                    YUV0 = *(((byte*)InBuffer) + 2 + rTIndex + ix * width * (skipY - 1));
                     YUV1 = *(((byte*)InBuffer) + 1 + rTIndex + ix * width * (skipY - 1));
-                    YUV2 = *(((byte*)InBuffer) + 2 + rTIndex + ix * width * (skipY - 1));
+                    YUV2 = *(((byte*)InBuffer) + rTIndex + ix * width * (skipY - 1));
                     YUV3 = *(((byte*)InBuffer) + 3 + rTIndex + ix * width * (skipY - 1));
                     rTIndex += skimx * 2;
                     // The coefficients are the usual limited-range conversion. Luma is shifted by
@@ -135,14 +136,14 @@ namespace VPTool
                     float nB2 = Y1 + Y1UVB;
 
                     // Each group of two pixels writes six output bytes, three per pixel, one after
-                    // another from the start of the locked bitmap.
+                    // another from the start of the locked bitmap, in its memory order B, G, R.
                     byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                    bTextPtr[0] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
+                    bTextPtr[0] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
                     bTextPtr[1] = (byte)(nG1 < 0 ? -nG1 : nG1 > 255 ? 255 : nG1);
-                    bTextPtr[2] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
-                    bTextPtr[3] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
+                    bTextPtr[2] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
+                    bTextPtr[3] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
                     bTextPtr[4] = (byte)(nG2 < 0 ? -nG2 : nG2 > 255 ? 255 : nG2);
-                    bTextPtr[5] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
+                    bTextPtr[5] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
                     wTIndex += 6;
                 }
             }
@@ -222,9 +223,10 @@ namespace VPTool
                 {
                     for (int iy = 0; iy < width; iy += 2)
                     {
-                        YUV0 = *(((byte*)InBuffer) + rTIndex);
+                        // bytes 0 and 2 are Cb and Cr: YUV0 takes Cr (red term), YUV2 Cb (blue term)
+                        YUV0 = *(((byte*)InBuffer) + 2 + rTIndex);
                         YUV1 = *(((byte*)InBuffer) + 1 + rTIndex);
-                        YUV2 = *(((byte*)InBuffer) + 2 + rTIndex);
+                        YUV2 = *(((byte*)InBuffer) + rTIndex);
                         YUV3 = *(((byte*)InBuffer) + 3 + rTIndex);
                         // Four source bytes are consumed per two pixels, so one source row is
                         // width*2 bytes. For example, 1920 wide gives 3840 bytes per row.
@@ -245,13 +247,14 @@ namespace VPTool
                         float nG2 = Y1 - Y1UVG;
                         float nB2 = Y1 + Y1UVB;
 
+                        // the bitmap's memory order is B, G, R
                         byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                        bTextPtr[0] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
+                        bTextPtr[0] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
                         bTextPtr[1] = (byte)(nG1 < 0 ? -nG1 : nG1 > 255 ? 255 : nG1);
-                        bTextPtr[2] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
-                        bTextPtr[3] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
+                        bTextPtr[2] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
+                        bTextPtr[3] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
                         bTextPtr[4] = (byte)(nG2 < 0 ? -nG2 : nG2 > 255 ? 255 : nG2);
-                        bTextPtr[5] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
+                        bTextPtr[5] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
                         wTIndex += 6;
                     }
                 }

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace VPTool.Tests
 {
+    [Collection("Program.m_ctrl")]
     public class VideoTests
     {
         [Fact]
@@ -26,14 +27,45 @@ namespace VPTool.Tests
 
                 Assert.Equal(Color.FromArgb(254, 254, 254).ToArgb(), bmp.GetPixel(0, 0).ToArgb());
                 Assert.Equal(Color.FromArgb(0, 0, 0).ToArgb(), bmp.GetPixel(1, 0).ToArgb());
-                Assert.Equal(255, bmp.GetPixel(3, 0).R);
-                Assert.True(bmp.GetPixel(3, 0).B < 64);
+                Assert.Equal(Color.FromArgb(254, 0, 1).ToArgb(), bmp.GetPixel(3, 0).ToArgb());
                 Assert.Equal(4, Program.m_ctrl.m_nDisplayResolutionW);
                 Assert.Equal(1, Program.m_ctrl.m_nDisplayResolutionH);
             }
             finally
             {
                 Marshal.FreeHGlobal(pFrame);
+            }
+        }
+
+        [Fact]
+        public void StartPreCheckFindsTheBoardInTheSharedPreviewFrame()
+        {
+            new CsFont.PrivateFont();
+            Bitmap bmpKeep = Program.m_ctrl.m_bmpDWScale;
+            // a frame as the sources publish it, a bitmap made in memory: a board of 10 x 7 squares
+            // (9 x 6 inner corners) on white
+            using (Bitmap bmpBoard = new Bitmap(1920, 1080))
+            {
+                using (Graphics g = Graphics.FromImage(bmpBoard))
+                {
+                    g.Clear(Color.White);
+                    for (int nRow = 0; nRow < 7; nRow++)
+                        for (int nCol = nRow % 2; nCol < 10; nCol += 2)
+                            g.FillRectangle(Brushes.Black, 510 + nCol * 90, 225 + nRow * 90, 90, 90);
+                }
+                try
+                {
+                    Program.m_ctrl.m_bmpDWScale = bmpBoard;
+                    Program.m_ctrl.m_nDisplayResolutionW = 1920;
+                    Program.m_ctrl.m_nDisplayResolutionH = 1080;
+                    MethodInfo check = typeof(pnlMain).GetMethod("CheckFeaturePoint", BindingFlags.NonPublic | BindingFlags.Instance);
+
+                    Assert.True((bool)check.Invoke(new pnlMain(), null));
+                }
+                finally
+                {
+                    Program.m_ctrl.m_bmpDWScale = bmpKeep;
+                }
             }
         }
     }
