@@ -246,6 +246,10 @@ namespace VPTool
                                 m_pbCamView.Image = (Bitmap)bmpTmp;
                             }
                         }
+                        // The frames replaced here and in Cam_NewFrame are not freed, and their
+                        // pixels are memory the collector does not count, so it is run here, as
+                        // DefWndProc (case 10) does during the capture.
+                        GC.Collect();
                     }
                 }
                 catch (Exception ex)
