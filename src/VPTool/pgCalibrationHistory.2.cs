@@ -517,8 +517,9 @@ namespace VPTool
             SmallPicButton pnlsende = (SmallPicButton)sender;
 
             // Expands only from fully collapsed and collapses only from fully expanded. A click
-            // while the height is in between changes nothing but still invalidates.
-            if (m_pnlFocusMapping.Size.Height == m_pnlFocusMapping.MinimumSize.Height)
+            // while the height is in between changes nothing but still invalidates. Mono keeps a
+            // shown panel of height 0 one pixel high, so that counts as collapsed too.
+            if (m_pnlFocusMapping.Size.Height <= m_pnlFocusMapping.MinimumSize.Height + 1)
             {
                 pnlsende.Image = Resources.selectUp;
                 m_bCollapsedFocus = true;

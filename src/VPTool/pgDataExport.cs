@@ -497,7 +497,9 @@ namespace VPTool
                 if (Directory.Exists(Program.m_ctrl.m_sExportLensFilePath))
                 {
                     // Process.Start on a directory opens it in the Windows shell after writing.
-                    Process.Start(Program.m_ctrl.m_sExportLensFilePath);
+                    // Where no shell opens it (Mono), that is logged and the export still ends.
+                    try { Process.Start(Program.m_ctrl.m_sExportLensFilePath); }
+                    catch (Exception ex) { Program.m_ctrl.FormatLine(m_sTag, ex.ToString()); }
                 }
                 // Calibration parameters and the add-from-history flag are reset on success and on
                 // failure alike. On failure the dialog stays open and only the log records the
@@ -940,7 +942,9 @@ namespace VPTool
             // pgDataExport
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // The constructor lays the controls out in pixels; scaling them by the font (Mono
+            // measures its default font as 7 x 14, not 6 x 12) would widen them out of that layout.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(520, 390);
             this.ControlBox = false;
             this.Controls.Add(m_lblFileName);
