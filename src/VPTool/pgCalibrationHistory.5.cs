@@ -141,12 +141,15 @@ namespace VPTool
                     _pgExp.Owner = loadingForm;
                     // ShowDialog blocks until the dialog closes, so the dimming form stays up for
                     // exactly that long. On this path the history form is shown again only when
-                    // the result is Cancel.
+                    // the result is Cancel; otherwise it is closed, as hiding alone does not end
+                    // its ShowDialog under Mono, which then leaves the main window disabled.
                     if (_pgExp.ShowDialog() == DialogResult.Cancel)
                     {
                         Show();
                         BringToFront();
                     }
+                    else
+                        Close();
                     loadingForm.Dispose();
                 }
                 else

@@ -650,6 +650,7 @@ namespace VPTool
             if (m_bCollapsed)
             {
                 this.m_btnFileFormat.Image = Properties.Resources.selectUp_small;
+                m_pnlFormatList.Visible = true;
                 m_pnlFormatList.Height += 50;
                 m_pnlFormatList.BringToFront();
                 m_btnFileFormat.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, m_btnFileFormat.Width, this.Height, 5, 5));
@@ -671,6 +672,9 @@ namespace VPTool
                 {
                     m_bPauseThrd = true; //pause thread, otherwise it will maximum this panel
                     m_bCollapsed = true;
+                    // Mono can put a panel shrunk to 0 in quick steps back to its last height, where
+                    // the closed list would cover the folder button, so it is hidden.
+                    m_pnlFormatList.Visible = false;
                 }
             }
         }

@@ -288,6 +288,9 @@ namespace VPTool
                 for (int i = 0; i < Program.m_ctrl.m_lsMappingTbl.Count; i++)
                 {
                     strLensFile strLensF = new strLensFile();
+                    // Every row starts at the left margin; the previous row left nSpacing at the
+                    // mapping column.
+                    nSpacing = 16;
 
                     strLensF.pbCheckbox = new PictureBox();
                     strLensF.pbCheckbox.Size = new Size((int)(24), (int)(24));
