@@ -85,6 +85,8 @@ namespace VPTool.Tests
                 field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
                 field<Button>(pg, "m_btnFileFormat").Text = sFormat;
                 call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
+                // the export ends even where no shell opens the folder
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
             }
         }
 
@@ -158,13 +160,22 @@ namespace VPTool.Tests
             }
         }
 
-        // Ticks the row of sKey in pgDeleteLens and confirms the delete dialog.
-        private static void deleteLens(string sFile, string sKey)
+        // Ticks the row of sKey (and the focus row of sFocus) in pgDeleteLens and confirms the
+        // delete dialog.
+        private static void deleteLens(string sFile, string sKey, string sFocus = null)
         {
             using (var pg = new pgDeleteLens(sFile))
             {
                 strLensFile row = field<List<strLensFile>>(pg, "m_lsStrLensFile").Single(x => x.sDicKey == sKey);
                 call(pg, "M_pbChk_MouseClick", row.pbCheckbox, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                if (sFocus != null)
+                {
+                    List<strLensFile> lsFocus = field<List<strLensFile>>(pg, "m_lsStrFocusMapping");
+                    // every focus row has its box in the left column
+                    Assert.Single(lsFocus.Select(x => x.pbCheckbox.Left).Distinct());
+                    PictureBox pbFocus = lsFocus.Single(x => x.lblInputFocus.Text == sFocus).pbCheckbox;
+                    call(pg, "M_pbChkF_MouseClick", pbFocus, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                }
                 using (var tmr = new Timer { Interval = 50 })
                 {
                     tmr.Tick += (s, e) =>
@@ -189,16 +200,23 @@ namespace VPTool.Tests
             m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
             m_ctrl.m_dicCR.TryAdd(sOld, makeResult(100, 0.8));
             m_ctrl.m_dicCR.TryAdd(sNew, makeResult(900, 1.6));
+            m_ctrl.m_dicFocusMappingTbl[0.5] = 800;
+            m_ctrl.m_dicFocusMappingTbl[1.2] = 1800;
+            m_ctrl.m_dicFocusMappingTbl[3] = 3200;
             m_ctrl.writeResultJson_OriginData_MultiLens(sFile);
 
             // The history loads the record before it opens pgDeleteLens.
             Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sFile));
-            deleteLens(sFile, sOld);
+            deleteLens(sFile, sOld, "1.2");
 
             Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sFile));
             Assert.Equal(new[] { sNew }, m_ctrl.m_dicCR.Keys.ToArray());
             Assert.Equal(900, m_ctrl.m_dicCR[sNew].m_dZoomEncoder);
+            Assert.Equal(new[] { 0.5, 3 }, m_ctrl.m_dicFocusMappingTbl.Keys.OrderBy(d => d).ToArray());
 
+            m_ctrl.m_dicFocusMappingTbl.Clear();
+            m_ctrl.writeResultJson_OriginData_MultiLens(sFile);
+            Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sFile));
             deleteLens(sFile, sNew);
             Assert.False(File.Exists(sFile));
         }
