@@ -502,7 +502,10 @@ namespace VPTool
             string path = Program.m_ctrl.m_sSavePath + "\\" + Program.m_ctrl.m_sSaveCalibResult;
             if (Directory.Exists(path))
             {
-                System.Diagnostics.Process.Start(path);
+                // Where no shell opens the folder (Mono), that is logged instead of leaving the
+                // click with an exception.
+                try { System.Diagnostics.Process.Start(path); }
+                catch (Exception ex) { Program.m_ctrl.FormatLine("M_lnklblViewInFolder_MouseClick", ex.ToString()); }
             }
             // The colour is set to the active shade after the click, since the hover and leave
             // handlers only switch between the normal and hover shades.
