@@ -392,8 +392,8 @@ namespace VPTool
             }
             m_pnlFocusMapping.MaximumSize = new Size(m_nFileNameBtnW, nTf);
             m_pnlFocusMapping.MinimumSize = new Size(m_nFileNameBtnW, 0);
-            // The panel starts collapsed at height 0. The click handler tests for exactly
-            // MinimumSize or MaximumSize height to decide which way to toggle.
+            // The panel starts collapsed at height 0. The click handler tests for MinimumSize
+            // (or one pixel above it) or exactly MaximumSize height to decide which way to toggle.
             m_pnlFocusMapping.Size = new Size(m_nFileNameBtnW, 0);
         }
 
