@@ -392,8 +392,8 @@ namespace VPTool
             }
             m_pnlFocusMapping.MaximumSize = new Size(m_nFileNameBtnW, nTf);
             m_pnlFocusMapping.MinimumSize = new Size(m_nFileNameBtnW, 0);
-            // The panel starts collapsed at height 0. The click handler tests for exactly
-            // MinimumSize or MaximumSize height to decide which way to toggle.
+            // The panel starts collapsed at height 0. The click handler tests for MinimumSize
+            // (or one pixel above it) or exactly MaximumSize height to decide which way to toggle.
             m_pnlFocusMapping.Size = new Size(m_nFileNameBtnW, 0);
         }
 
@@ -517,8 +517,9 @@ namespace VPTool
             SmallPicButton pnlsende = (SmallPicButton)sender;
 
             // Expands only from fully collapsed and collapses only from fully expanded. A click
-            // while the height is in between changes nothing but still invalidates.
-            if (m_pnlFocusMapping.Size.Height == m_pnlFocusMapping.MinimumSize.Height)
+            // while the height is in between changes nothing but still invalidates. Mono keeps a
+            // shown panel of height 0 one pixel high, so that counts as collapsed too.
+            if (m_pnlFocusMapping.Size.Height <= m_pnlFocusMapping.MinimumSize.Height + 1)
             {
                 pnlsende.Image = Resources.selectUp;
                 m_bCollapsedFocus = true;

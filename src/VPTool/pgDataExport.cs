@@ -497,7 +497,9 @@ namespace VPTool
                 if (Directory.Exists(Program.m_ctrl.m_sExportLensFilePath))
                 {
                     // Process.Start on a directory opens it in the Windows shell after writing.
-                    Process.Start(Program.m_ctrl.m_sExportLensFilePath);
+                    // Where no shell opens it (Mono), that is logged and the export still ends.
+                    try { Process.Start(Program.m_ctrl.m_sExportLensFilePath); }
+                    catch (Exception ex) { Program.m_ctrl.FormatLine(m_sTag, ex.ToString()); }
                 }
                 // Calibration parameters and the add-from-history flag are reset on success and on
                 // failure alike. On failure the dialog stays open and only the log records the
@@ -648,6 +650,7 @@ namespace VPTool
             if (m_bCollapsed)
             {
                 this.m_btnFileFormat.Image = Properties.Resources.selectUp_small;
+                m_pnlFormatList.Visible = true;
                 m_pnlFormatList.Height += 50;
                 m_pnlFormatList.BringToFront();
                 m_btnFileFormat.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, m_btnFileFormat.Width, this.Height, 5, 5));
@@ -669,6 +672,9 @@ namespace VPTool
                 {
                     m_bPauseThrd = true; //pause thread, otherwise it will maximum this panel
                     m_bCollapsed = true;
+                    // Mono can put a panel shrunk to 0 in quick steps back to its last height, where
+                    // the closed list would cover the folder button, so it is hidden.
+                    m_pnlFormatList.Visible = false;
                 }
             }
         }
@@ -940,7 +946,9 @@ namespace VPTool
             // pgDataExport
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            // The constructor lays the controls out in pixels; scaling them by the font (Mono
+            // measures its default font as 7 x 14, not 6 x 12) would widen them out of that layout.
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(520, 390);
             this.ControlBox = false;
             this.Controls.Add(m_lblFileName);
