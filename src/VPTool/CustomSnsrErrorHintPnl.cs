@@ -173,10 +173,13 @@ namespace VPTool
             SizeF[] drawWordSize = new SizeF[text.Length];
             // NoClip keeps glyph overhang outside the measured box from being cut off.
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
+            // GDI+ on Windows pads a measured string by a third of the em, which makes the gap
+            // between words; libgdiplus (Mono) adds none, so what is missing of it is added.
+            float fPadding = font.Size / 3 - (g.MeasureString("a", font).Width - g.MeasureString("a", font, PointF.Empty, StringFormat.GenericTypographic).Width);
 
             for (int i = 0; i < text.Length; i++)
             {
-                drawWordSize[i] = g.MeasureString(text[i].ToString(), font);
+                drawWordSize[i] = g.MeasureString(text[i].ToString(), font) + new SizeF(fPadding, 0);
             }
 
             // This pulls each word 1 px left into MeasureString's padding. Words measuring 50 and

@@ -166,11 +166,14 @@ namespace VPTool
             SizeF[] MeasureSizes = new SizeF[text.Length];
 
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
+            // GDI+ on Windows pads a measured string by a third of the em, which makes the gap
+            // between words; libgdiplus (Mono) adds none, so what is missing of it is added.
+            float fPadding = font.Size / 3 - (g.MeasureString("a", font).Width - g.MeasureString("a", font, PointF.Empty, StringFormat.GenericTypographic).Width);
             for (int i = 0; i < text.Length; i++)
             {
                 // MeasureString includes trailing padding, so the -1 px step narrows the gap
                 // between words slightly.
-                MeasureSizes[i] = g.MeasureString(text[i].ToString(), font);
+                MeasureSizes[i] = g.MeasureString(text[i].ToString(), font) + new SizeF(fPadding, 0);
             }
 
             float Enlarged, Start;

@@ -806,6 +806,9 @@ namespace VPTool
         private void DistributedDrawString(Graphics g, char[] text, Font font, Brush brush, Rectangle layoutRect)
         {
             SizeF[] SF = new SizeF[text.Length];
+            // GDI+ on Windows pads a measured glyph by a third of the em; libgdiplus (Mono) adds
+            // none, so what is missing of that padding is added to the measured glyphs below.
+            float fPadding = font.Size / 3 - (g.MeasureString("a", font).Width - g.MeasureString("a", font, PointF.Empty, StringFormat.GenericTypographic).Width);
             for (int i = 0; i < text.Length; i++)
             {
                 switch (text[i].ToString())
@@ -823,7 +826,7 @@ namespace VPTool
                         SF[i] = new SizeF(9.833333f, g.MeasureString(text[i].ToString(), font).Height);
                         break;
                     default:
-                        SF[i] = g.MeasureString(text[i].ToString(), font);
+                        SF[i] = g.MeasureString(text[i].ToString(), font) + new SizeF(text[i] == ' ' ? 0 : fPadding, 0);
                         break;
                 }
             }
