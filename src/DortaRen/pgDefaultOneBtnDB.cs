@@ -58,7 +58,9 @@ namespace DortaRen
             // The region uses the final 450 x 180 size.
             this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 5, 5));
 
-            CenterToParent();
+            // No owner is set yet, and without one Windows' CenterToParent centres on the screen
+            // (Mono's leaves the form where it is), so this centres on the screen.
+            CenterToScreen();
         }
 
         [DllImport("Gdi32.dll")]

@@ -85,6 +85,18 @@ namespace VPTool
             // Cut from the final size, as the other dialogs do.
             Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 5, 5));
         }
+
+        /// <summary>
+        /// ShowMessage shows the box with CenterParent and no owner. Windows then centres it on
+        /// the active window, the main window in the middle of the screen; Mono centres it on
+        /// nothing and leaves it in the corner, so without an owner it is centred on the screen.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            if (Owner == null && StartPosition == FormStartPosition.CenterParent)
+                CenterToScreen();
+            base.OnLoad(e);
+        }
     }
 
     /// <summary>

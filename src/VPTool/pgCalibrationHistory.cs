@@ -371,8 +371,9 @@ namespace VPTool
             this.Controls.Add(m_pnlCopiedM);
             this.Controls.Add(m_pnlCopiedS);
 
-            // The form is centered on its parent once, during construction.
-            CenterToParent();
+            // The form is centered once, during construction. Its owner is set only after that, and
+            // without one Windows' CenterToParent centres on the screen (Mono's does nothing).
+            CenterToScreen();
         }
 
         private void initRightPanel()
