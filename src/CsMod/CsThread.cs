@@ -77,6 +77,10 @@ namespace CsMod
             m_pObs = IntPtr.Zero;
 
             cmd((int)ConstDef.en_f.CMD, (int)ConstDef.EnumCmd.END);
+            // The loop in thread() ends on this event too, so the thread stops even where the
+            // abort below does not take: under Mono the update thread, aborted by itself and by
+            // its dialog at once, at times ran on and kept the process from exiting.
+            m_evntAbort.Set();
 
             if (m_thread != null)
             {

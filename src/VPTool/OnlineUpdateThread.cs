@@ -97,6 +97,9 @@ namespace VPTool
                     }
                     else
                     {
+                        // Waits, as for no internet, until the dialog's "up to date" prompt is
+                        // closed (DlgOnlineUpdate resumes it), so the end comes after the prompt.
+                        pause();
                         notifyObs((int)TC.ERR, (int)CMD.ERR_VER);
                         m_dic[(int)TC.STT] = (int)ST.ENDPROC;
                     }

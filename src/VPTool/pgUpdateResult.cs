@@ -53,9 +53,9 @@ namespace VPTool
                 m_lblContent.Text = "Something went wrong when updating the Camera Calibration Tool. " +
                     Environment.NewLine + "Please visit the official website to download the update and install it " +
                     Environment.NewLine + "manually.";
-                // Start index 83, length 16, counted in characters of the text above, with each
-                // NewLine counting as two; change these if the text changes.
-                m_lblContent.LinkArea = new LinkArea(83, 16);
+                // The link is "official website", 16 characters; its start is looked up because
+                // NewLine is two characters on Windows (83) and one under Mono (82).
+                m_lblContent.LinkArea = new LinkArea(m_lblContent.Text.IndexOf("official website"), 16);
                 m_lblContent.LinkClicked += M_lblContent_LinkClicked; ;
                 m_lblContent.DisabledLinkColor = ColorTranslator.FromHtml("#00B3E3");
                 m_lblContent.VisitedLinkColor = ColorTranslator.FromHtml("#00B3E3");
@@ -102,8 +102,16 @@ namespace VPTool
         {
             // Visited and normal link colours match, so the link keeps its colour after a click.
             m_lblContent.LinkVisited = true;
-            // Process.Start with a URL opens it in the default browser.
-            System.Diagnostics.Process.Start(Program.m_ctrl.m_sDownloadMSIUrl);
+            // Process.Start with a URL opens it in the default browser. A shell that cannot open it
+            // (Mono's) throws; that is logged, so the dialog stays up.
+            try
+            {
+                System.Diagnostics.Process.Start(Program.m_ctrl.m_sDownloadMSIUrl);
+            }
+            catch (Exception ex)
+            {
+                Program.m_ctrl.FormatLine("pgUpdateResult", "Failed to open " + Program.m_ctrl.m_sDownloadMSIUrl + ": " + ex.Message);
+            }
         }
 
         /// <summary>

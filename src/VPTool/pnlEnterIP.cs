@@ -508,6 +508,9 @@ namespace VPTool
             {
                 m_bShowReminder = true;
                 Program.m_ctrl.m_bHasUpdated = false;
+                // Saved at once: pgCCTMain reads the ini again after this page is built, and the
+                // notice is shown only once.
+                Program.m_ctrl.saveIni();
                 showUpdateResult();
                 m_btnGetStart.Enabled = true;
             }

@@ -117,6 +117,18 @@ namespace VPTool.Tests
         }
 
         [Fact]
+        public void WithAnUpToDateServerTheButtonsCheckWaitsForThePromptBeforeItEnds()
+        {
+            Control ctrl = Program.m_ctrl;
+            startServer(ctrl.m_sVersion);
+
+            // "Your software is up to date": the thread ends only after the prompt resumes it
+            CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, false, false);
+            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+            Assert.Equal((int)ST.ENDPROC, thread.readDta((int)TC.STT));
+        }
+
+        [Fact]
         public void WithTheServerStoppedTheCheckStopsAtNoInternetAndDownloadsFail()
         {
             Control ctrl = Program.m_ctrl;
