@@ -505,7 +505,16 @@ namespace VPTool
                     string sPath = Program.m_ctrl.m_sSavePath + Program.m_ctrl.m_sExportLog;
                     if(Directory.Exists(sPath))
                     {
-                        System.Diagnostics.Process.Start(sPath);
+                        // A shell that cannot open the folder (Mono's) throws here; that is
+                        // logged, so the page stays up.
+                        try
+                        {
+                            System.Diagnostics.Process.Start(sPath);
+                        }
+                        catch (Exception ex)
+                        {
+                            Program.m_ctrl.FormatLine(m_sTAG, "Failed to open " + sPath + ": " + ex.Message);
+                        }
                     }
                 }
             }
