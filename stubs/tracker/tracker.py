@@ -13,6 +13,8 @@ Port 0 is the camera's tracker (with the lens encoder values), port 2 the board'
 The poses come from a file given with --poses: one line a message, 14 to 16 comma separated numbers
 (camera Tx Ty Tz Rx Ry Rz Rw, board Tx Ty Tz Rx Ry Rz Rw, optional focus and zoom), lines starting
 with # skipped; each line is held for --hold seconds, looping. Without a file it sends one still pose.
+A tracker that is not plugged in is a block of 7 empty fields (its object is left out of the message);
+an encoder that is not plugged in is an empty focus or zoom field (bFocus or bZoom false).
 
   python3 stubs/tracker/tracker.py [--port 6000] [--poses FILE] [--hold 0.5] [--rate 30]
 """
@@ -30,7 +32,7 @@ def read_poses(path):
             line = line.strip()
             if not line or line.startswith("#"):
                 continue
-            vals = [float(v) for v in line.split(",")]
+            vals = [float(v) if v.strip() else None for v in line.split(",")]
             if len(vals) < 14:
                 raise ValueError("a pose line needs 14 numbers at least: " + line)
             poses.append(vals + STILL[len(vals):])
@@ -41,14 +43,23 @@ def read_poses(path):
 
 
 def message(n, pose):
+    """The message for one pose line, None when neither tracker is plugged in."""
     now = time.time()
     timing = time.strftime("%H:%M:%S", time.localtime(now)) + ".%03d" % int((now % 1) * 1000)
-    cam = '{"function":"pose","ts":%d,"PortId":0,%s,"bFocus":true,"Focus":%.6f,"bZoom":true,"Zoom":%.6f,"timing":"%s"}' % (
-        n, ",".join('"%s":%.6f' % (k, v) for k, v in zip(("Tx", "Ty", "Tz", "Rx", "Ry", "Rz", "Rw"), pose[0:7])),
-        pose[14], pose[15], timing)
-    board = '{"PortId":2,%s,"timing":"%s"}' % (
-        ",".join('"%s":%.6f' % (k, v) for k, v in zip(("Tx", "Ty", "Tz", "Rx", "Ry", "Rz", "Rw"), pose[7:14])), timing)
-    return "[" + cam + "," + board + "]"
+    objs = []
+    if any(v is not None for v in pose[0:7]):
+        objs.append('"PortId":0,%s,"bFocus":%s,"Focus":%.6f,"bZoom":%s,"Zoom":%.6f,"timing":"%s"' % (
+            ",".join('"%s":%.6f' % (k, v or 0.0) for k, v in zip(("Tx", "Ty", "Tz", "Rx", "Ry", "Rz", "Rw"), pose[0:7])),
+            "false" if pose[14] is None else "true", pose[14] or 0.0,
+            "false" if pose[15] is None else "true", pose[15] or 0.0, timing))
+    if any(v is not None for v in pose[7:14]):
+        objs.append('"PortId":2,%s,"timing":"%s"' % (
+            ",".join('"%s":%.6f' % (k, v or 0.0) for k, v in zip(("Tx", "Ty", "Tz", "Rx", "Ry", "Rz", "Rw"), pose[7:14])), timing))
+    if not objs:
+        return None
+    # the first object carries the message's function and count
+    objs[0] = '"function":"pose","ts":%d,' % n + objs[0]
+    return "[" + ",".join("{" + o + "}" for o in objs) + "]"
 
 
 def main():
@@ -79,8 +90,11 @@ def main():
         if not peers:
             continue
         pose = poses[int((time.time() - start) / args.hold) % len(poses)]
-        data = message(n, pose).encode("ascii")
+        data = message(n, pose)
         n += 1
+        if data is None:
+            continue
+        data = data.encode("ascii")
         for peer in list(peers):
             try:
                 sock.sendto(data, peer)
