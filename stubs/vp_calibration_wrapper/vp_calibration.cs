@@ -16,7 +16,6 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Text;
 using OpenCvSharp;
 
@@ -67,38 +66,6 @@ namespace vp_calibration_wrapper
         private static readonly double[,] m_aAximmetryFromCamera = { { 1, 0, 0 }, { 0, -1, 0 }, { 0, 0, 1 } };
         #endregion
 
-        [DllImport("libgtk-x11-2.0.so.0")]
-        private static extern bool gtk_init_check(IntPtr pArgc, IntPtr pArgv);
-
-        private static bool m_bGtkDone;
-        private static readonly object m_lockGtk = new object();
-
-        /// <summary>
-        /// Mono's Windows Forms draws with GTK+ 2 and libOpenCvSharpExtern.so links GTK+ 3. When GTK+ 3 is
-        /// loaded before GTK+ 2 is initialised, Windows Forms aborts the process as it starts ("GTK+ 2.x
-        /// symbols detected"). The program opens its windows first; a test may not, so GTK+ 2 is initialised
-        /// here before OpenCV is first loaded (it returns at once when Windows Forms has done so).
-        /// </summary>
-        private static void InitGtkBeforeOpenCv()
-        {
-            if (Environment.OSVersion.Platform != PlatformID.Unix)
-                return;
-            lock (m_lockGtk)
-            {
-                if (m_bGtkDone)
-                    return;
-                m_bGtkDone = true;
-                try
-                {
-                    gtk_init_check(IntPtr.Zero, IntPtr.Zero);
-                }
-                catch (DllNotFoundException)
-                {
-                    // Without GTK+ 2 there is nothing to clash with.
-                }
-            }
-        }
-
         private class Shot
         {
             public string m_sImage;
@@ -119,7 +86,7 @@ namespace vp_calibration_wrapper
             List<double> Norm_Fxy_list, List<double> Norm_Cxy_list, List<double> Distort_list, List<double> Transform_Cam_Tc_list,
             List<double> fov, List<double> f_mm, string log_path, bool flag_modifyquat, int num_trackerdata)
         {
-            InitGtkBeforeOpenCv();
+            GtkOrder.BeforeOpenCv();
             StringBuilder sbLog = new StringBuilder();
             sbLog.AppendLine(string.Format(CultureInfo.InvariantCulture, "csv: {0}, sensor: {1} x {2} mm, board: {3} x {4} corners of {5} m, modify quat: {6}, pictures planned: {7}",
                 csv_file, Sensor_W_mm, Sensor_H_mm, ChessWidth, ChessHeight, ChessBoard_size, flag_modifyquat, num_trackerdata));
