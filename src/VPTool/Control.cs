@@ -474,7 +474,10 @@ namespace VPTool
             System.Drawing.Bitmap bmpDest = new System.Drawing.Bitmap(width, height);
             try
             {
-                bmpDest.SetResolution(image.HorizontalResolution, image.VerticalResolution);
+                // A bitmap made in memory has no resolution under Mono (0 dpi, where Windows gives
+                // the screen's), and SetResolution(0, 0) throws, which left the result blank.
+                if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
+                    bmpDest.SetResolution(image.HorizontalResolution, image.VerticalResolution);
                 using (Graphics graphics = Graphics.FromImage(bmpDest))
                 {
                     graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;

@@ -408,11 +408,16 @@ namespace VPTool
                 {
                     Program.m_ctrl.m_enErrorState = enErrorFailed.None;
                     // With an empty buffer list the preview bitmap is saved; otherwise the first
-                    // buffer is converted from YUV.
-                    if (Program.m_ctrl.m_lsAJAImageBuffer.Count == 0)
-                        Program.m_ctrl.m_bmpSave.Save(sSavePath);
-                    else
-                        WriteBMPFileFrom8BitYUV().Save(sSavePath);
+                    // buffer is converted from YUV. It is written through a stream: GDI+ takes a
+                    // file name as it is, and under Mono the path's backslashes stay in the name.
+                    // PNG is what Save(path) writes for a frame made in memory.
+                    using (System.IO.FileStream fs = System.IO.File.Create(sSavePath))
+                    {
+                        if (Program.m_ctrl.m_lsAJAImageBuffer.Count == 0)
+                            Program.m_ctrl.m_bmpSave.Save(fs, ImageFormat.Png);
+                        else
+                            WriteBMPFileFrom8BitYUV().Save(fs, ImageFormat.Png);
+                    }
                     System.Threading.Thread.Sleep(10);
                     ConstDef.PostMessage(this.m_pObs, ConstDef.nIdMsgUserDef, 29, 19);
                     Program.m_ctrl.m_ptIntersected = null;

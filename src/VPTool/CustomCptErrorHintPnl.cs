@@ -479,12 +479,15 @@ namespace VPTool
             SizeF[] widths = new SizeF[text.Length];
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
 
+            // The gap between words is one space. The words are measured without the padding
+            // that GDI+ on Windows adds to a measured string and Mono's GDI+ does not, which left
+            // no gap there.
+            StringFormat sfMeasure = new StringFormat(StringFormat.GenericTypographic);
+            sfMeasure.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             for (int i = 0; i < text.Length; i++)
-                widths[i] = g.MeasureString(text[i].ToString(), font);
+                widths[i] = g.MeasureString(text[i].ToString(), font, PointF.Empty, sfMeasure);
 
-            // The gap between words comes from the padding MeasureString adds around each word,
-            // tightened here by one pixel per word.
-            float space = -1.0f;
+            float space = g.MeasureString(" ", font, PointF.Empty, sfMeasure).Width;
 
             float x = layoutRect.X;
 
@@ -494,8 +497,6 @@ namespace VPTool
                     x, layoutRect.Y,
                     m_drawFormat);
 
-                // If "Make" measures 50.4 px and starts at x = 16, the next word starts at 16 +
-                // 50.4 − 1 = 65.4.
                 x += (widths[i].Width + space);
             }
         }

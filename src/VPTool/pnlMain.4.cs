@@ -909,11 +909,24 @@ namespace VPTool
         }
 
         /// <summary>
-        /// The box the board must fill, in the frame's pixels.
+        /// The box the board must fill, in the frame's pixels. Its corner (m_nNowX, m_nNowY, from
+        /// m_lsBoxPt1-3) is in the 640x480 picture the corners are searched in, as is m_strZone,
+        /// the zone the fill check (CheckRedFrameAndFeaturePointOverlap) compares the board with.
         /// </summary>
         private void drawRedBox(Graphics g, Pen pen)
         {
-            g.DrawRectangle(pen, Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY, Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
+            PointF ptStart = Program.m_ctrl.CalculateResizePointToOriginSize(new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY));
+            g.DrawRectangle(pen, ptStart.X, ptStart.Y, Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
+            Point ptSize = Program.m_ctrl.CalculateRedFramePointToResizeImg(Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
+            PointF pfLeftTop = new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY);
+            PointF pfRightTop = new PointF(pfLeftTop.X + ptSize.X, pfLeftTop.Y);
+            PointF pfLeftBottom = new PointF(pfLeftTop.X, pfLeftTop.Y + ptSize.Y);
+            PointF pfRightBottom = new PointF(pfRightTop.X, pfLeftBottom.Y);
+            Program.m_ctrl.m_strZone = new strOKZone
+            {
+                pfTopStart = pfLeftTop, pfTopEnd = pfRightTop, pfRightStart = pfRightTop, pfRightEnd = pfRightBottom,
+                pfBotStart = pfLeftBottom, pfBotEnd = pfRightBottom, pfLeftStart = pfLeftTop, pfLeftEnd = pfLeftBottom
+            };
         }
 
         /// <summary>

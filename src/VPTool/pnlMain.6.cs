@@ -172,10 +172,12 @@ namespace VPTool
                                                 // - 20 = 210. The denominator is the shot count for
                                                 // the current step, and the numerator is m_nSwitch +
                                                 // 1 capped at that count. m_nCurStep must be 1 or
-                                                // more here, or the array index is -1.
-                                                drawFraction(g, Program.m_ctrl.m_nNowX + Program.m_ctrl.m_nBoxWLen / 2 - Program.m_ctrl.m_nBoxWLen / 20
+                                                // more here, or the array index is -1. m_nNowX and
+                                                // m_nNowY are in the corner search's 640x480 picture.
+                                                PointF ptBox = Program.m_ctrl.CalculateResizePointToOriginSize(new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY));
+                                                drawFraction(g, (int)ptBox.X + Program.m_ctrl.m_nBoxWLen / 2 - Program.m_ctrl.m_nBoxWLen / 20
 
-                                                    , Program.m_ctrl.m_nNowY + Program.m_ctrl.m_nBoxHLen - Program.m_ctrl.m_nBoxHLen / 9
+                                                    , (int)ptBox.Y + Program.m_ctrl.m_nBoxHLen - Program.m_ctrl.m_nBoxHLen / 9
 
                                                     , Program.m_ctrl.m_nAryCptDivided[Program.m_ctrl.m_nCurStep - 1]
                                                     , Program.m_ctrl.m_nSwitch + 1 <= Program.m_ctrl.m_nAryCptDivided[Program.m_ctrl.m_nCurStep - 1] ? Program.m_ctrl.m_nSwitch + 1 : Program.m_ctrl.m_nSwitch);
