@@ -614,9 +614,14 @@ namespace VPTool
 
         public void calculateStdDev(List<List<int>> lsClr)
         {
-            double dAvg = m_lsclrNum.Average();
-            double sumOfSquaresOfDifferences = m_lsclrNum.Sum(d => Math.Pow(d - dAvg, 2));
-            m_dStdDeviation = Math.Sqrt(sumOfSquaresOfDifferences / m_lsclrNum.Count());
+            // Until a picture has had a grey pixel between black and white there is nothing to
+            // average; Average() of no values threw, and a sharp board failed the clarity check.
+            if (m_lsclrNum.Count > 0)
+            {
+                double dAvg = m_lsclrNum.Average();
+                double sumOfSquaresOfDifferences = m_lsclrNum.Sum(d => Math.Pow(d - dAvg, 2));
+                m_dStdDeviation = Math.Sqrt(sumOfSquaresOfDifferences / m_lsclrNum.Count());
+            }
             m_dAvgBlurTotal = (double)m_nCntBlurTotal / (double)lsClr.Count;
         }
 

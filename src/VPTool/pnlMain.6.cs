@@ -310,6 +310,13 @@ namespace VPTool
                                     }
                                     else
                                     {
+                                        // The capture threads have ended here too, so the page
+                                        // leaves the capture state as for a result: in multi-lens
+                                        // mode with results the failure dialog goes on to
+                                        // pgContinueCalib without a message that would stop it.
+                                        // Its Try again (25/0) starts the capture anew.
+                                        m_bStartCpt = true;
+                                        M_IcobtnStart_MouseClick(null, null);
                                         // The failure dialog's result is not used. The main page
                                         // is not brought back to the front on this path.
                                         pgCalibFailed frmRslt = new pgCalibFailed();

@@ -56,6 +56,37 @@ namespace VPTool.Tests
         }
 
         [Fact]
+        public void CaptureChecksSeeTheBoardOfAFrameMadeInMemoryAndPassASharpOne()
+        {
+            int nKeepW = m_ctrl.m_nDisplayResolutionW, nKeepH = m_ctrl.m_nDisplayResolutionH;
+            try
+            {
+                // the capture scales each camera frame to the 640 x 480 it searches in
+                m_ctrl.m_nDisplayResolutionW = 1920;
+                m_ctrl.m_nDisplayResolutionH = 1080;
+                VectorOfPoint corners = new VectorOfPoint();
+                using (Bitmap bmpFrame = DrawBoard(1920, 1080, (x, y) => new PointF(560 + 90 * (float)x, 300 + 90 * (float)y)))
+                using (Bitmap bmpScaled = m_ctrl.ResizeImage(bmpFrame, m_ctrl.m_nWDownScale, m_ctrl.m_nHDownScale))
+                    Assert.True(m_ctrl.FindChessboardCorners(bmpScaled, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+
+                // a sharp board, with no grey pixel between its squares yet, is clear enough
+                m_ctrl.m_nDisplayResolutionW = 640;
+                m_ctrl.m_nDisplayResolutionH = 480;
+                m_ctrl.m_lsclrNum.Clear();
+                using (Bitmap bmpSharp = DrawBoard(640, 480, (x, y) => new PointF(140 + 40 * (float)x, 120 + 40 * (float)y)))
+                {
+                    Assert.True(m_ctrl.FindChessboardCorners(bmpSharp, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+                    Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpSharp, corners));
+                }
+            }
+            finally
+            {
+                m_ctrl.m_nDisplayResolutionW = nKeepW;
+                m_ctrl.m_nDisplayResolutionH = nKeepH;
+            }
+        }
+
+        [Fact]
         public void ReadIniGivesBackWhatSaveIniWroteAndAMissingIniKeepsTheValues()
         {
             m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");

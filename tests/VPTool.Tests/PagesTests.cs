@@ -117,6 +117,48 @@ namespace VPTool.Tests
             Assert.Equal(d[0] + ", " + d[1], (string)item.Attribute("Radial"));
         }
 
+        // The main page as the failure page reaches it: it keeps the page messages posted to it.
+        class MainPageMessages : System.Windows.Forms.Control
+        {
+            public List<string> m_lsMsg = new List<string>();
+
+            protected override void DefWndProc(ref Message m)
+            {
+                if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)
+                    m_lsMsg.Add(m.WParam + "/" + m.LParam);
+                else
+                    base.DefWndProc(ref m);
+            }
+        }
+
+        [Fact]
+        public void CalibrationFailedTriesAgainAfterAProcessingErrorAndStopsTheCaptureOnOk()
+        {
+            IntPtr hKeep = m_ctrl.m_handleMainPg;
+            using (var main = new MainPageMessages())
+            {
+                m_ctrl.m_handleMainPg = main.Handle;
+                foreach (int nErr in new[] { 2, 14 })
+                {
+                    m_ctrl.m_nCalibErr = nErr;
+                    using (var pg = new pgCalibFailed())
+                    {
+                        var btn = field<CsView.VPPrimaryBtn>(pg, "m_btnOk");
+                        Assert.Equal(nErr == 2 ? "Try again" : "OK", btn.Text);
+                        call(pg, "M_btnOk_MouseClick", btn, null);
+                    }
+                }
+                for (int i = 0; i < 200 && main.m_lsMsg.Count < 2; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+                m_ctrl.m_handleMainPg = hKeep;
+                // 25/0 starts the capture again, 25/14 stops it
+                Assert.Equal(new[] { "25/0", "25/14" }, main.m_lsMsg);
+            }
+        }
+
         [Fact]
         public void DataExportRefusesEmptyInvalidOrTakenFileNames()
         {
