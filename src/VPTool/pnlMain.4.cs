@@ -917,16 +917,8 @@ namespace VPTool
         {
             PointF ptStart = Program.m_ctrl.CalculateResizePointToOriginSize(new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY));
             g.DrawRectangle(pen, ptStart.X, ptStart.Y, Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
-            Point ptSize = Program.m_ctrl.CalculateRedFramePointToResizeImg(Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
-            PointF pfLeftTop = new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY);
-            PointF pfRightTop = new PointF(pfLeftTop.X + ptSize.X, pfLeftTop.Y);
-            PointF pfLeftBottom = new PointF(pfLeftTop.X, pfLeftTop.Y + ptSize.Y);
-            PointF pfRightBottom = new PointF(pfRightTop.X, pfLeftBottom.Y);
-            Program.m_ctrl.m_strZone = new strOKZone
-            {
-                pfTopStart = pfLeftTop, pfTopEnd = pfRightTop, pfRightStart = pfRightTop, pfRightEnd = pfRightBottom,
-                pfBotStart = pfLeftBottom, pfBotEnd = pfRightBottom, pfLeftStart = pfLeftTop, pfLeftEnd = pfLeftBottom
-            };
+            // the fill check takes the box's size from m_nBoxWLen/m_nBoxHLen and its corner from here
+            Program.m_ctrl.m_strZone.pfTopStart = new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY);
         }
 
         /// <summary>
