@@ -199,12 +199,15 @@ namespace VPTool
                     File.Copy(sFile, sDstFile, true);
                     return true;
                 }
-                using (Image img = Image.FromFile(sFile))
+                // Through streams: GDI+ takes a file name as it is, where Mono leaves backslashes in it.
+                using (FileStream fsSrc = File.OpenRead(sFile))
+                using (Image img = Image.FromStream(fsSrc))
+                using (FileStream fsDst = File.Create(sDstFile))
                 {
                     ImageCodecInfo codecJpg = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
                     EncoderParameters encParams = new EncoderParameters(1);
                     encParams.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)nQuality);
-                    img.Save(sDstFile, codecJpg, encParams);
+                    img.Save(fsDst, codecJpg, encParams);
                 }
                 if (new FileInfo(sDstFile).Length > nMaxSizeKB * 1024 && nQuality > 10)
                     return CompressImage(sFile, sDstFile, nQuality - 10, nMaxSizeKB, false);

@@ -172,10 +172,12 @@ namespace VPTool
                                                 // - 20 = 210. The denominator is the shot count for
                                                 // the current step, and the numerator is m_nSwitch +
                                                 // 1 capped at that count. m_nCurStep must be 1 or
-                                                // more here, or the array index is -1.
-                                                drawFraction(g, Program.m_ctrl.m_nNowX + Program.m_ctrl.m_nBoxWLen / 2 - Program.m_ctrl.m_nBoxWLen / 20
+                                                // more here, or the array index is -1. m_nNowX and
+                                                // m_nNowY are in the corner search's 640x480 picture.
+                                                PointF ptBox = Program.m_ctrl.CalculateResizePointToOriginSize(new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY));
+                                                drawFraction(g, (int)ptBox.X + Program.m_ctrl.m_nBoxWLen / 2 - Program.m_ctrl.m_nBoxWLen / 20
 
-                                                    , Program.m_ctrl.m_nNowY + Program.m_ctrl.m_nBoxHLen - Program.m_ctrl.m_nBoxHLen / 9
+                                                    , (int)ptBox.Y + Program.m_ctrl.m_nBoxHLen - Program.m_ctrl.m_nBoxHLen / 9
 
                                                     , Program.m_ctrl.m_nAryCptDivided[Program.m_ctrl.m_nCurStep - 1]
                                                     , Program.m_ctrl.m_nSwitch + 1 <= Program.m_ctrl.m_nAryCptDivided[Program.m_ctrl.m_nCurStep - 1] ? Program.m_ctrl.m_nSwitch + 1 : Program.m_ctrl.m_nSwitch);
@@ -308,6 +310,13 @@ namespace VPTool
                                     }
                                     else
                                     {
+                                        // The capture threads have ended here too, so the page
+                                        // leaves the capture state as for a result: in multi-lens
+                                        // mode with results the failure dialog goes on to
+                                        // pgContinueCalib without a message that would stop it.
+                                        // Its Try again (25/0) starts the capture anew.
+                                        m_bStartCpt = true;
+                                        M_IcobtnStart_MouseClick(null, null);
                                         // The failure dialog's result is not used. The main page
                                         // is not brought back to the front on this path.
                                         pgCalibFailed frmRslt = new pgCalibFailed();

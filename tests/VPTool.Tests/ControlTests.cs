@@ -56,6 +56,37 @@ namespace VPTool.Tests
         }
 
         [Fact]
+        public void CaptureChecksSeeTheBoardOfAFrameMadeInMemoryAndPassASharpOne()
+        {
+            int nKeepW = m_ctrl.m_nDisplayResolutionW, nKeepH = m_ctrl.m_nDisplayResolutionH;
+            try
+            {
+                // the capture scales each camera frame to the 640 x 480 it searches in
+                m_ctrl.m_nDisplayResolutionW = 1920;
+                m_ctrl.m_nDisplayResolutionH = 1080;
+                VectorOfPoint corners = new VectorOfPoint();
+                using (Bitmap bmpFrame = DrawBoard(1920, 1080, (x, y) => new PointF(560 + 90 * (float)x, 300 + 90 * (float)y)))
+                using (Bitmap bmpScaled = m_ctrl.ResizeImage(bmpFrame, m_ctrl.m_nWDownScale, m_ctrl.m_nHDownScale))
+                    Assert.True(m_ctrl.FindChessboardCorners(bmpScaled, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+
+                // a sharp board, with no grey pixel between its squares yet, is clear enough
+                m_ctrl.m_nDisplayResolutionW = 640;
+                m_ctrl.m_nDisplayResolutionH = 480;
+                m_ctrl.m_lsclrNum.Clear();
+                using (Bitmap bmpSharp = DrawBoard(640, 480, (x, y) => new PointF(140 + 40 * (float)x, 120 + 40 * (float)y)))
+                {
+                    Assert.True(m_ctrl.FindChessboardCorners(bmpSharp, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+                    Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpSharp, corners));
+                }
+            }
+            finally
+            {
+                m_ctrl.m_nDisplayResolutionW = nKeepW;
+                m_ctrl.m_nDisplayResolutionH = nKeepH;
+            }
+        }
+
+        [Fact]
         public void ReadIniGivesBackWhatSaveIniWroteAndAMissingIniKeepsTheValues()
         {
             m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
@@ -114,9 +145,21 @@ namespace VPTool.Tests
         public void LogExportZipHoldsTheLogAndThePicturesThatOrganizeFilesPutAway()
         {
             string sSave = m_ctrl.m_sSavePath;
-            for (int i = 0; i < 2; i++)
-                using (Bitmap bmp = DrawBoard(320, 240, (x, y) => new PointF(60 + 20 * (float)x, 60 + 20 * (float)y)))
-                    bmp.Save(Path.Combine(sSave, "1_" + i + ".jpg"));
+            using (Bitmap bmp = DrawBoard(320, 240, (x, y) => new PointF(60 + 20 * (float)x, 60 + 20 * (float)y)))
+                bmp.Save(Path.Combine(sSave, "1_0.jpg"));
+            // a picture over 300 KB, which the export compresses
+            using (Bitmap bmp = new Bitmap(1000, 800))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                Random rnd = new Random(1);
+                for (int y = 0; y < bmp.Height; y += 2)
+                    for (int x = 0; x < bmp.Width; x += 2)
+                        using (Brush br = new SolidBrush(Color.FromArgb(rnd.Next(256), rnd.Next(256), rnd.Next(256))))
+                            g.FillRectangle(br, x, y, 2, 2);
+                g.Flush();
+                bmp.Save(Path.Combine(sSave, "1_1.jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
+            Assert.True(new FileInfo(Path.Combine(sSave, "1_1.jpg")).Length > 300 * 1024);
             File.WriteAllText(Path.Combine(sSave, m_ctrl.m_sPoseFileName), m_ctrl.m_sTitle);
             File.WriteAllText(Path.Combine(sSave, "Calibration_Result_2024-01-02-03.04.05.txt"), "Fx: 1");
             m_ctrl.organizeFiles();
@@ -132,8 +175,11 @@ namespace VPTool.Tests
 
             string sZip = Directory.GetFiles(Path.Combine(sSave, "ExportLog"), "*.zip").Single();
             using (ZipArchive zip = ZipFile.OpenRead(sZip))
+            {
                 Assert.Subset(new HashSet<string>(zip.Entries.Select(e => e.Name)),
                     new HashSet<string> { "CalibrationLog.txt", "0.jpg", "1.jpg", "Calibration_Raw_Data.csv" });
+                Assert.All(zip.Entries.Where(e => e.Name.EndsWith(".jpg")), e => Assert.InRange(e.Length, 1, 300 * 1024));
+            }
         }
 
         [Fact]
