@@ -294,7 +294,9 @@ namespace VPTool
 			string t = Program.m_ctrl.m_sSavePath + "\\" + Program.m_ctrl.m_sSaveCalibResult;
 			if (Directory.Exists(t))
 			{
-				System.Diagnostics.Process.Start(t);
+				// Where no shell opens the folder (Mono), that is logged instead of ending the program.
+				try { System.Diagnostics.Process.Start(t); }
+				catch (Exception ex) { Program.m_ctrl.FormatLine("M_lnklblViewInFolder_MouseClick", ex.ToString()); }
 			}
 			m_lnklblViewInFolder.LinkColor = ColorTranslator.FromHtml("#0589C9");
 		}
