@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using WinControl = System.Windows.Forms.Control;
+
+namespace VPTool.Tests
+{
+    /// <summary>
+    /// The main page (page 21, pnlMain): sensor size (J22, J23), focal-length mode (J24), tracker and
+    /// encoder status (J25), data location (J26) and the hints (J32), hosted in a window as
+    /// pgCCTMain hosts it.
+    /// </summary>
+    [Collection("Program.m_ctrl")]
+    public class MainPageTests : IDisposable
+    {
+        private readonly Control m_ctrl = Program.m_ctrl;
+        // short, so that the page shows its folders whole (it shortens paths over 60 characters)
+        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "mp" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        private readonly string m_sSavePathKeep, m_sIniPathKeep;
+        private readonly bool m_bMultiLensKeep;
+        private readonly List<double> m_lsSensorSizeKeep;
+        private Form m_frm;
+        private Process m_procTracker;
+
+        public MainPageTests()
+        {
+            new CsFont.PrivateFont();
+            Directory.CreateDirectory(m_sDir);
+            m_sSavePathKeep = m_ctrl.m_sSavePath;
+            m_sIniPathKeep = m_ctrl.m_sIniPath;
+            m_bMultiLensKeep = m_ctrl.m_bMultiLensMode;
+            m_lsSensorSizeKeep = m_ctrl.m_lsSensorSizeWH;
+            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
+            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
+            m_ctrl.m_bUseDefaultVal = false;
+            m_ctrl.m_lsSensorSizeWH = new List<double> { -1, -1 };
+        }
+
+        public void Dispose()
+        {
+            if (m_frm != null)
+            {
+                foreach (pnlMain pg in m_frm.Controls.OfType<pnlMain>())
+                {
+                    pg.OnClosed();
+                    // the page's status timer is not one of its components
+                    field<System.Windows.Forms.Timer>(pg, "m_tmrStatus").Stop();
+                }
+                m_frm.Dispose();
+            }
+            if (m_procTracker != null && !m_procTracker.HasExited)
+                m_procTracker.Kill();
+            m_ctrl.m_sSavePath = m_sSavePathKeep;
+            m_ctrl.m_sIniPath = m_sIniPathKeep;
+            m_ctrl.m_bMultiLensMode = m_bMultiLensKeep;
+            m_ctrl.m_bUseDefaultVal = false;
+            m_ctrl.m_lsSensorSizeWH = m_lsSensorSizeKeep;
+            try { Directory.Delete(m_sDir, true); } catch (IOException) { }
+        }
+
+        private static T field<T>(object obj, string sName) =>
+            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        private static void call(object obj, string sName, object sender) =>
+            obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(obj, new[] { sender, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+        /// <summary>
+        /// The main page as pgCCTMain shows it (selectPg(21)): below the 32 px title bar of a window
+        /// of the screen less 100 px.
+        /// </summary>
+        private pnlMain openMainPage(bool bMultiLens)
+        {
+            m_frm = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(50, 50), Size = new Size(1820, 980) };
+            var pg = new pnlMain(bMultiLens, m_frm.Handle);
+            m_frm.Controls.Add(pg);
+            m_frm.Show();
+            pg.updateRadioBtnSFLMFL();
+            pg.Show();
+            pg.Location = new Point(0, 32);
+            pg.Size = new Size(m_frm.Width, m_frm.Height - 32);
+            pg.m_ptThisPgLocation = m_frm.Location;
+            Application.DoEvents();
+            return pg;
+        }
+
+        /// <summary>
+        /// Runs action while a timer answers each dialog of type T that opens with dr; returns how
+        /// many were answered.
+        /// </summary>
+        private static int answering<T>(DialogResult dr, Action action) where T : Form
+        {
+            var answered = new HashSet<T>();
+            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                tmr.Tick += (s, e) =>
+                {
+                    foreach (T dlg in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
+                    {
+                        dlg.DialogResult = dr;
+                        answered.Add(dlg);
+                    }
+                };
+                tmr.Start();
+                action();
+            }
+            return answered.Count;
+        }
+
+        private static bool waitFor(Func<bool> cond, int nMs = 10000)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!cond() && sw.ElapsedMilliseconds < nMs)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return cond();
+        }
+
+        [Fact]
+        public void SensorSizeComesFromThePresetListOrTypedNumbersThatMatchAPreset()
+        {
+            pnlMain pg = openMainPage(false);
+            var btnCmb = field<WinControl>(pg, "m_btnCmbSnsrSize");
+            var area = field<CustomScrollArea>(pg, "m_CtrlBassSnsrSize");
+            var txtW = field<CustomTextBox>(pg, "m_txtSensorSizeW");
+            var txtH = field<CustomTextBox>(pg, "m_txtSensorSizeH");
+            var lblWarning = field<Label>(pg, "m_lblSnsrSizeWarning");
+            Func<EnumSensorSize, Label> preset = en => area.PnlDataBass.Controls.OfType<Label>().Single(l => l.Name == en.ToString());
+
+            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb);
+            Assert.True(area.Visible);
+            // every size of EnumSensorSize but Default, which the default-value box stands for
+            Assert.Equal(Enum.GetValues(typeof(EnumSensorSize)).Length - 1, area.PnlDataBass.Controls.Count);
+            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.FullFrameDSLR));
+            Assert.False(area.Visible);
+            Assert.Equal("Full Frame DSLR", btnCmb.Text);
+            Assert.Equal(new List<double> { 36, 24 }, m_ctrl.m_lsSensorSizeWH);
+            // a preset locks the boxes; Custom frees them for typing
+            Assert.False(txtW.Enabled);
+            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb);
+            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.Custom));
+            Assert.True(txtW.Enabled && txtH.Enabled);
+            Assert.False(lblWarning.Visible);
+
+            txtW.textBox1.Text = "23,7x";
+            Assert.True(lblWarning.Visible);
+            Assert.Equal("Enter numeric values only.", lblWarning.Text);
+            txtW.textBox1.Text = "23.76";
+            Assert.False(lblWarning.Visible);
+            txtH.textBox1.Text = "13.365";
+            // a typed size that is a preset's selects it
+            Assert.Equal("16:9 Digital Film", btnCmb.Text);
+            Assert.Equal(new List<double> { 23.76, 13.365 }, m_ctrl.m_lsSensorSizeWH);
+            txtH.textBox1.Text = "13.5";
+            Assert.Equal("Custom", btnCmb.Text);
+        }
+
+        [Fact]
+        public void DefaultSensorValuesNeedConfirmingSetTheSizeToZeroAndUntickingFreesTheBoxes()
+        {
+            pnlMain pg = openMainPage(false);
+            var chk = field<PictureBox>(pg, "m_pbChkDefaultVal");
+            var btnCmb = field<WinControl>(pg, "m_btnCmbSnsrSize");
+            var txtW = field<CustomTextBox>(pg, "m_txtSensorSizeW");
+            var txtH = field<CustomTextBox>(pg, "m_txtSensorSizeH");
+
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.False(m_ctrl.m_bUseDefaultVal);
+            Assert.True(txtW.Enabled);
+
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.True(m_ctrl.m_bUseDefaultVal);
+            Assert.Equal(new List<double> { 0, 0 }, m_ctrl.m_lsSensorSizeWH);
+            Assert.Equal(new[] { "0", "0" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
+            Assert.False(txtW.Enabled || txtH.Enabled || btnCmb.Enabled);
+
+            // unticking asks nothing
+            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.False(m_ctrl.m_bUseDefaultVal);
+            Assert.Equal(new List<double> { -1, -1 }, m_ctrl.m_lsSensorSizeWH);
+            Assert.Equal(new[] { " Width", " Height" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
+            Assert.True(txtW.Enabled && txtH.Enabled && btnCmb.Enabled);
+        }
+
+        [Fact]
+        public void MultipleFocalLengthsAskToZeroTheEncodersShowTheirRowsAndEitherModeStartsEmpty()
+        {
+            pnlMain pg = openMainPage(false);
+            var rows = new[] { "m_pbEncFocus", "m_lblEncoderFocus", "m_lblEncoderFocusNum", "m_pbEncZoom", "m_lblEncoderZoom", "m_lblEncoderZoomNum" }
+                .Select(s => field<WinControl>(pg, s)).ToList();
+            Assert.All(rows, c => Assert.False(c.Visible));
+
+            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+            m_ctrl.m_dicCR.TryAdd("lens", new CalibrationResult());
+            string sTitle = null;
+            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                tmr.Tick += (s, e) =>
+                {
+                    Form dlg = Application.OpenForms.OfType<DortaRen.DlgResetEncoder>().FirstOrDefault(f => f.Visible);
+                    if (dlg == null) return;
+                    sTitle = dlg.Controls["m_lblTitle"].Text;
+                    dlg.DialogResult = DialogResult.OK;
+                };
+                tmr.Start();
+                call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"));
+            }
+            Assert.Equal("Zero your lens encoder", sTitle);
+            Assert.True(m_ctrl.m_bMultiLensMode);
+            Assert.All(rows, c => Assert.True(c.Visible));
+            Assert.Empty(m_ctrl.m_dicCR);
+
+            m_ctrl.m_dicCR.TryAdd("lens", new CalibrationResult());
+            call(pg, "M_pbRadioBtnSFL_MouseClick", field<object>(pg, "m_pbRadioBtnSFL"));
+            Assert.False(m_ctrl.m_bMultiLensMode);
+            Assert.All(rows, c => Assert.False(c.Visible));
+            Assert.Empty(m_ctrl.m_dicCR);
+        }
+
+        [Fact]
+        public void TrackerAndEncoderWarningsComeAndGoWithTheTrackerStream()
+        {
+            string sDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
+                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
+            // all plugged in, then the board's tracker and the focus encoder out
+            string sPoses = Path.Combine(m_sDir, "poses.csv");
+            File.WriteAllLines(sPoses, new[] { "0,1.5,0,0,0,0,1,0,1.2,2,0,0,0,1,0.5,0.25", "0,1.5,0,0,0,0,1,,,,,,,,,0.25" });
+            int nPort;
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " --hold 1.5 --poses \"" + sPoses + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            m_procTracker.StandardOutput.ReadLine();
+
+            var form = new pgCCTMain();
+            m_frm = form;
+            form.Show();
+            var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
+            try
+            {
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
+                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
+                Assert.True(waitFor(() => field<pnlSelectFLMode>(form, "m_pgSelectMode").Visible));
+                // the mode page's Next with multiple focal lengths
+                m_ctrl.m_bMultiLensMode = true;
+                form.selectPg(21);
+
+                pnlMain pg = field<pnlMain>(form, "m_pgMain");
+                Func<string, bool> shown = s => field<Label>(pg, s).Visible;
+                Func<string, string> text = s => field<Label>(pg, s).Text;
+                Assert.True(waitFor(() => shown("m_lblChartPoseWarning") && shown("m_lblFocusWarning")));
+                Assert.False(shown("m_lblCamPoseWarning") || shown("m_lblZoomWarning"));
+                Assert.Equal("Can't find calibration board. Check tracker connection.", text("m_lblChartPoseWarning"));
+                Assert.True(waitFor(() => text("m_lblEncoderFocusNum") == "-" && text("m_lblEncoderZoomNum") == "0.250"));
+
+                Assert.True(waitFor(() => !shown("m_lblChartPoseWarning") && !shown("m_lblFocusWarning")));
+                Assert.False(shown("m_lblCamPoseWarning") || shown("m_lblZoomWarning"));
+                Assert.True(waitFor(() => text("m_lblEncoderFocusNum") == "0.500"));
+                Assert.Equal(nPort.ToString(), text("m_lblValPortnum"));
+            }
+            finally
+            {
+                pgEnterIP.m_bAbortThread = true;
+                pgEnterIP.OnClosed();
+                m_ctrl.closeClient(nPort);
+            }
+        }
+
+        [Fact]
+        public void ChosenDataLocationIsShownWithItsHistoryAndKeptInTheIni()
+        {
+            string sPicked = Path.Combine(m_sDir, "picked");
+            Directory.CreateDirectory(Path.Combine(sPicked, m_ctrl.m_sOriginResultDataFolder));
+            File.WriteAllText(Path.Combine(sPicked, m_ctrl.m_sOriginResultDataFolder, m_ctrl.m_sOriginResultTitle + "2024-03-12-14.05.33.txt"), "{}");
+            pnlMain pg = openMainPage(false);
+            var lblHistory = field<Label>(pg, "m_lblHistory");
+            Assert.Equal(m_ctrl.m_sSavePath, field<Label>(pg, "m_lblDirectory").Text);
+            Assert.NotEqual(Color.White.ToArgb(), lblHistory.ForeColor.ToArgb());
+
+            call(pg, "m_pbSelectFolder_Click", null);
+            Form dlg = null;
+            Assert.True(waitFor(() => (dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<TreeView>().Any())) != null));
+            // the user picks the folder and presses OK, on the dialog's own thread
+            dlg.Invoke(new Action(() =>
+            {
+                field<FolderBrowserDialog>(pg, "m_folderBrowserDB").SelectedPath = sPicked;
+                dlg.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            }));
+            Assert.True(waitFor(() => field<Label>(pg, "m_lblDirectory").Text == sPicked));
+            Assert.Equal(sPicked, m_ctrl.m_sSavePath);
+            Assert.Equal(Color.White.ToArgb(), lblHistory.ForeColor.ToArgb());
+
+            // closing the page writes the settings, which the next start reads
+            pg.OnClosed();
+            m_ctrl.m_sSavePath = "";
+            m_ctrl.readIni();
+            Assert.Equal(sPicked, m_ctrl.m_sSavePath);
+        }
+
+        /// <summary>
+        /// Rests the pointer on the hint icon pb until tip shows, then moves it on until tip hides.
+        /// </summary>
+        private static void hoverOn(PictureBox pb, CustomToolTip tip, string sText)
+        {
+            Point ptHint = pb.PointToScreen(new Point(pb.Width / 2, pb.Height / 2));
+            Cursor.Position = ptHint;
+            Assert.True(waitFor(() => tip.Visible, 5000));
+            Assert.StartsWith(sText, tip.SContent);
+            // a few pixels of jitter keep it up
+            Cursor.Position = new Point(ptHint.X + 3, ptHint.Y + 3);
+            Assert.False(waitFor(() => !tip.Visible, 500));
+            Cursor.Position = new Point(ptHint.X + 60, ptHint.Y + 40);
+            Assert.True(waitFor(() => !tip.Visible, 3000));
+        }
+
+        [Fact]
+        public void HintsShowWhileThePointerRestsOnTheirIconAndHintPanelsAskForTheSensorSize()
+        {
+            using (var frm = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(50, 50), Size = new Size(1820, 980) })
+            {
+                var pgIP = new pnlEnterIP();
+                // the reminder the connect page opens after a second is J3's
+                field<System.Windows.Forms.Timer>(pgIP, "m_tmr").Stop();
+                frm.Controls.Add(pgIP);
+                pgIP.Size = frm.ClientSize;
+                frm.Show();
+                hoverOn(field<PictureBox>(pgIP, "m_pbIPHint"), field<CustomToolTip>(pgIP, "m_customizedToolTip"), "You can find the Mars IP");
+            }
+
+            pnlMain pg = openMainPage(true);
+            hoverOn(field<PictureBox>(pg, "m_pbSnsrSizeHint"), field<CustomToolTip>(pg, "m_toolTipSnerSize"), "Select your camera's sensor size");
+            hoverOn(field<PictureBox>(pg, "m_pbFocusHint"), field<CustomToolTip>(pg, "m_toolTipFocusHint"), "Connect focus to this port");
+
+            // the sensor size hint panel: a source picked without a sensor size
+            var pnlHint = field<WinControl>(pg, "m_pnlSnsrSizeHint");
+            var btnStart = field<CsView.RoundButton>(pg, "m_IcobtnStart");
+            Label lblCam = field<List<Label>>(pg, "m_lsLblCam").First(l => l.Text.Trim() == "Stand-in Camera");
+            call(pg, "lsLblCam_MouseClick", lblCam);
+            Assert.True(pnlHint.Visible);
+            Assert.False(btnStart.bEnable);
+            field<CustomTextBox>(pg, "m_txtSensorSizeW").textBox1.Text = "23.76";
+            Assert.True(pnlHint.Visible);
+            field<CustomTextBox>(pg, "m_txtSensorSizeH").textBox1.Text = "13.365";
+            Assert.False(pnlHint.Visible);
+            Assert.True(btnStart.bEnable);
+        }
+    }
+}
