@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace VPTool.Tests
+{
+    /// <summary>
+    /// The result and the multi-lens pages (J14, J16, J17, J21) as the main page and the history
+    /// open them, on Program.m_ctrl.
+    /// </summary>
+    [Collection("Program.m_ctrl")]
+    public class ResultTests : IDisposable
+    {
+        private readonly Control m_ctrl = Program.m_ctrl;
+        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-result-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_sTitle;
+        private readonly IntPtr m_hMainPgKeep;
+        private readonly MainPageMessages m_main = new MainPageMessages();
+
+        public ResultTests()
+        {
+            new CsFont.PrivateFont();
+            Directory.CreateDirectory(m_sRoot);
+            m_sTitle = m_ctrl.m_sOriginResultTitle;
+            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
+            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
+            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
+            m_ctrl.m_sSelectedLensFiles = "";
+            m_ctrl.m_sSelectedFocusMapping = "";
+            m_ctrl.m_bMultiLensMode = false;
+            m_ctrl.m_bAddFromHistory = false;
+            m_ctrl.m_bExportFromHistory = false;
+            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
+            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
+            m_ctrl.m_lssAddExtractLensCR = new List<string>();
+            // the pages post to the main page; here it keeps what it is sent
+            m_hMainPgKeep = m_ctrl.m_handleMainPg;
+            m_ctrl.m_handleMainPg = m_main.Handle;
+        }
+
+        public void Dispose()
+        {
+            m_ctrl.m_handleMainPg = m_hMainPgKeep;
+            m_ctrl.m_bAddFromHistory = false;
+            m_main.Dispose();
+            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
+        }
+
+        // The main page: it keeps the page messages posted to it.
+        class MainPageMessages : System.Windows.Forms.Control
+        {
+            public List<string> m_lsMsg = new List<string>();
+
+            protected override void DefWndProc(ref Message m)
+            {
+                if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)
+                    m_lsMsg.Add(m.WParam + "/" + m.LParam);
+                else
+                    base.DefWndProc(ref m);
+            }
+        }
+
+        private static CalibrationResult makeResult(double dZoom, double dFx)
+        {
+            var cr = new CalibrationResult();
+            cr.m_dZoomEncoder = dZoom;
+            cr.m_lsNorm_Fxy = new List<double> { dFx, dFx * 1.77 };
+            cr.m_lsNorm_Cxy = new List<double> { 0.49, 0.51 };
+            cr.m_lsDistort = new List<double> { -0.012, 0.034, 0.001, 0.002, -0.005 };
+            cr.m_lsTransform_Cam_Tc_before = new List<double> { 1, 0, 0, 0.1, 0, 0, 1, -0.2, 0, -1, 0, 0.05, 0, 0, 0, 1 };
+            cr.m_lsImage_Resolution_list = new List<double> { 3840, 2160 };
+            cr.m_lsFovHV = new List<double> { 58.9, 35.2 };
+            cr.m_lsSensorSizeWH = new List<double> { 36, 24 };
+            cr.m_lsF_mm = new List<double> { 24.5 };
+            return cr;
+        }
+
+        // Puts one result in Control the way a finished calibration leaves it.
+        private void loadResult(CalibrationResult cr)
+        {
+            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
+            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
+            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
+            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
+            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
+            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
+            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
+            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
+            m_ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
+        }
+
+        private static T field<T>(object obj, string sName) =>
+            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        private static void call(object obj, string sName, params object[] args) =>
+            obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
+
+        private static readonly MouseEventArgs m_eClick = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
+
+        private static bool waitFor(Func<bool> fnDone)
+        {
+            for (int i = 0; i < 300 && !fnDone(); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return fnDone();
+        }
+
+        // Runs fnOpen, which opens modal dialogs, and answers each dialog of a type in dicAnswer
+        // once it is up; what is still open after 20 s is cancelled, so that a broken job fails.
+        private static void answering(Dictionary<Type, Action<Form>> dicAnswer, Action fnOpen)
+        {
+            var setDone = new HashSet<Form>();
+            DateTime dtEnd = DateTime.Now.AddSeconds(20);
+            using (var tmr = new Timer { Interval = 50 })
+            {
+                tmr.Tick += (s, e) =>
+                {
+                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        if (DateTime.Now > dtEnd && frm.Modal)
+                            frm.DialogResult = DialogResult.Cancel;
+                        else if (dicAnswer.ContainsKey(frm.GetType()) && setDone.Add(frm))
+                            frm.BeginInvoke((Action)(() => dicAnswer[frm.GetType()](frm)));
+                    }
+                };
+                tmr.Start();
+                fnOpen();
+            }
+        }
+
+        // "Adjust focus / zoom", Continue
+        private static void adjustAndContinue(Form pg)
+        {
+            CsView.CheckedPictureBox pbZF = field<CsView.CheckedPictureBox>(pg, "m_pbRadioBtnZF");
+            call(pg, "M_pbRadioBtnZF_MouseClick", pbZF, m_eClick);
+            call(pg, "M_btnContinue_MouseClick", pg, m_eClick);
+        }
+
+        // Start on "Adjust lens encoder"
+        private static readonly Action<Form> m_fnStartOnReminder = dlg => call(dlg, "M_btnStart_MouseClick", dlg, m_eClick);
+
+        [Fact]
+        public void ResultPageShowsTheCalibrationAndAClickCopiesTheHoveredValue()
+        {
+            loadResult(makeResult(0, 0.88));
+            // the engine's axes, as DoCalibration's camAxisToUE4 leaves them
+            m_ctrl.m_lsRot_Cam_Tc_Euler_list_showResult = new List<double> { -90.5, 1.25, 179.75 };
+            m_ctrl.m_lsTrans_Cam_Tc_list_showResult = new List<double> { 12.5, -3.25, 40 };
+            using (var pg = new pgCalibResult_2())
+            {
+                pg.Show();
+                Func<string, string> shown = sName => field<Label>(pg, sName).Text;
+                Assert.Equal((-90.5).ToString("f15"), shown("m_lblValRX"));
+                Assert.Equal(40.0.ToString("f15"), shown("m_lblValZ"));
+                Assert.Equal((0.88 * 1.77).ToString("f15"), shown("m_lblValFy"));
+                Assert.Equal(0.51.ToString("f15"), shown("m_lblValCy"));
+                // OpenCV's order k1, k2, p1, p2, k3
+                Assert.Equal((-0.005).ToString("f15"), shown("m_lblValK3"));
+                Assert.Equal(0.001.ToString("f15"), shown("m_lblValP1"));
+                Assert.Equal(35.2.ToString("f7"), shown("m_lblValFovV"));
+                Assert.Equal("24.50", shown("m_lblValFmm"));
+
+                Label lbl = field<Label>(pg, "m_lblValK3");
+                call(pg, "M_lblValK3_MouseHover", lbl, EventArgs.Empty);
+                call(pg, "M_pbCopy_MouseClick", lbl, m_eClick);
+                Assert.True(field<Panel>(pg, "m_pnlCopied").Visible);
+                Assert.True(waitFor(() => Clipboard.GetText() == lbl.Text), Clipboard.GetText());
+            }
+        }
+
+        [Fact]
+        public void ContinueRestartsTheCaptureAfterTheEncoderReminderAndDoneListsTheFocalLengths()
+        {
+            m_ctrl.m_bMultiLensMode = true;
+            m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-15.10.00", makeResult(900, 1.6));
+            m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-14.05.33", makeResult(100, 0.8));
+
+            using (var pg = new pgContinueCalib(false))
+            {
+                answering(new Dictionary<Type, Action<Form>> { { typeof(DlgRemindAdjEnc), m_fnStartOnReminder } }, () => adjustAndContinue(pg));
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
+            }
+            // the main page is sent back, then restarts the capture from the reminder's Start
+            Assert.True(waitFor(() => m_main.m_lsMsg.Count >= 3));
+            Assert.Equal(new[] { "27/24", "27/25", "25/0" }, m_main.m_lsMsg);
+
+            string[] asRows = null;
+            using (var pg = new pgContinueCalib(false))
+            {
+                Assert.Equal("Done", field<CsView.VPSecondaryBtn>(pg, "m_btnDone").Text);
+                answering(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(pgCombineLens), frm =>
+                        {
+                            asRows = field<List<strLensFile>>(frm, "m_lsStrLensFile").Select(c => c.nNum + " " + c.sFileName + " " + c.bChecked).ToArray();
+                            call(frm, "M_btnCalAnother_MouseClick", frm, m_eClick);
+                        } }
+                }, () => call(pg, "M_btnDone_MouseClick", pg, m_eClick));
+                // "Calibrate another" comes back to this page
+                Assert.True(pg.Visible);
+            }
+            // numbered from the oldest, every one ticked for the export
+            Assert.Equal(new[] { "1 0312_1405_Focus0_Zoom100 True", "2 0312_1510_Focus0_Zoom900 True" }, asRows);
+        }
+
+        private static void export(string sFile)
+        {
+            using (var pg = new pgDataExport(sFile))
+            {
+                field<CustomTextBox>(pg, "m_txtFileName").Text = "lensA";
+                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
+                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void FocusMappingPairsEachDistanceWithTheLiveEncoderAndTheExportRecordsTheTable()
+        {
+            m_ctrl.m_bMultiLensMode = true;
+            loadResult(makeResult(100, 0.8));
+            m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-14.05.33", makeResult(100, 0.8));
+            using (var pg = new pgFocusMapping())
+            {
+                var txt = field<CustomTextBoxLargerWithPic>(pg, "m_txtInputFocus");
+                Action<string, double> add = (sDistance, dEncoder) =>
+                {
+                    m_ctrl.m_poseCam.dEnF = dEncoder;
+                    txt.Text = sDistance;
+                    call(pg, "M_btnAdd_MouseClick", pg, m_eClick);
+                };
+                add("1.5", 2100);
+                // the lens has to move before the next distance
+                add("3", 2100);
+                Assert.Equal("Mapping value already exists", field<Label>(pg, "m_lblInputErr").Text);
+                add("3", 2600);
+                // the table lists the largest distance first
+                Assert.Equal(new[] { "3 2600", "1.5 2100" }, m_ctrl.m_lsMappingTbl.Select(r => r.m_lblInput.Text + " " + r.m_lblMapping.Text).ToArray());
+                Assert.Equal("Done (2)", field<CsView.VPPrimaryBtn>(pg, "m_btnDone").Text);
+                call(pg, "M_btnDone_MouseClick", pg, m_eClick);
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
+            }
+
+            // the multi-lens export records the table with the results
+            export("");
+            string sRecord = Directory.GetFiles(m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder, "*M.txt").Single();
+            Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sRecord));
+            Assert.Equal(new[] { "1.5 2100", "3 2600" }, m_ctrl.m_dicFocusMappingTbl.OrderBy(kv => kv.Key).Select(kv => kv.Key + " " + kv.Value).ToArray());
+        }
+
+        [Fact]
+        public void AddingLensDataFromHistoryCalibratesAnotherLensAndExportsANewRecordWithBoth()
+        {
+            string sFolder = m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder;
+            string sOld = m_sTitle + "2024-03-12-14.05.33";
+            string sFile = Path.Combine(sFolder, sOld + "M.txt");
+            m_ctrl.m_dicCR.TryAdd(sOld, makeResult(100, 0.8));
+            m_ctrl.m_dicFocusMappingTbl[1.2] = 1800;
+            m_ctrl.writeResultJson_OriginData_MultiLens(sFile);
+
+            using (var pg = new pgCalibrationHistory(true))
+            {
+                string sDone = null;
+                answering(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(DlgAddLensData), dlg => call(dlg, "M_btnStart_MouseClick", dlg, m_eClick) },
+                    { typeof(DortaRen.DlgResetEncoder), dlg => call(dlg, "M_btnOK_MouseClick", dlg, m_eClick) },
+                    { typeof(pgContinueCalib), frm => { sDone = field<CsView.VPSecondaryBtn>(frm, "m_btnDone").Text; adjustAndContinue(frm); } },
+                    { typeof(DlgRemindAdjEnc), m_fnStartOnReminder },
+                }, () => call(pg, "pbAdd_MouseClick", pg, m_eClick));
+                // nothing added yet: the continue page offers to cancel
+                Assert.Equal("Cancel", sDone);
+                Assert.Equal(DialogResult.Yes, pg.DialogResult);
+            }
+            // the sensor size of the record, the capture sent back and restarted by the reminder,
+            // then again by the history page
+            Assert.True(waitFor(() => m_main.m_lsMsg.Count >= 5));
+            Assert.Equal(new[] { "10/0", "27/24", "27/25", "25/0", "25/0" }, m_main.m_lsMsg);
+            Assert.Equal(sFile, m_ctrl.m_sSelectFilePathFromHistory);
+
+            // the capture's calibration of the new lens
+            loadResult(makeResult(900, 1.6));
+            m_ctrl.writeResultJson_OriginData();
+            string sNew = m_ctrl.m_lssAddExtractLensCR.Single();
+
+            export(m_ctrl.m_sSelectFilePathFromHistory);
+            Assert.False(m_ctrl.m_bAddFromHistory);
+            string sRecord = Directory.GetFiles(sFolder, "*M.txt").Single(f => f != sFile);
+            Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sRecord));
+            Assert.Equal(new[] { sOld, sNew }, m_ctrl.m_dicCR.Keys.OrderBy(k => k).ToArray());
+            Assert.Equal(900, m_ctrl.m_dicCR[sNew].m_dZoomEncoder);
+            Assert.Equal(1800, m_ctrl.m_dicFocusMappingTbl[1.2]);
+        }
+    }
+}
