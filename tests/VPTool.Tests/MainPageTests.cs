@@ -8,10 +8,10 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using WinControl = System.Windows.Forms.Control;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -68,13 +68,6 @@ namespace VPTool.Tests
             try { Directory.Delete(m_sDir, true); } catch (IOException) { }
         }
 
-        private static T field<T>(object obj, string sName) =>
-            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-
-        private static void call(object obj, string sName, object sender) =>
-            obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(obj, new[] { sender, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
-
         /// <summary>
         /// The main page as pgCCTMain shows it (selectPg(21)): below the 32 px title bar of a window
         /// of the screen less 100 px.
@@ -117,17 +110,6 @@ namespace VPTool.Tests
             return answered.Count;
         }
 
-        private static bool waitFor(Func<bool> cond, int nMs = 10000)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!cond() && sw.ElapsedMilliseconds < nMs)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return cond();
-        }
-
         [Fact]
         public void SensorSizeComesFromThePresetListOrTypedNumbersThatMatchAPreset()
         {
@@ -139,18 +121,18 @@ namespace VPTool.Tests
             var lblWarning = field<Label>(pg, "m_lblSnsrSizeWarning");
             Func<EnumSensorSize, Label> preset = en => area.PnlDataBass.Controls.OfType<Label>().Single(l => l.Name == en.ToString());
 
-            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb);
+            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb, m_eClick);
             Assert.True(area.Visible);
             // every size of EnumSensorSize but Default, which the default-value box stands for
             Assert.Equal(Enum.GetValues(typeof(EnumSensorSize)).Length - 1, area.PnlDataBass.Controls.Count);
-            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.FullFrameDSLR));
+            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.FullFrameDSLR), m_eClick);
             Assert.False(area.Visible);
             Assert.Equal("Full Frame DSLR", btnCmb.Text);
             Assert.Equal(new List<double> { 36, 24 }, m_ctrl.m_lsSensorSizeWH);
             // a preset locks the boxes; Custom frees them for typing
             Assert.False(txtW.Enabled);
-            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb);
-            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.Custom));
+            call(pg, "M_btnCmbSnsrSize_MouseClick", btnCmb, m_eClick);
+            call(pg, "lsLblSnsr_MouseClick", preset(EnumSensorSize.Custom), m_eClick);
             Assert.True(txtW.Enabled && txtH.Enabled);
             Assert.False(lblWarning.Visible);
 
@@ -176,18 +158,18 @@ namespace VPTool.Tests
             var txtW = field<CustomTextBox>(pg, "m_txtSensorSizeW");
             var txtH = field<CustomTextBox>(pg, "m_txtSensorSizeH");
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.True(txtW.Enabled);
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
             Assert.True(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { 0, 0 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { "0", "0" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
             Assert.False(txtW.Enabled || txtH.Enabled || btnCmb.Enabled);
 
             // unticking asks nothing
-            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk)));
+            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { -1, -1 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { " Width", " Height" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
@@ -215,7 +197,7 @@ namespace VPTool.Tests
                     dlg.DialogResult = DialogResult.OK;
                 };
                 tmr.Start();
-                call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"));
+                call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"), m_eClick);
             }
             Assert.Equal("Zero your lens encoder", sTitle);
             Assert.True(m_ctrl.m_bMultiLensMode);
@@ -223,7 +205,7 @@ namespace VPTool.Tests
             Assert.Empty(m_ctrl.m_dicCR);
 
             m_ctrl.m_dicCR.TryAdd("lens", new CalibrationResult());
-            call(pg, "M_pbRadioBtnSFL_MouseClick", field<object>(pg, "m_pbRadioBtnSFL"));
+            call(pg, "M_pbRadioBtnSFL_MouseClick", field<object>(pg, "m_pbRadioBtnSFL"), m_eClick);
             Assert.False(m_ctrl.m_bMultiLensMode);
             Assert.All(rows, c => Assert.False(c.Visible));
             Assert.Empty(m_ctrl.m_dicCR);
@@ -295,7 +277,7 @@ namespace VPTool.Tests
             Assert.Equal(m_ctrl.m_sSavePath, field<Label>(pg, "m_lblDirectory").Text);
             Assert.NotEqual(Color.White.ToArgb(), lblHistory.ForeColor.ToArgb());
 
-            call(pg, "m_pbSelectFolder_Click", null);
+            call(pg, "m_pbSelectFolder_Click", null, m_eClick);
             Form dlg = null;
             Assert.True(waitFor(() => (dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<TreeView>().Any())) != null));
             // the user picks the folder and presses OK, on the dialog's own thread
@@ -353,7 +335,7 @@ namespace VPTool.Tests
             var pnlHint = field<WinControl>(pg, "m_pnlSnsrSizeHint");
             var btnStart = field<CsView.RoundButton>(pg, "m_IcobtnStart");
             Label lblCam = field<List<Label>>(pg, "m_lsLblCam").First(l => l.Text.Trim() == "Stand-in Camera");
-            call(pg, "lsLblCam_MouseClick", lblCam);
+            call(pg, "lsLblCam_MouseClick", lblCam, m_eClick);
             Assert.True(pnlHint.Visible);
             Assert.False(btnStart.bEnable);
             field<CustomTextBox>(pg, "m_txtSensorSizeW").textBox1.Text = "23.76";

@@ -3,9 +3,9 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -52,35 +52,6 @@ namespace VPTool.Tests
             try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
         }
 
-        // The main page: it keeps the page messages posted to it.
-        class MainPageMessages : System.Windows.Forms.Control
-        {
-            public List<string> m_lsMsg = new List<string>();
-
-            protected override void DefWndProc(ref Message m)
-            {
-                if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)
-                    m_lsMsg.Add(m.WParam + "/" + m.LParam);
-                else
-                    base.DefWndProc(ref m);
-            }
-        }
-
-        private static CalibrationResult makeResult(double dZoom, double dFx)
-        {
-            var cr = new CalibrationResult();
-            cr.m_dZoomEncoder = dZoom;
-            cr.m_lsNorm_Fxy = new List<double> { dFx, dFx * 1.77 };
-            cr.m_lsNorm_Cxy = new List<double> { 0.49, 0.51 };
-            cr.m_lsDistort = new List<double> { -0.012, 0.034, 0.001, 0.002, -0.005 };
-            cr.m_lsTransform_Cam_Tc_before = new List<double> { 1, 0, 0, 0.1, 0, 0, 1, -0.2, 0, -1, 0, 0.05, 0, 0, 0, 1 };
-            cr.m_lsImage_Resolution_list = new List<double> { 3840, 2160 };
-            cr.m_lsFovHV = new List<double> { 58.9, 35.2 };
-            cr.m_lsSensorSizeWH = new List<double> { 36, 24 };
-            cr.m_lsF_mm = new List<double> { 24.5 };
-            return cr;
-        }
-
         // Puts one result in Control the way a finished calibration leaves it.
         private void loadResult(CalibrationResult cr)
         {
@@ -93,24 +64,6 @@ namespace VPTool.Tests
             m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
             m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
             m_ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
-        }
-
-        private static T field<T>(object obj, string sName) =>
-            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
-
-        private static void call(object obj, string sName, params object[] args) =>
-            obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
-
-        private static readonly MouseEventArgs m_eClick = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
-
-        private static bool waitFor(Func<bool> fnDone)
-        {
-            for (int i = 0; i < 300 && !fnDone(); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(10);
-            }
-            return fnDone();
         }
 
         // Runs fnOpen, which opens modal dialogs, and answers each dialog of a type in dicAnswer

@@ -4,10 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using WinControl = System.Windows.Forms.Control;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -56,9 +56,6 @@ namespace VPTool.Tests
             Directory.Delete(m_sDir, true);
         }
 
-        private static T field<T>(object obj, string sName) =>
-            (T)obj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
-
         private static void raise(WinControl ctl, string sEvent, EventArgs e) =>
             typeof(WinControl).GetMethod(sEvent, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ctl, new object[] { e });
 
@@ -67,16 +64,6 @@ namespace VPTool.Tests
         {
             raise(ctl, "OnClick", EventArgs.Empty);
             raise(ctl, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
-        }
-
-        private static bool pumpUntil(Func<bool> fnDone, int nMs = 5000)
-        {
-            for (int i = 0; i < nMs / 50 && !fnDone(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return fnDone();
         }
 
         // Runs fnAct while a timer clicks the button sButton of each dialog T that opens; gives
@@ -158,9 +145,9 @@ namespace VPTool.Tests
                 pgCCTMain form = open(true);
                 var btnConnect = field<CsView.VPPrimaryBtn>(field<pnlEnterIP>(form, "m_pgEnterIP"), "m_btnGetStart");
                 Assert.False(btnConnect.Enabled);
-                Assert.True(pumpUntil(() => btnConnect.Enabled));
+                Assert.True(waitFor(() => btnConnect.Enabled));
                 // the timer ticks on, and shows the reminder no more
-                pumpUntil(() => false, 2000);
+                waitFor(() => false, 2000);
             });
             Assert.Single(lsShown);
         }
@@ -176,7 +163,7 @@ namespace VPTool.Tests
 
             var lsShown = answering<pgUpdateResult>("m_btnOk", () => open(true));
             Assert.True(field<bool>(lsShown.Single(), "m_bSucc"));
-            Assert.Empty(answering<pgReminderRover>("m_btnOk", () => pumpUntil(() => false, 1500)));
+            Assert.Empty(answering<pgReminderRover>("m_btnOk", () => waitFor(() => false, 1500)));
 
             // the start after that reads the settings again
             Assert.Empty(answering<pgUpdateResult>("m_btnOk", () => open()));
@@ -219,14 +206,14 @@ namespace VPTool.Tests
             form.selectPg(20);
             click(field<WinControl>(pgMode, "m_btnMulti"));
             Assert.Single(answering<DortaRen.DlgResetEncoder>("m_btnOK", () => click(field<WinControl>(pgMode, "m_btnNext"))));
-            Assert.True(pumpUntil(() => pgMain.Visible));
+            Assert.True(waitFor(() => pgMain.Visible));
             Assert.True(m_ctrl.m_bMultiLensMode);
             Assert.True(pbMulti.Checked && !pbSingle.Checked);
 
             form.selectPg(20);
             click(field<WinControl>(pgMode, "m_btnSingle"));
             Assert.Empty(answering<DortaRen.DlgResetEncoder>("m_btnOK", () => click(field<WinControl>(pgMode, "m_btnNext"))));
-            Assert.True(pumpUntil(() => pgMain.Visible));
+            Assert.True(waitFor(() => pgMain.Visible));
             Assert.False(m_ctrl.m_bMultiLensMode);
             Assert.True(pbSingle.Checked && !pbMulti.Checked);
         }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -22,11 +23,6 @@ namespace VPTool.Tests
         {
             if (m_procTracker != null && !m_procTracker.HasExited)
                 m_procTracker.Kill();
-        }
-
-        private static T field<T>(object obj, string sName)
-        {
-            return (T)obj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
         }
 
         [Fact]
