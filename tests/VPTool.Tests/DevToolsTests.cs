@@ -1,0 +1,260 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DortaRen;
+using Xunit;
+
+namespace VPTool.Tests
+{
+    /// <summary>
+    /// The tracker's pose stream (J8) and the developer tools (J30, J31), the way the program runs
+    /// them: the main window's pages, the dialogs they open, the tracker stand-in. Each test works
+    /// in its own folder and puts back what it changed.
+    /// </summary>
+    [Collection("Program.m_ctrl")]
+    public class DevToolsTests : IDisposable
+    {
+        private readonly Control m_ctrl = Program.m_ctrl;
+        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "DevToolsTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_sSavePathKeep, m_sIniPathKeep;
+        private readonly int m_nDisplayWKeep;
+        private Process m_procTracker;
+
+        public DevToolsTests()
+        {
+            new CsFont.PrivateFont();
+            Directory.CreateDirectory(m_sDir);
+            m_sSavePathKeep = m_ctrl.m_sSavePath;
+            m_sIniPathKeep = m_ctrl.m_sIniPath;
+            m_nDisplayWKeep = m_ctrl.m_nDisplayResolutionW;
+            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
+            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
+        }
+
+        public void Dispose()
+        {
+            if (m_procTracker != null && !m_procTracker.HasExited)
+                m_procTracker.Kill();
+            m_ctrl.m_sSavePath = m_sSavePathKeep;
+            m_ctrl.m_sIniPath = m_sIniPathKeep;
+            m_ctrl.m_nDisplayResolutionW = m_nDisplayWKeep;
+            m_ctrl.m_bOfficialUI = true;
+            Directory.Delete(m_sDir, true);
+        }
+
+        private static T field<T>(object obj, string sName) =>
+            (T)obj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(obj);
+
+        private static void call(object obj, string sName) =>
+            obj.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, new object[] { null, EventArgs.Empty });
+
+        private static bool waitFor(Func<bool> fnDone, int nMs = 5000)
+        {
+            for (Stopwatch sw = Stopwatch.StartNew(); !fnDone() && sw.ElapsedMilliseconds < nMs; Thread.Sleep(20))
+                Application.DoEvents();
+            return fnDone();
+        }
+
+        /// <summary>
+        /// Clicks sButton of the main page (as pgCCTMain shows it) while fnDone, called with each
+        /// dialog open meanwhile, says when that dialog is done and closes it. After 30 s every
+        /// dialog is closed and the result is false: the job hung.
+        /// </summary>
+        private static bool clickWhile(pnlMain pg, string sButton, Func<Form, bool> fnDone)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            bool bLate = false;
+            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                tmr.Tick += (s, e) =>
+                {
+                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                        if ((bLate = sw.ElapsedMilliseconds > 30000) || fnDone(frm))
+                            frm.Close();
+                };
+                tmr.Start();
+                call(pg, sButton);
+            }
+            return !bLate;
+        }
+
+        [Fact]
+        public void TrackerPosesAndEncoderValuesReachTheControllerUntilTheTrackerFallsSilent()
+        {
+            // the camera turned 30 degrees about z with its focus encoder, no zoom encoder
+            string sPoses = Path.Combine(m_sDir, "poses.csv");
+            File.WriteAllText(sPoses, "1.5,-0.25,2,0,0,0.258819,0.965926,0.4,1.2,0.8,0,0,0,1,0.75,\n");
+            string sDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
+                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
+            int nPort;
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " --poses \"" + sPoses + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            m_procTracker.StandardOutput.ReadLine();
+
+            m_ctrl.m_poseChart = new strPose();
+            using (var form = new pgCCTMain())
+            {
+                form.Show();
+                var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
+                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
+                call(pgEnterIP, "m_btnGetStart_Click");
+                try
+                {
+                    Assert.True(waitFor(() => m_ctrl.m_poseChart.dTz == 0.8));
+                    strPose cam = m_ctrl.m_poseCam, chart = m_ctrl.m_poseChart;
+                    Assert.Equal(new[] { 1.5, -0.25, 2, 0, 0, 0.258819, 0.965926 }, new[] { cam.dTx, cam.dTy, cam.dTz, cam.dRx, cam.dRy, cam.dRz, cam.dRw });
+                    Assert.Equal(new[] { 0.4, 1.2, 0.8, 0, 0, 0, 1 }, new[] { chart.dTx, chart.dTy, chart.dTz, chart.dRx, chart.dRy, chart.dRz, chart.dRw });
+                    Assert.Equal(new object[] { true, 0.75, false, enEncoderErrTy.Zoom, enPortId.Port02 },
+                        new object[] { cam.bEnF, cam.dEnF, cam.bEnZ, m_ctrl.m_enEncoderErr, m_ctrl.m_enCurrentPortId });
+
+                    // three seconds without a message: no tracker
+                    m_procTracker.Kill();
+                    Assert.True(waitFor(() => m_ctrl.m_enCurrentPortId == enPortId.None, 8000));
+                }
+                finally
+                {
+                    pgEnterIP.m_bAbortThread = true;
+                    pgEnterIP.OnClosed();
+                    m_ctrl.closeClient(nPort);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The main window on the main page, with the settings read from an ini that turns the
+        /// official UI off.
+        /// </summary>
+        private pgCCTMain openDeveloperMainPage()
+        {
+            File.WriteAllText(m_ctrl.m_sIniPath, "[" + m_ctrl.m_sSection + "]\nOfficialUI=False\n");
+            m_ctrl.readIni();
+            var form = new pgCCTMain();
+            form.Show();
+            form.selectPg(21);
+            return form;
+        }
+
+        [Fact]
+        public void WithTheOfficialUiOffTheMainPageShowsTheDeveloperToolsAndRecordWritesTheTrackerPose()
+        {
+            using (pgCCTMain form = openDeveloperMainPage())
+            {
+                pnlMain pg = field<pnlMain>(form, "m_pgMain");
+                Assert.All(new[] { "m_btnStart", "m_btnStop", "m_btnCaliTest", "m_btnRecordPic", "m_btnChkClr" },
+                    s => Assert.True(field<Button>(pg, s).Visible, s));
+
+                // the camera tracker turned 30 degrees about z
+                m_ctrl.m_poseCam = new strPose { dTx = 1.5, dTy = -0.25, dTz = 2, dRz = Math.Sin(Math.PI / 12), dRw = Math.Cos(Math.PI / 12) };
+                string sCsv = Path.Combine(m_ctrl.m_sSavePath, m_ctrl.m_sQuaveRoFile);
+                // the dialog records until it is closed
+                Assert.True(clickWhile(pg, "m_btnRecordPic_Click", dlg => dlg is DlgQuaveRoSavePose && File.Exists(sCsv) && new FileInfo(sCsv).Length > 2 * m_ctrl.m_sQuaveRoTitle.Length));
+
+                string[] asLines = File.ReadAllLines(sCsv);
+                Assert.Equal(m_ctrl.m_sQuaveRoTitle, asLines[0]);
+                // time, position, then roll, yaw, pitch in degrees
+                Assert.Equal(new[] { 1.5, -0.25, 2, 0, 30, 0 }, asLines[1].Split(',').Skip(1).Select(s => Math.Round(double.Parse(s, CultureInfo.CurrentCulture), 3)));
+            }
+        }
+
+        [Fact]
+        public void DeveloperCalibrationButtonCalibratesTheSavedCaptureAndShowsTheResult()
+        {
+            using (pgCCTMain form = openDeveloperMainPage())
+            // ControlTests' capture of a drawn board, in a save folder of its own
+            using (var capture = new ControlTests())
+            {
+                m_ctrl.m_lsSensorSizeWH = new List<double> { 23.76, 13.365 };
+                m_ctrl.m_bMultiLensMode = false;
+                typeof(ControlTests).GetMethod("CaptureBoard", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(capture, new object[] { 20 });
+
+                // the progress dialog closes by itself when the calibration ends
+                string sShown = null;
+                Assert.True(clickWhile(field<pnlMain>(form, "m_pgMain"), "m_btnCaliTest_Click", dlg =>
+                {
+                    if (dlg is DlgCalibration) return false;
+                    sShown = dlg.GetType().Name;
+                    return true;
+                }));
+                Assert.Equal(nameof(pgCalibResult_2), sShown);
+                Assert.NotNull(m_ctrl.m_sCaliResult);
+            }
+        }
+
+        #region Clarity tool
+        /// <summary>
+        /// The picture Browse would load (a 640 x 480 board drawn by ControlTests.DrawBoard), put
+        /// where Browse leaves it: Mono's open-file dialog hangs when it changes folder while it
+        /// still draws the thumbnails of pictures, and it keeps the last folder in the user's
+        /// ~/.mono/mwf_config.
+        /// </summary>
+        private static void loadBoard(pgChart pg, float fX, float fY, float fSquare)
+        {
+            Func<double, double, PointF> toPixel = (x, y) => new PointF(fX + fSquare * (float)x, fY + fSquare * (float)y);
+            pg.GetType().GetField("m_bmpSrc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pg,
+                typeof(ControlTests).GetMethod("DrawBoard", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { 640, 480, toPixel }));
+        }
+
+        [Fact]
+        public void ClarityToolTestsAPictureOfTheBoardAndClustersItsGreyLevels()
+        {
+            m_ctrl.m_nDisplayResolutionW = 640;
+            // a new run of the program: no grey level between black and white seen yet
+            m_ctrl.m_lsclrNum.Clear();
+            using (var pg = new pgChart(m_ctrl.m_nChessRow, m_ctrl.m_nChessCol))
+            {
+                pg.Show();
+                field<ComboBox>(pg, "m_cmbChartType").SelectedIndex = 0;
+                Func<string, string> text = s => field<TextBox>(pg, s).Text;
+
+                // a board drawn sharp on whole pixels
+                loadBoard(pg, 140, 120, 40);
+                call(pg, "m_btnTest_Click");
+                // one chart a pair of neighbouring squares in a row: 5 rows of 7
+                Assert.Equal(35, pg.Controls.OfType<Chart>().Count());
+                Assert.Equal(new[] { "255", "0", "0", "0.000" }, new[] { "m_txtMaxBlur", "m_txtMinBlur", "m_txtTotalBlur", "m_txtStdDev" }.Select(text));
+
+                // and one whose edges fall between pixels
+                loadBoard(pg, 140.5f, 120.5f, 40.3f);
+                call(pg, "m_btnTest_Click");
+                List<Chart> lsCharts = pg.Controls.OfType<Chart>().ToList();
+                int nBlur = lsCharts.Sum(c => c.Series.Single(se => se.Name == "NG").Points.Count);
+                Assert.NotEqual(0, nBlur);
+                Assert.Equal(nBlur.ToString(), text("m_txtTotalBlur"));
+                Assert.Equal(((double)nBlur / 35).ToString("f3"), text("m_txtAvgTotalBlur"));
+
+                // Clustering: black, white and the grey between them, each group near its mean
+                call(pg, "m_btnClustering_Click");
+                lsCharts = pg.Controls.OfType<Chart>().ToList();
+                Assert.Equal(35, lsCharts.Count);
+                Assert.All(lsCharts, c =>
+                {
+                    // "samples/mean-count/mean-count/mean-count"; the grey group also takes the
+                    // pixels set apart after the means, as far from the black or white ones
+                    string[] asTitle = c.Titles.Single().Text.Split('/');
+                    double[] adMean = asTitle.Skip(1).Select(s => double.Parse(s.Split('-')[0])).ToArray();
+                    foreach (int k in new[] { Array.IndexOf(adMean, adMean.Min()), Array.IndexOf(adMean, adMean.Max()) })
+                        Assert.All(c.Series[k].Points, pt => Assert.InRange(pt.Y, adMean[k] - 30, adMean[k] + 30));
+                    Assert.Equal(int.Parse(asTitle[0]), c.Series.Take(3).Sum(se => se.Points.Count));
+                });
+            }
+        }
+        #endregion
+    }
+}
