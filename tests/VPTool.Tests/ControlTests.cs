@@ -212,7 +212,7 @@ namespace VPTool.Tests
         /// A board of 10 x 7 squares (9 x 6 inner corners) on white; toPixel maps board coordinates
         /// in squares, inner corners at 0..8, 0..5, to the picture.
         /// </summary>
-        private static Bitmap DrawBoard(int nW, int nH, Func<double, double, PointF> toPixel)
+        internal static Bitmap DrawBoard(int nW, int nH, Func<double, double, PointF> toPixel)
         {
             Bitmap bmp = new Bitmap(nW, nH);
             using (Graphics g = Graphics.FromImage(bmp))
@@ -233,7 +233,7 @@ namespace VPTool.Tests
         /// as the capture does. The camera tracker holds the camera at a fixed offset, the board
         /// tracker the board.
         /// </summary>
-        private void CaptureBoard(int nPictures)
+        internal void CaptureBoard(int nPictures)
         {
             const double dSquare = 0.028, dF = 1000;
             double[,] aRotCamInTracker = Mul(RotZ(4), RotX(-3));

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DortaRen;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -52,19 +53,6 @@ namespace VPTool.Tests
             Directory.Delete(m_sDir, true);
         }
 
-        private static T field<T>(object obj, string sName) =>
-            (T)obj.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(obj);
-
-        private static void call(object obj, string sName) =>
-            obj.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, new object[] { null, EventArgs.Empty });
-
-        private static bool waitFor(Func<bool> fnDone, int nMs = 5000)
-        {
-            for (Stopwatch sw = Stopwatch.StartNew(); !fnDone() && sw.ElapsedMilliseconds < nMs; Thread.Sleep(20))
-                Application.DoEvents();
-            return fnDone();
-        }
-
         /// <summary>
         /// Clicks sButton of the main page (as pgCCTMain shows it) while fnDone, called with each
         /// dialog open meanwhile, says when that dialog is done and closes it. After 30 s every
@@ -83,7 +71,7 @@ namespace VPTool.Tests
                             frm.Close();
                 };
                 tmr.Start();
-                call(pg, sButton);
+                call(pg, sButton, null, EventArgs.Empty);
             }
             return !bLate;
         }
@@ -114,7 +102,7 @@ namespace VPTool.Tests
                 var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
                 field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
                 field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                call(pgEnterIP, "m_btnGetStart_Click");
+                call(pgEnterIP, "m_btnGetStart_Click", null, EventArgs.Empty);
                 try
                 {
                     Assert.True(waitFor(() => m_ctrl.m_poseChart.dTz == 0.8));
@@ -182,7 +170,7 @@ namespace VPTool.Tests
             {
                 m_ctrl.m_lsSensorSizeWH = new List<double> { 23.76, 13.365 };
                 m_ctrl.m_bMultiLensMode = false;
-                typeof(ControlTests).GetMethod("CaptureBoard", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(capture, new object[] { 20 });
+                capture.CaptureBoard(20);
 
                 // the progress dialog closes by itself when the calibration ends
                 string sShown = null;
@@ -208,7 +196,7 @@ namespace VPTool.Tests
         {
             Func<double, double, PointF> toPixel = (x, y) => new PointF(fX + fSquare * (float)x, fY + fSquare * (float)y);
             pg.GetType().GetField("m_bmpSrc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pg,
-                typeof(ControlTests).GetMethod("DrawBoard", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { 640, 480, toPixel }));
+                ControlTests.DrawBoard(640, 480, toPixel));
         }
 
         [Fact]
@@ -225,14 +213,14 @@ namespace VPTool.Tests
 
                 // a board drawn sharp on whole pixels
                 loadBoard(pg, 140, 120, 40);
-                call(pg, "m_btnTest_Click");
+                call(pg, "m_btnTest_Click", null, EventArgs.Empty);
                 // one chart a pair of neighbouring squares in a row: 5 rows of 7
                 Assert.Equal(35, pg.Controls.OfType<Chart>().Count());
                 Assert.Equal(new[] { "255", "0", "0", "0.000" }, new[] { "m_txtMaxBlur", "m_txtMinBlur", "m_txtTotalBlur", "m_txtStdDev" }.Select(text));
 
                 // and one whose edges fall between pixels
                 loadBoard(pg, 140.5f, 120.5f, 40.3f);
-                call(pg, "m_btnTest_Click");
+                call(pg, "m_btnTest_Click", null, EventArgs.Empty);
                 List<Chart> lsCharts = pg.Controls.OfType<Chart>().ToList();
                 int nBlur = lsCharts.Sum(c => c.Series.Single(se => se.Name == "NG").Points.Count);
                 Assert.NotEqual(0, nBlur);
@@ -240,7 +228,7 @@ namespace VPTool.Tests
                 Assert.Equal(((double)nBlur / 35).ToString("f3"), text("m_txtAvgTotalBlur"));
 
                 // Clustering: black, white and the grey between them, each group near its mean
-                call(pg, "m_btnClustering_Click");
+                call(pg, "m_btnClustering_Click", null, EventArgs.Empty);
                 lsCharts = pg.Controls.OfType<Chart>().ToList();
                 Assert.Equal(35, lsCharts.Count);
                 Assert.All(lsCharts, c =>
