@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -82,18 +80,7 @@ namespace VPTool.Tests
             // the camera turned 30 degrees about z with its focus encoder, no zoom encoder
             string sPoses = Path.Combine(m_sDir, "poses.csv");
             File.WriteAllText(sPoses, "1.5,-0.25,2,0,0,0.258819,0.965926,0.4,1.2,0.8,0,0,0,1,0.75,\n");
-            string sDir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
-                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
-            int nPort;
-            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
-            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " --poses \"" + sPoses + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            m_procTracker.StandardOutput.ReadLine();
+            m_procTracker = startTracker("--poses \"" + sPoses + "\"", out int nPort);
 
             m_ctrl.m_poseChart = new strPose();
             using (var form = new pgCCTMain())

@@ -5,8 +5,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -214,21 +212,10 @@ namespace VPTool.Tests
         [Fact]
         public void TrackerAndEncoderWarningsComeAndGoWithTheTrackerStream()
         {
-            string sDir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
-                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
             // all plugged in, then the board's tracker and the focus encoder out
             string sPoses = Path.Combine(m_sDir, "poses.csv");
             File.WriteAllLines(sPoses, new[] { "0,1.5,0,0,0,0,1,0,1.2,2,0,0,0,1,0.5,0.25", "0,1.5,0,0,0,0,1,,,,,,,,,0.25" });
-            int nPort;
-            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
-            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " --hold 1.5 --poses \"" + sPoses + "\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            m_procTracker.StandardOutput.ReadLine();
+            m_procTracker = startTracker("--hold 1.5 --poses \"" + sPoses + "\"", out int nPort);
 
             var form = new pgCCTMain();
             m_frm = form;

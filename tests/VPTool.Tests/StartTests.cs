@@ -1,8 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -28,18 +26,7 @@ namespace VPTool.Tests
         [Fact]
         public void TheWindowOpensOnTheConnectPageAndAConnectToTheTrackerShowsTheModePage()
         {
-            string sDir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
-                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
-            int nPort;
-            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
-            m_procTracker = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            m_procTracker.StandardOutput.ReadLine();
+            m_procTracker = startTracker("", out int nPort);
 
             new CsFont.PrivateFont();
             using (var form = new pgCCTMain())

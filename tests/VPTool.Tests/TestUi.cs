@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -28,6 +31,24 @@ namespace VPTool.Tests
                 Thread.Sleep(20);
             }
             return fnDone();
+        }
+
+        /// <summary>The tracker stand-in (stubs/tracker/tracker.py) on a free port of this machine,
+        /// with sArgs added; it returns once the stand-in listens.</summary>
+        internal static Process startTracker(string sArgs, out int nPort)
+        {
+            string sDir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
+                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            Process proc = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " " + sArgs)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            proc.StandardOutput.ReadLine();
+            return proc;
         }
 
         internal static CalibrationResult makeResult(double dZoom, double dFx)
