@@ -450,12 +450,15 @@ namespace DortaRen
         private void calculateStdDev( List<List<int>> lsClr )
         {
             // Until a picture has had a grey pixel between black and white there is nothing to
-            // average: the deviation is 0, where Average() of no values threw.
-            double avg = Program.m_ctrl.m_lsclrNum.Count > 0 ? Program.m_ctrl.m_lsclrNum.Average() : 0;
-            var sum = Program.m_ctrl.m_lsclrNum.Sum(d => Math.Pow(d - avg, 2));
-            // This is the population deviation, dividing by N. Values 100 and 120 give an average
-            // of 110, a squared sum of 200, 200 / 2 = 100, and a deviation of 10.
-            Program.m_ctrl.m_dStdDeviation = Program.m_ctrl.m_lsclrNum.Count > 0 ? Math.Sqrt((sum) / (Program.m_ctrl.m_lsclrNum.Count())) : 0;
+            // average: the deviation stays 0, where Average() of no values threw.
+            if (Program.m_ctrl.m_lsclrNum.Count > 0)
+            {
+                double avg = Program.m_ctrl.m_lsclrNum.Average();
+                var sum = Program.m_ctrl.m_lsclrNum.Sum(d => Math.Pow(d - avg, 2));
+                // This is the population deviation, dividing by N. Values 100 and 120 give an average
+                // of 110, a squared sum of 200, 200 / 2 = 100, and a deviation of 10.
+                Program.m_ctrl.m_dStdDeviation = Math.Sqrt((sum) / (Program.m_ctrl.m_lsclrNum.Count()));
+            }
             // lsClr holds one list per drawn chart, so this is blurry samples per drawn segment.
             // 30 blurry samples over 12 segments gives 2.500.
             Program.m_ctrl.m_dAvgBlurTotal = (double)Program.m_ctrl.m_nCntBlurTotal / lsClr.Count;

@@ -14,10 +14,6 @@ namespace VPTool
         private double[,] m_dArrX = null;
         private double[,] m_dArrP = null;
 
-        public KalmanFilter()
-        {
-        }
-
         /// <summary>
         /// Predicts the state from the last one, corrects it with the measurement z and returns
         /// the corrected state, a column of the same size as z. The first measurement starts the

@@ -14,7 +14,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using VPTool.Properties;
-using DortaRen;
 
 namespace VPTool
 {

@@ -594,22 +594,32 @@ namespace VPTool
         /// </summary>
         private void AddPnlCmbList(string sName)
         {
-            Label lblCam = new Label();
-            lblCam.Text = " " + sName;
-            lblCam.Name = sName;
-            lblCam.AutoSize = false;
-            lblCam.Size = new Size(m_nLabelW - 20, 30);
-            lblCam.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
-            lblCam.TextAlign = ContentAlignment.MiddleLeft;
-            lblCam.BackColor = ColorTranslator.FromHtml(m_sColorGrayBlue_txt);
-            lblCam.ForeColor = ColorTranslator.FromHtml("#B6C3D6");
-            lblCam.Location = new Point(10, m_nPnlVideoCmbList_nT);
-            lblCam.MouseClick += new MouseEventHandler(lsLblCam_MouseClick);
-            lblCam.MouseHover += new EventHandler(lsLblCam_MouseHover);
-            lblCam.MouseLeave += new EventHandler(lsLblCam_MouseLeave);
+            Label lblCam = newCmbListLabel(sName, sName, m_nPnlVideoCmbList_nT, lsLblCam_MouseClick);
             m_lsLblCam.Add(lblCam);
             m_pnlVideoCmbList.Controls.Add(lblCam);
             m_nPnlVideoCmbList_nT += lblCam.Height + 8;
+        }
+
+        /// <summary>
+        /// One entry of a drop-down list (the video sources, the sensor sizes): its text after one
+        /// space, at nTop, lit while the pointer rests on it, fnClick when clicked.
+        /// </summary>
+        private Label newCmbListLabel(string sText, string sName, int nTop, MouseEventHandler fnClick)
+        {
+            Label lbl = new Label();
+            lbl.Text = " " + sText;
+            lbl.Name = sName;
+            lbl.AutoSize = false;
+            lbl.Size = new Size(m_nLabelW - 20, 30);
+            lbl.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
+            lbl.TextAlign = ContentAlignment.MiddleLeft;
+            lbl.BackColor = ColorTranslator.FromHtml(m_sColorGrayBlue_txt);
+            lbl.ForeColor = ColorTranslator.FromHtml("#B6C3D6");
+            lbl.Location = new Point(10, nTop);
+            lbl.MouseClick += fnClick;
+            lbl.MouseHover += new EventHandler(lsLblCam_MouseHover);
+            lbl.MouseLeave += new EventHandler(lsLblCam_MouseLeave);
+            return lbl;
         }
 
         /// <summary>
@@ -742,14 +752,14 @@ namespace VPTool
         }
 
         /// <summary>
-        /// Before a capture: the save folder and the folders organizeFiles and the history fill.
+        /// Before a capture: the save folder that the capture writes its pictures and CSV into (the
+        /// folders of the results are made by the code that writes them).
         /// </summary>
         private void initDirectory()
         {
             try
             {
-                foreach (string sSub in new string[] { "", Program.m_ctrl.m_sOriginResultDataFolder, Program.m_ctrl.m_sSaveCalibPic, Program.m_ctrl.m_sSaveCalibLog, Program.m_ctrl.m_sSaveCalibResult })
-                    Directory.CreateDirectory(Program.m_ctrl.m_sSavePath + "\\" + sSub);
+                Directory.CreateDirectory(Program.m_ctrl.m_sSavePath);
             }
             catch (Exception ex)
             {
@@ -811,19 +821,9 @@ namespace VPTool
             m_nPnlSnsrCmbList_nT = 4;
             foreach (KeyValuePair<EnumSensorSize, strSnsrSize> kv in Program.m_ctrl.DicSnsrSize)
             {
-                Label lblSnsr = new Label();
-                lblSnsr.Text = " " + kv.Value.sName;
-                lblSnsr.Name = kv.Key.ToString();
-                lblSnsr.AutoSize = false;
-                lblSnsr.Size = new Size(m_nLabelW - 20, 30);
-                lblSnsr.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
-                lblSnsr.TextAlign = ContentAlignment.MiddleLeft;
-                lblSnsr.BackColor = ColorTranslator.FromHtml(m_sColorGrayBlue_txt);
-                lblSnsr.ForeColor = ColorTranslator.FromHtml(m_lblSelectedSnsrSize != null && m_lblSelectedSnsrSize.Name == lblSnsr.Name ? m_sFontColor : "#B6C3D6");
-                lblSnsr.Location = new Point(10, m_nPnlSnsrCmbList_nT);
-                lblSnsr.MouseClick += new MouseEventHandler(lsLblSnsr_MouseClick);
-                lblSnsr.MouseHover += new EventHandler(lsLblCam_MouseHover);
-                lblSnsr.MouseLeave += new EventHandler(lsLblCam_MouseLeave);
+                Label lblSnsr = newCmbListLabel(kv.Value.sName, kv.Key.ToString(), m_nPnlSnsrCmbList_nT, lsLblSnsr_MouseClick);
+                if (m_lblSelectedSnsrSize != null && m_lblSelectedSnsrSize.Name == lblSnsr.Name)
+                    lblSnsr.ForeColor = ColorTranslator.FromHtml(m_sFontColor);
                 m_CtrlBassSnsrSize.PnlDataBass.Controls.Add(lblSnsr);
                 m_nPnlSnsrCmbList_nT += lblSnsr.Height + 8;
             }

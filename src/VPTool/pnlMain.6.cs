@@ -166,14 +166,15 @@ namespace VPTool
                                             using (Graphics g = Graphics.FromImage(m_bmpRedBox))
                                             {
                                                 // The fraction label sits near the bottom middle of
-                                                // the box. For example, with m_nNowX 100 and
+                                                // the box. For example, with ptBox.X 100 and
                                                 // m_nBoxWLen 400, x is 100 + 200 - 20 = 280, and
-                                                // with m_nNowY 50 and m_nBoxHLen 180, y is 50 + 180
+                                                // with ptBox.Y 50 and m_nBoxHLen 180, y is 50 + 180
                                                 // - 20 = 210. The denominator is the shot count for
                                                 // the current step, and the numerator is m_nSwitch +
                                                 // 1 capped at that count. m_nCurStep must be 1 or
                                                 // more here, or the array index is -1. m_nNowX and
-                                                // m_nNowY are in the corner search's 640x480 picture.
+                                                // m_nNowY are in the corner search's 640x480 picture,
+                                                // ptBox in the frame's pixels.
                                                 PointF ptBox = Program.m_ctrl.CalculateResizePointToOriginSize(new PointF(Program.m_ctrl.m_nNowX, Program.m_ctrl.m_nNowY));
                                                 drawFraction(g, (int)ptBox.X + Program.m_ctrl.m_nBoxWLen / 2 - Program.m_ctrl.m_nBoxWLen / 20
 
@@ -281,15 +282,14 @@ namespace VPTool
                                 // m_sCaliResult being non-null means the calibration succeeded.
                                 // Setting m_bStartCpt to true before the simulated Start click
                                 // makes that click act as a stop, so capture ends before the
-                                // result dialog is shown.
+                                // result or failure dialog is shown.
                                 case 13:
                                     ShowErrorPanel(false);
+                                    m_bStartCpt = true;
+                                    M_IcobtnStart_MouseClick(null, null);
 
                                     if (Program.m_ctrl.m_sCaliResult != null)
                                     {
-                                        m_bStartCpt = true;
-                                        M_IcobtnStart_MouseClick(null, null);
-
                                         // In multi-lens mode the user is asked whether to go on
                                         // with the next lens. Otherwise the single-lens result
                                         // dialog is shown modally.
@@ -310,13 +310,6 @@ namespace VPTool
                                     }
                                     else
                                     {
-                                        // The capture threads have ended here too, so the page
-                                        // leaves the capture state as for a result: in multi-lens
-                                        // mode with results the failure dialog goes on to
-                                        // pgContinueCalib without a message that would stop it.
-                                        // Its Try again (25/0) starts the capture anew.
-                                        m_bStartCpt = true;
-                                        M_IcobtnStart_MouseClick(null, null);
                                         // The failure dialog's result is not used. The main page
                                         // is not brought back to the front on this path.
                                         pgCalibFailed frmRslt = new pgCalibFailed();
@@ -901,9 +894,8 @@ namespace VPTool
             Program.m_ctrl.FormatLine("Main page OnShown", "Screen.PrimaryScreen.Bounds.Width:"+ Screen.PrimaryScreen.Bounds.Width.ToString()+ ", Screen.PrimaryScreen.Bounds.Height:"+ Screen.PrimaryScreen.Bounds.Height.ToString());
 
 
-            // The handle is published only after the form is shown, so other parts of the program
-            // can post the user messages handled above. Messages posted before this point have no
-            // target.
+            // The page's constructor already published its handle; each showing publishes it
+            // again, so the user messages handled above reach this page.
             Program.m_ctrl.m_handleMainPg = this.Handle;
         }
 

@@ -16,8 +16,14 @@ namespace VPTool.Tests
     {
         internal static readonly MouseEventArgs m_eClick = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
 
-        internal static T field<T>(object obj, string sName) =>
-            (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
+        // a private field of the class or of the dialog it builds on (pgRotateHint, pgReminderRover)
+        internal static T field<T>(object obj, string sName)
+        {
+            Type type = obj.GetType();
+            while (type.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance) == null)
+                type = type.BaseType;
+            return (T)type.GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
+        }
 
         internal static void call(object obj, string sName, params object[] args) =>
             obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
