@@ -154,7 +154,7 @@ namespace DeckLinkAPI
                 // a held picture is converted once; its frames share the YUV pixels, which nobody writes
                 if (bmpPicture != bmpConverted)
                 {
-                    aryYuv = StandInVideoInputFrame.YuvFromPicture(bmpPicture);
+                    aryYuv = StandInFrames.YuvFromPicture(bmpPicture);
                     bmpConverted = bmpPicture;
                 }
                 StandInVideoInputFrame frame = new StandInVideoInputFrame(m_nWidth, m_nHeight, aryYuv);

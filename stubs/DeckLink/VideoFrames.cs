@@ -3,8 +3,6 @@
 // interface CDeckLinkVideoConversion of src/DeckLinkAPI) from them, or from BGRA, to BGRA, with the
 // BT.601 studio-range formulas.
 using System;
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 
 namespace DeckLinkAPI
@@ -36,41 +34,6 @@ namespace DeckLinkAPI
         public void GetBytes(out IntPtr buffer)
         {
             buffer = m_hPixels.AddrOfPinnedObject();
-        }
-
-        /// <summary>
-        /// A picture as the stand-in card captures it; each pair of pixels shares the mean of their
-        /// chroma.
-        /// </summary>
-        public static unsafe byte[] YuvFromPicture(Bitmap bmp)
-        {
-            int nWidth = bmp.Width, nHeight = bmp.Height;
-            byte[] aryYuv = new byte[nWidth * nHeight * 2];
-            BitmapData data = bmp.LockBits(new Rectangle(0, 0, nWidth, nHeight), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            try
-            {
-                fixed (byte* pYuv = aryYuv)
-                {
-                    byte* pOut = pYuv;
-                    for (int y = 0; y < nHeight; y++)
-                    {
-                        byte* pIn = (byte*)data.Scan0 + y * data.Stride;
-                        for (int x = 0; x < nWidth; x += 2, pIn += 8, pOut += 4)
-                        {
-                            int nB = pIn[0] + pIn[4], nG = pIn[1] + pIn[5], nR = pIn[2] + pIn[6];
-                            pOut[0] = (byte)(((-38 * nR - 74 * nG + 112 * nB + 256) >> 9) + 128);
-                            pOut[1] = (byte)(((66 * pIn[2] + 129 * pIn[1] + 25 * pIn[0] + 128) >> 8) + 16);
-                            pOut[2] = (byte)(((112 * nR - 94 * nG - 18 * nB + 256) >> 9) + 128);
-                            pOut[3] = (byte)(((66 * pIn[6] + 129 * pIn[5] + 25 * pIn[4] + 128) >> 8) + 16);
-                        }
-                    }
-                }
-            }
-            finally
-            {
-                bmp.UnlockBits(data);
-            }
-            return aryYuv;
         }
     }
 
