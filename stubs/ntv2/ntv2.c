@@ -1,16 +1,16 @@
 /*
  * Stand-in for the AJA capture libraries ntv2capture4kd.dll and ntv2captured.dll (built on AJA's NTV2
- * SDK, not available here), with the entry points src/VPTool/pnlMain.cs imports. src/App.config maps
- * both DLL names to this library (libntv2stub.so).
+ * SDK, not available here), with those entry points imported by src/VPTool/pnlMain.cs that the built
+ * code calls. src/App.config maps both DLL names to this library (libntv2stub.so).
  *
  * One input channel, "AJA SDI Input 1", carries a 1080p30 signal. Its frames are 8-bit YUV 4:2:2 in
  * the order Cb Y0 Cr Y1 (two pixels in four bytes, 3840 bytes a row), the layout WriteBMPFileFrom8BitYUV
  * reads. They come from the managed AForge.Video.StandInAjaFrames.CopyCurrent (stubs/AForge
  * StandInFrames.cs, in AForge.dll beside this library), called through Mono's embedding API: the pictures
  * of the folder named by VPTOOL_CAMERA_FRAMES, as the other stand-in cameras show them, scaled to
- * 1920 x 1080. AjaInitAndCapture* runs the capture loop (10 frames a second) until CloseAja*; the callers
- * run it on a managed thread, so the loop may call managed code. AJANewFrameArrived* hands out the newest
- * frame once, NULL when none came since.
+ * 1920 x 1080. AjaInitAndCapture4k runs the capture loop (10 frames a second) until CloseAja4k; the
+ * callers run it on a managed thread, so the loop may call managed code. AJANewFrameArrived4k hands out
+ * the newest frame once, NULL when none came since.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -40,7 +40,6 @@ typedef struct {
 } Capture;
 
 static Capture s_cap4k = { PTHREAD_MUTEX_INITIALIZER, 0, 0, 0, NULL, NULL, SIGNAL_CHANNEL };
-static Capture s_capHd = { PTHREAD_MUTEX_INITIALIZER, 0, 0, 0, NULL, NULL, SIGNAL_CHANNEL };
 static char s_sChannelNames[64] = "";
 
 /* ---- frames: AForge.Video.StandInAjaFrames.CopyCurrent(int nSession, IntPtr pFrame) ---- */
@@ -177,17 +176,5 @@ const char *getAllChannelName(void) { return s_sChannelNames; }
 
 /* ---- ntv2captured.dll ---- */
 
-void AjaInitAndCapture(void) { capture_run(&s_capHd); }
-int AJANewFrameSize(void) { return FRAME_BYTES; }
-void *AJANewFrameArrived(void) { return capture_new_frame(&s_capHd); }
-int AJAGetResolutionW(void) { return FRAME_W; }
-int AJAGetResolutionH(void) { return FRAME_H; }
-const char *GetAjaInputChannel(void)
-{
-    static char sName[32];
-    snprintf(sName, sizeof sName, "AJA SDI Input %d", s_capHd.nChannel);
-    return sName;
-}
-void CloseAja(void) { capture_close(&s_capHd); }
-int AJAGetVideoFormat(void) { return capture_format(&s_capHd); }
-void setChannelIdx(int nIdx) { capture_set_channel(&s_capHd, nIdx); }
+/* the HD capture: of its entry points the built code calls only this one, and never starts a capture */
+void CloseAja(void) { }
