@@ -1,7 +1,8 @@
 // Stand-in for the DeckLink driver (see DeckLinkDriver.cs): the captured frames, 8-bit YUV 4:2:2 in the
 // order Cb Y0 Cr Y1, and the video conversion (CDeckLinkVideoConversionClass, behind the coclass
-// interface CDeckLinkVideoConversion of src/DeckLinkAPI) from them, or from BGRA, to BGRA, with the
-// BT.601 studio-range formulas.
+// interface CDeckLinkVideoConversion of src/DeckLinkAPI) from them to BGRA, with the BT.601
+// studio-range formulas. (OpenCV's YUV2BGRA_UYVY rounds differently: off by one in about a tenth of a
+// picture's pixels.)
 using System;
 using System.Runtime.InteropServices;
 
@@ -45,7 +46,7 @@ namespace DeckLinkAPI
             if (dstFrame.GetWidth() != nWidth || dstFrame.GetHeight() != nHeight || dstFrame.GetPixelFormat() != _BMDPixelFormat.bmdFormat8BitBGRA)
                 throw new ArgumentException("Conversion not supported");
             _BMDPixelFormat srcFormat = srcFrame.GetPixelFormat();
-            if (srcFormat != _BMDPixelFormat.bmdFormat8BitYUV && srcFormat != _BMDPixelFormat.bmdFormat8BitBGRA)
+            if (srcFormat != _BMDPixelFormat.bmdFormat8BitYUV)
                 throw new ArgumentException("Conversion not supported from " + srcFormat);
             srcFrame.GetBytes(out IntPtr pSrc);
             dstFrame.GetBytes(out IntPtr pDst);
@@ -53,11 +54,6 @@ namespace DeckLinkAPI
             {
                 byte* pIn = (byte*)pSrc + y * srcFrame.GetRowBytes();
                 byte* pOut = (byte*)pDst + y * dstFrame.GetRowBytes();
-                if (srcFormat == _BMDPixelFormat.bmdFormat8BitBGRA)
-                {
-                    Buffer.MemoryCopy(pIn, pOut, nWidth * 4, nWidth * 4);
-                    continue;
-                }
                 for (int x = 0; x < nWidth; x += 2, pIn += 4, pOut += 8)
                 {
                     int nD = pIn[0] - 128, nE = pIn[2] - 128;
