@@ -114,19 +114,7 @@ namespace Emgu.CV
         /// <summary>Reads the bitmap's pixels as 32-bit BGRA and converts them to TColor.</summary>
         public static Image<TColor, TDepth> ToImage<TColor, TDepth>(this Bitmap bmp) where TColor : struct
         {
-            GtkOrder.BeforeOpenCv();
-            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-            try
-            {
-                using (OpenCvSharp.Mat matBgra = OpenCvSharp.Mat.FromPixelData(bmp.Height, bmp.Width, MatType.CV_8UC4, data.Scan0, data.Stride))
-                {
-                    return new Image<TColor, TDepth>(matBgra);
-                }
-            }
-            finally
-            {
-                bmp.UnlockBits(data);
-            }
+            return BitmapMat.ReadBgra(bmp, matBgra => new Image<TColor, TDepth>(matBgra));
         }
 
         /// <summary>A 24-bit RGB bitmap of the image; a grey image gives equal R, G and B.</summary>

@@ -12,7 +12,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -377,24 +376,18 @@ namespace vp_calibration_wrapper
         /// </summary>
         private static Mat ReadGray(string sImage)
         {
-            Mat matGray = new Mat();
             if (!File.Exists(sImage))
-                return matGray;
+                return new Mat();
             try
             {
                 using (Bitmap bmp = new Bitmap(sImage))
-                {
-                    BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-                    using (Mat matBgra = Mat.FromPixelData(bmp.Height, bmp.Width, MatType.CV_8UC4, data.Scan0, data.Stride))
-                        Cv2.CvtColor(matBgra, matGray, ColorConversionCodes.BGRA2GRAY);
-                    bmp.UnlockBits(data);
-                }
+                    return BitmapMat.ReadBgra(bmp, matBgra => matBgra.CvtColor(ColorConversionCodes.BGRA2GRAY));
             }
             catch (ArgumentException)
             {
-                // Not a picture: the matrix stays empty.
+                // Not a picture: an empty matrix.
+                return new Mat();
             }
-            return matGray;
         }
 
         #region Small matrix helpers (4x4 rigid transforms, 3x3 rotations)
