@@ -25,37 +25,52 @@ static void *mono_fn(const char *sName)
 	return dlsym(RTLD_DEFAULT, sName);
 }
 
-static int deliver(void *hWnd, int nMsg, int nWParam, int nLParam, int bSend)
+static void *(*s_pRuntimeInvoke)(void *, void *, void **, void **);
+static void *(*s_pObjectUnbox)(void *);
+static void *s_pDeliver;
+
+// Win32Stub.Messages.Deliver, looked up once, in Win32Stub.dll beside this library
+static void deliver_lookup(void)
 {
 	void *(*domain_get)(void) = mono_fn("mono_domain_get");
 	void *(*domain_assembly_open)(void *, const char *) = mono_fn("mono_domain_assembly_open");
 	void *(*assembly_get_image)(void *) = mono_fn("mono_assembly_get_image");
 	void *(*class_from_name)(void *, const char *, const char *) = mono_fn("mono_class_from_name");
 	void *(*class_get_method_from_name)(void *, const char *, int) = mono_fn("mono_class_get_method_from_name");
-	void *(*runtime_invoke)(void *, void *, void **, void **) = mono_fn("mono_runtime_invoke");
-	void *(*object_unbox)(void *) = mono_fn("mono_object_unbox");
 	Dl_info info;
 	char sPath[4096];
-	void *pAssembly, *pClass, *pMethod, *pExc = NULL, *pRet;
-	uint8_t bSendVal = (uint8_t)bSend;
-	void *args[] = { &hWnd, &nMsg, &nWParam, &nLParam, &bSendVal };
+	void *pAssembly, *pClass;
 
-	// Win32Stub.dll lies beside this library
-	if (!domain_get || !dladdr((void *)deliver, &info))
-		return 0;
+	s_pRuntimeInvoke = mono_fn("mono_runtime_invoke");
+	s_pObjectUnbox = mono_fn("mono_object_unbox");
+	if (!domain_get || !s_pRuntimeInvoke || !s_pObjectUnbox || !dladdr((void *)deliver_lookup, &info))
+		return;
 	strncpy(sPath, info.dli_fname, sizeof(sPath) - 32);
 	sPath[sizeof(sPath) - 32] = 0;
 	strcat(dirname(sPath), "/Win32Stub.dll");
 
 	pAssembly = domain_assembly_open(domain_get(), sPath);
 	if (!pAssembly)
-		return 0;
+		return;
 	pClass = class_from_name(assembly_get_image(pAssembly), "Win32Stub", "Messages");
-	pMethod = pClass ? class_get_method_from_name(pClass, "Deliver", 5) : NULL;
-	if (!pMethod)
+	s_pDeliver = pClass ? class_get_method_from_name(pClass, "Deliver", 5) : NULL;
+}
+
+static int deliver(void *hWnd, int nMsg, int nWParam, int nLParam, int bSend)
+{
+	static gsize s_nLookedUp = 0;
+	void *pExc = NULL, *pRet;
+	uint8_t bSendVal = (uint8_t)bSend;
+	void *args[] = { &hWnd, &nMsg, &nWParam, &nLParam, &bSendVal };
+
+	if (g_once_init_enter(&s_nLookedUp)) {
+		deliver_lookup();
+		g_once_init_leave(&s_nLookedUp, 1);
+	}
+	if (!s_pDeliver)
 		return 0;
-	pRet = runtime_invoke(pMethod, NULL, args, &pExc);
-	return (pExc || !pRet) ? 0 : *(int *)object_unbox(pRet);
+	pRet = s_pRuntimeInvoke(s_pDeliver, NULL, args, &pExc);
+	return (pExc || !pRet) ? 0 : *(int *)s_pObjectUnbox(pRet);
 }
 
 int PostMessage(void *hWnd, int nMsg, int nWParam, int nLParam)
