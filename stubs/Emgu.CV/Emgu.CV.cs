@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading;
 using OpenCvSharp;
 using Emgu.CV.CvEnum;
@@ -118,7 +117,7 @@ namespace Emgu.CV
         }
 
         /// <summary>A 24-bit RGB bitmap of the image; a grey image gives equal R, G and B.</summary>
-        public static Bitmap ToBitmap<TColor, TDepth>(this Image<TColor, TDepth> image) where TColor : struct
+        public static unsafe Bitmap ToBitmap<TColor, TDepth>(this Image<TColor, TDepth> image) where TColor : struct
         {
             using (OpenCvSharp.Mat matBgr = ConvertColor.ToChannels(image.m_mat, 3))
             {
@@ -126,12 +125,9 @@ namespace Emgu.CV
                 BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.WriteOnly, PixelFormat.Format24bppRgb);
                 try
                 {
-                    byte[] aRow = new byte[bmp.Width * 3];
+                    int nRowBytes = bmp.Width * 3;
                     for (int y = 0; y < bmp.Height; y++)
-                    {
-                        System.Runtime.InteropServices.Marshal.Copy(matBgr.Ptr(y), aRow, 0, aRow.Length);
-                        System.Runtime.InteropServices.Marshal.Copy(aRow, 0, data.Scan0 + y * data.Stride, aRow.Length);
-                    }
+                        Buffer.MemoryCopy((byte*)matBgr.Ptr(y), (byte*)data.Scan0 + (long)y * data.Stride, nRowBytes, nRowBytes);
                 }
                 finally
                 {
@@ -193,7 +189,6 @@ namespace Emgu.CV
         public event EventHandler ImageGrabbed;
 
         private readonly OpenCvSharp.VideoCapture m_capture;
-        private Thread m_thrdGrab;
 
         public VideoCapture(int nCamIndex, API api)
         {
@@ -203,13 +198,13 @@ namespace Emgu.CV
 
         public void Start()
         {
-            m_thrdGrab = new Thread(() =>
+            Thread thrdGrab = new Thread(() =>
             {
                 while (m_capture.Grab())
                     ImageGrabbed?.Invoke(this, EventArgs.Empty);
             });
-            m_thrdGrab.IsBackground = true;
-            m_thrdGrab.Start();
+            thrdGrab.IsBackground = true;
+            thrdGrab.Start();
         }
 
         public bool Retrieve(Mat image)
