@@ -357,18 +357,24 @@ namespace vp_calibration_wrapper
             for (int i = 0; i < 16; i++)
                 aCameraTracker[i / 4, i % 4] = lsTransform[i];
             double[,] aRotCT = Rotation(aCameraTracker);
-            double[,] aCheck = Multiply3(Transpose(aRotCT), aRotCT);
+            double[,] aCheck = Multiply(Transpose(aRotCT), aRotCT);
             for (int r = 0; r < 3; r++)
                 for (int c = 0; c < 3; c++)
                     if (Math.Abs(aCheck[r, c] - (r == c ? 1 : 0)) > 1e-3)
                         return false;
             double[,] aTrackerCamera = Invert(aCameraTracker);
-            aRot = Multiply3(Multiply3(aTargetFromTracker, Rotation(aTrackerCamera)), Transpose(aTargetFromCamera));
+            aRot = Multiply(Multiply(aTargetFromTracker, Rotation(aTrackerCamera)), Transpose(aTargetFromCamera));
             double[] aTrans = Translation(aTrackerCamera).Cast<double>().ToArray();
             aTransCm = Enumerable.Range(0, 3).Select(r => 100 * Enumerable.Range(0, 3).Sum(c => aTargetFromTracker[r, c] * aTrans[c])).ToArray();
             return true;
         }
         #endregion
+
+        /// <summary>The path with the Windows separators the callers write turned into this system's.</summary>
+        private static string LocalPath(string sPath)
+        {
+            return Path.DirectorySeparatorChar == '\\' ? sPath : sPath.Replace('\\', Path.DirectorySeparatorChar);
+        }
 
         /// <summary>
         /// The picture as an 8-bit grey matrix, empty when it cannot be read. It is read with System.Drawing:
@@ -391,11 +397,6 @@ namespace vp_calibration_wrapper
         }
 
         #region Small matrix helpers (4x4 rigid transforms, 3x3 rotations)
-        private static string LocalPath(string sPath)
-        {
-            return Path.DirectorySeparatorChar == '\\' ? sPath : sPath.Replace('\\', Path.DirectorySeparatorChar);
-        }
-
         private static double Degree(double dRadian)
         {
             return dRadian * 180 / Math.PI;
@@ -404,7 +405,13 @@ namespace vp_calibration_wrapper
         /// <summary>Tx, Ty, Tz, Qw, Qx, Qy, Qz from aValue[nStart] as a 4x4 transform; null for a zero quaternion.</summary>
         private static double[,] PoseToMatrix(double[] aValue, int nStart)
         {
-            double w = aValue[nStart + 3], x = aValue[nStart + 4], y = aValue[nStart + 5], z = aValue[nStart + 6];
+            double[,] aRot = QuaternionToRotation(aValue[nStart + 3], aValue[nStart + 4], aValue[nStart + 5], aValue[nStart + 6]);
+            return aRot == null ? null : Compose(aRot, new[] { aValue[nStart], aValue[nStart + 1], aValue[nStart + 2] });
+        }
+
+        /// <summary>The rotation of the quaternion w, x, y, z, normalised first; null for a zero quaternion.</summary>
+        private static double[,] QuaternionToRotation(double w, double x, double y, double z)
+        {
             double dNorm = Math.Sqrt(w * w + x * x + y * y + z * z);
             if (dNorm < 1e-9)
                 return null;
@@ -415,7 +422,7 @@ namespace vp_calibration_wrapper
                 { 2 * (x * y + z * w), 1 - 2 * (x * x + z * z), 2 * (y * z - x * w) },
                 { 2 * (x * z - y * w), 2 * (y * z + x * w), 1 - 2 * (x * x + y * y) }
             };
-            return Compose(aRot, new[] { aValue[nStart], aValue[nStart + 1], aValue[nStart + 2] });
+            return aRot;
         }
 
         /// <summary>x, y, z, w of a rotation matrix.</summary>
@@ -458,13 +465,12 @@ namespace vp_calibration_wrapper
                 for (int i = 0; i < 4; i++)
                     aSum[i] += dSign * q[i];
             }
-            double[] aPose = { 0, 0, 0, aSum[3], aSum[0], aSum[1], aSum[2] };
-            return Rotation(PoseToMatrix(aPose, 0));
+            return QuaternionToRotation(aSum[3], aSum[0], aSum[1], aSum[2]);
         }
 
         private static double AngleBetween(double[,] aRotA, double[,] aRotB)
         {
-            double[,] aDiff = Multiply3(Transpose(aRotA), aRotB);
+            double[,] aDiff = Multiply(Transpose(aRotA), aRotB);
             return Degree(Math.Acos(Math.Max(-1, Math.Min(1, (aDiff[0, 0] + aDiff[1, 1] + aDiff[2, 2] - 1) / 2))));
         }
 
@@ -505,22 +511,14 @@ namespace vp_calibration_wrapper
             return aResult;
         }
 
-        private static double[,] Multiply3(double[,] a, double[,] b)
-        {
-            double[,] aResult = new double[3, 3];
-            for (int r = 0; r < 3; r++)
-                for (int c = 0; c < 3; c++)
-                    for (int k = 0; k < 3; k++)
-                        aResult[r, c] += a[r, k] * b[k, c];
-            return aResult;
-        }
-
+        /// <summary>The product of two square matrices of one size (3x3 rotations or 4x4 transforms).</summary>
         private static double[,] Multiply(double[,] a, double[,] b)
         {
-            double[,] aResult = new double[4, 4];
-            for (int r = 0; r < 4; r++)
-                for (int c = 0; c < 4; c++)
-                    for (int k = 0; k < 4; k++)
+            int nSize = a.GetLength(0);
+            double[,] aResult = new double[nSize, nSize];
+            for (int r = 0; r < nSize; r++)
+                for (int c = 0; c < nSize; c++)
+                    for (int k = 0; k < nSize; k++)
                         aResult[r, c] += a[r, k] * b[k, c];
             return aResult;
         }
