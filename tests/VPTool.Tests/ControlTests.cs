@@ -18,28 +18,11 @@ namespace VPTool.Tests
     /// works in its own folder and puts back what it changed.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class ControlTests : IDisposable
+    public class ControlTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "ControlTests_" + Guid.NewGuid().ToString("N"));
-        private readonly string m_sSavePathKeep, m_sIniPathKeep;
-
         public ControlTests()
         {
-            Directory.CreateDirectory(m_sDir);
-            m_sSavePathKeep = m_ctrl.m_sSavePath;
-            m_sIniPathKeep = m_ctrl.m_sIniPath;
-            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
             Directory.CreateDirectory(m_ctrl.m_sSavePath);
-        }
-
-        public void Dispose()
-        {
-            m_ctrl.m_sSavePath = m_sSavePathKeep;
-            m_ctrl.m_sIniPath = m_sIniPathKeep;
-            m_ctrl.m_nChessRow = 9;
-            m_ctrl.m_nChessCol = 6;
-            Directory.Delete(m_sDir, true);
         }
 
         [Fact]
@@ -58,31 +41,22 @@ namespace VPTool.Tests
         [Fact]
         public void CaptureChecksSeeTheBoardOfAFrameMadeInMemoryAndPassASharpOne()
         {
-            int nKeepW = m_ctrl.m_nDisplayResolutionW, nKeepH = m_ctrl.m_nDisplayResolutionH;
-            try
-            {
-                // the capture scales each camera frame to the 640 x 480 it searches in
-                m_ctrl.m_nDisplayResolutionW = 1920;
-                m_ctrl.m_nDisplayResolutionH = 1080;
-                VectorOfPoint corners = new VectorOfPoint();
-                using (Bitmap bmpFrame = DrawBoard(1920, 1080, (x, y) => new PointF(560 + 90 * (float)x, 300 + 90 * (float)y)))
-                using (Bitmap bmpScaled = m_ctrl.ResizeImage(bmpFrame, m_ctrl.m_nWDownScale, m_ctrl.m_nHDownScale))
-                    Assert.True(m_ctrl.FindChessboardCorners(bmpScaled, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+            // the capture scales each camera frame to the 640 x 480 it searches in
+            m_ctrl.m_nDisplayResolutionW = 1920;
+            m_ctrl.m_nDisplayResolutionH = 1080;
+            VectorOfPoint corners = new VectorOfPoint();
+            using (Bitmap bmpFrame = DrawBoard(1920, 1080, (x, y) => new PointF(560 + 90 * (float)x, 300 + 90 * (float)y)))
+            using (Bitmap bmpScaled = m_ctrl.ResizeImage(bmpFrame, m_ctrl.m_nWDownScale, m_ctrl.m_nHDownScale))
+                Assert.True(m_ctrl.FindChessboardCorners(bmpScaled, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
 
-                // a sharp board, with no grey pixel between its squares yet, is clear enough
-                m_ctrl.m_nDisplayResolutionW = 640;
-                m_ctrl.m_nDisplayResolutionH = 480;
-                m_ctrl.m_lsclrNum.Clear();
-                using (Bitmap bmpSharp = DrawBoard(640, 480, (x, y) => new PointF(140 + 40 * (float)x, 120 + 40 * (float)y)))
-                {
-                    Assert.True(m_ctrl.FindChessboardCorners(bmpSharp, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
-                    Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpSharp, corners));
-                }
-            }
-            finally
+            // a sharp board, with no grey pixel between its squares yet, is clear enough
+            m_ctrl.m_nDisplayResolutionW = 640;
+            m_ctrl.m_nDisplayResolutionH = 480;
+            m_ctrl.m_lsclrNum.Clear();
+            using (Bitmap bmpSharp = DrawBoard(640, 480, (x, y) => new PointF(140 + 40 * (float)x, 120 + 40 * (float)y)))
             {
-                m_ctrl.m_nDisplayResolutionW = nKeepW;
-                m_ctrl.m_nDisplayResolutionH = nKeepH;
+                Assert.True(m_ctrl.FindChessboardCorners(bmpSharp, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+                Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpSharp, corners));
             }
         }
 

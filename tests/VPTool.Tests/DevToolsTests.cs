@@ -21,36 +21,8 @@ namespace VPTool.Tests
     /// in its own folder and puts back what it changed.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class DevToolsTests : IDisposable
+    public class DevToolsTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "DevToolsTests_" + Guid.NewGuid().ToString("N"));
-        private readonly string m_sSavePathKeep, m_sIniPathKeep;
-        private readonly int m_nDisplayWKeep;
-        private Process m_procTracker;
-
-        public DevToolsTests()
-        {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sDir);
-            m_sSavePathKeep = m_ctrl.m_sSavePath;
-            m_sIniPathKeep = m_ctrl.m_sIniPath;
-            m_nDisplayWKeep = m_ctrl.m_nDisplayResolutionW;
-            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
-            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
-        }
-
-        public void Dispose()
-        {
-            if (m_procTracker != null && !m_procTracker.HasExited)
-                m_procTracker.Kill();
-            m_ctrl.m_sSavePath = m_sSavePathKeep;
-            m_ctrl.m_sIniPath = m_sIniPathKeep;
-            m_ctrl.m_nDisplayResolutionW = m_nDisplayWKeep;
-            m_ctrl.m_bOfficialUI = true;
-            Directory.Delete(m_sDir, true);
-        }
-
         /// <summary>
         /// Clicks sButton of the main page (as pgCCTMain shows it) while fnDone, called with each
         /// dialog open meanwhile, says when that dialog is done and closes it. After 30 s every
@@ -80,7 +52,7 @@ namespace VPTool.Tests
             // the camera turned 30 degrees about z with its focus encoder, no zoom encoder
             string sPoses = Path.Combine(m_sDir, "poses.csv");
             File.WriteAllText(sPoses, "1.5,-0.25,2,0,0,0.258819,0.965926,0.4,1.2,0.8,0,0,0,1,0.75,\n");
-            m_procTracker = startTracker("--poses \"" + sPoses + "\"", out int nPort);
+            m_procStandIn = startTracker("--poses \"" + sPoses + "\"", out int nPort);
 
             m_ctrl.m_poseChart = new strPose();
             using (var form = new pgCCTMain())
@@ -100,7 +72,7 @@ namespace VPTool.Tests
                         new object[] { cam.bEnF, cam.dEnF, cam.bEnZ, m_ctrl.m_enEncoderErr, m_ctrl.m_enCurrentPortId });
 
                     // three seconds without a message: no tracker
-                    m_procTracker.Kill();
+                    m_procStandIn.Kill();
                     Assert.True(waitFor(() => m_ctrl.m_enCurrentPortId == enPortId.None, 8000));
                 }
                 finally

@@ -19,32 +19,17 @@ namespace VPTool.Tests
     /// pgCCTMain hosts it.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class MainPageTests : IDisposable
+    public class MainPageTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        // short, so that the page shows its folders whole (it shortens paths over 60 characters)
-        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "mp" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly string m_sSavePathKeep, m_sIniPathKeep;
-        private readonly bool m_bMultiLensKeep;
-        private readonly List<double> m_lsSensorSizeKeep;
         private Form m_frm;
-        private Process m_procTracker;
 
         public MainPageTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sDir);
-            m_sSavePathKeep = m_ctrl.m_sSavePath;
-            m_sIniPathKeep = m_ctrl.m_sIniPath;
-            m_bMultiLensKeep = m_ctrl.m_bMultiLensMode;
-            m_lsSensorSizeKeep = m_ctrl.m_lsSensorSizeWH;
-            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
-            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
             m_ctrl.m_bUseDefaultVal = false;
             m_ctrl.m_lsSensorSizeWH = new List<double> { -1, -1 };
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (m_frm != null)
             {
@@ -56,14 +41,7 @@ namespace VPTool.Tests
                 }
                 m_frm.Dispose();
             }
-            if (m_procTracker != null && !m_procTracker.HasExited)
-                m_procTracker.Kill();
-            m_ctrl.m_sSavePath = m_sSavePathKeep;
-            m_ctrl.m_sIniPath = m_sIniPathKeep;
-            m_ctrl.m_bMultiLensMode = m_bMultiLensKeep;
-            m_ctrl.m_bUseDefaultVal = false;
-            m_ctrl.m_lsSensorSizeWH = m_lsSensorSizeKeep;
-            try { Directory.Delete(m_sDir, true); } catch (IOException) { }
+            base.Dispose();
         }
 
         /// <summary>
@@ -215,7 +193,7 @@ namespace VPTool.Tests
             // all plugged in, then the board's tracker and the focus encoder out
             string sPoses = Path.Combine(m_sDir, "poses.csv");
             File.WriteAllLines(sPoses, new[] { "0,1.5,0,0,0,0,1,0,1.2,2,0,0,0,1,0.5,0.25", "0,1.5,0,0,0,0,1,,,,,,,,,0.25" });
-            m_procTracker = startTracker("--hold 1.5 --poses \"" + sPoses + "\"", out int nPort);
+            m_procStandIn = startTracker("--hold 1.5 --poses \"" + sPoses + "\"", out int nPort);
 
             var form = new pgCCTMain();
             m_frm = form;

@@ -10,13 +10,14 @@ namespace VPTool.Tests
 {
     /// <summary>
     /// The online update (J4, J5, J28) through Control and OnlineUpdateThread, against
-    /// stubs/update-server started on a free port of 127.0.0.1.
+    /// stubs/update-server started on a free port of 127.0.0.1. Not in the collection
+    /// "Program.m_ctrl": no two collections run at once (xunit.runner.json), and in it the class
+    /// would run after the page tests, whose pages leave tasks that never end on the thread pool;
+    /// Mono's pool then starts another thread only after the 3 s the update check waits to connect.
     /// </summary>
-    public class OnlineUpdateTests : IDisposable
+    public class OnlineUpdateTests : ProgramCtrlTest
     {
         private readonly string m_sStubs;
-        private readonly string m_sTmp = Path.Combine(Path.GetTempPath(), "vptool-update-" + Guid.NewGuid().ToString("N"));
-        private Process m_procServer;
 
         public OnlineUpdateTests()
         {
@@ -25,29 +26,25 @@ namespace VPTool.Tests
                 sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
             m_sStubs = Path.Combine(sDir, "stubs");
 
-            Directory.CreateDirectory(m_sTmp);
-            Program.m_ctrl.m_sDownloadVersionJsonPath = Path.Combine(m_sTmp, "version.json");
-            Program.m_ctrl.m_sDownloadMSIPath = Path.Combine(m_sTmp, "Calibration Tool Installer");
-            Program.m_ctrl.m_sIniPath = Path.Combine(m_sTmp, "sys.ini");
+            m_ctrl.m_sDownloadVersionJsonPath = Path.Combine(m_sDir, "version.json");
+            m_ctrl.m_sDownloadMSIPath = Path.Combine(m_sDir, "Calibration Tool Installer");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            Program.m_ctrl.abortThreadOnlineUpdate();
-            if (m_procServer != null && !m_procServer.HasExited)
-                m_procServer.Kill();
-            Directory.Delete(m_sTmp, true);
+            m_ctrl.abortThreadOnlineUpdate();
+            base.Dispose();
         }
 
         // the update addresses point at the server, as the sys.ini keys do in a run
         private void startServer(string sVersion)
         {
-            m_procServer = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(m_sStubs, "update-server", "update_server.py") + "\" --port 0 --version " + sVersion)
+            m_procStandIn = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(m_sStubs, "update-server", "update_server.py") + "\" --port 0 --version " + sVersion)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            string sUrl = m_procServer.StandardOutput.ReadLine().Split(' ')[2];
+            string sUrl = m_procStandIn.StandardOutput.ReadLine().Split(' ')[2];
             Program.m_ctrl.m_sDownloadVersionJsonUrl = sUrl + "version.json";
             Program.m_ctrl.m_sDownloadMSIUrl = sUrl + "CalibrationToolInstaller.msi";
         }
@@ -90,7 +87,6 @@ namespace VPTool.Tests
             {
                 Environment.SetEnvironmentVariable("PATH", sPath);
                 File.Delete(sLog);
-                ctrl.m_bHasUpdated = false;
             }
         }
 
@@ -98,22 +94,14 @@ namespace VPTool.Tests
         public void CompareVersionTellsNewerEqualAndOlderApart()
         {
             Control ctrl = Program.m_ctrl;
-            string sRunning = ctrl.m_sVersion;
             ctrl.m_sVersion = "1.2.3.4";
-            try
-            {
-                // bCloud true: an update is there; parts compare as numbers
-                Assert.True(ctrl.CompareVersion("1.2.10.0", true));
-                Assert.False(ctrl.CompareVersion("1.2.3.4", true));
-                Assert.False(ctrl.CompareVersion("1.2.3.3", true));
-                // bCloud false: the update from that version took
-                Assert.True(ctrl.CompareVersion("1.2.3.3", false));
-                Assert.False(ctrl.CompareVersion("1.2.3.4", false));
-            }
-            finally
-            {
-                ctrl.m_sVersion = sRunning;
-            }
+            // bCloud true: an update is there; parts compare as numbers
+            Assert.True(ctrl.CompareVersion("1.2.10.0", true));
+            Assert.False(ctrl.CompareVersion("1.2.3.4", true));
+            Assert.False(ctrl.CompareVersion("1.2.3.3", true));
+            // bCloud false: the update from that version took
+            Assert.True(ctrl.CompareVersion("1.2.3.3", false));
+            Assert.False(ctrl.CompareVersion("1.2.3.4", false));
         }
 
         [Fact]
@@ -133,8 +121,8 @@ namespace VPTool.Tests
         {
             Control ctrl = Program.m_ctrl;
             startServer("99.0.0.0");
-            m_procServer.Kill();
-            m_procServer.WaitForExit();
+            m_procStandIn.Kill();
+            m_procStandIn.WaitForExit();
 
             ctrl.m_sCloudVersion = "";
             Assert.False(ctrl.DownloadJsonFromUrl());

@@ -13,20 +13,14 @@ namespace VPTool.Tests
 {
     // The pages share Program.m_ctrl, so these tests run one at a time.
     [Collection("Program.m_ctrl")]
-    public class PagesTests : IDisposable
+    public class PagesTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-pages-" + Guid.NewGuid().ToString("N"));
         private readonly string m_sTitle;
 
         public PagesTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sRoot);
             m_sTitle = m_ctrl.m_sOriginResultTitle;
-            // The program joins its folders with "\"; every path below is built the same way.
-            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
+            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sDir, "export");
             Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
             m_ctrl.m_sSelectedLensFiles = "";
             m_ctrl.m_sSelectedFocusMapping = "";
@@ -35,11 +29,6 @@ namespace VPTool.Tests
             m_ctrl.m_bExportFromHistory = false;
             m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
             m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
         }
 
         // Loads one result the way a finished single-lens calibration leaves it in Control.
@@ -101,7 +90,6 @@ namespace VPTool.Tests
         [Fact]
         public void CalibrationFailedTriesAgainAfterAProcessingErrorAndStopsTheCaptureOnOk()
         {
-            IntPtr hKeep = m_ctrl.m_handleMainPg;
             using (var main = new MainPageMessages())
             {
                 m_ctrl.m_handleMainPg = main.Handle;
@@ -120,7 +108,6 @@ namespace VPTool.Tests
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(10);
                 }
-                m_ctrl.m_handleMainPg = hKeep;
                 // 25/0 starts the capture again, 25/14 stops it
                 Assert.Equal(new[] { "25/0", "25/14" }, main.m_lsMsg);
             }

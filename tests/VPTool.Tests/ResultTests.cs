@@ -14,21 +14,15 @@ namespace VPTool.Tests
     /// open them, on Program.m_ctrl.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class ResultTests : IDisposable
+    public class ResultTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-result-" + Guid.NewGuid().ToString("N"));
         private readonly string m_sTitle;
-        private readonly IntPtr m_hMainPgKeep;
         private readonly MainPageMessages m_main = new MainPageMessages();
 
         public ResultTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sRoot);
             m_sTitle = m_ctrl.m_sOriginResultTitle;
-            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
+            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sDir, "export");
             Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
             m_ctrl.m_sSelectedLensFiles = "";
             m_ctrl.m_sSelectedFocusMapping = "";
@@ -40,16 +34,13 @@ namespace VPTool.Tests
             m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
             m_ctrl.m_lssAddExtractLensCR = new List<string>();
             // the pages post to the main page; here it keeps what it is sent
-            m_hMainPgKeep = m_ctrl.m_handleMainPg;
             m_ctrl.m_handleMainPg = m_main.Handle;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            m_ctrl.m_handleMainPg = m_hMainPgKeep;
-            m_ctrl.m_bAddFromHistory = false;
+            base.Dispose();
             m_main.Dispose();
-            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
         }
 
         // Puts one result in Control the way a finished calibration leaves it.

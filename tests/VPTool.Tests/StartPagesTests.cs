@@ -16,44 +16,24 @@ namespace VPTool.Tests
     /// them, with settings and result folders of the test's own.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class StartPagesTests : IDisposable
+    public class StartPagesTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "vptool-start-" + Guid.NewGuid().ToString("N"));
-        private readonly string m_sIniKeep, m_sSaveKeep, m_sJsonUrlKeep, m_sPriVersionKeep;
-        private readonly int m_nPortKeep;
         private readonly List<pgCCTMain> m_lsForms = new List<pgCCTMain>();
 
         public StartPagesTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sDir);
-            m_sIniKeep = m_ctrl.m_sIniPath;
-            m_sSaveKeep = m_ctrl.m_sSavePath;
-            m_sJsonUrlKeep = m_ctrl.m_sDownloadVersionJsonUrl;
-            m_nPortKeep = m_ctrl.m_nPort;
-            m_sPriVersionKeep = m_ctrl.m_sPriVersion;
-            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
-            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
             // the update check after the reminder finds no server here (nothing listens on port 1)
             m_ctrl.m_sDownloadVersionJsonUrl = "http://127.0.0.1:1/version.json";
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (pgCCTMain form in m_lsForms)
             {
                 field<System.Windows.Forms.Timer>(field<pnlEnterIP>(form, "m_pgEnterIP"), "m_tmr").Stop();
                 form.Dispose();
             }
-            m_ctrl.m_sIniPath = m_sIniKeep;
-            m_ctrl.m_sSavePath = m_sSaveKeep;
-            m_ctrl.m_sDownloadVersionJsonUrl = m_sJsonUrlKeep;
-            m_ctrl.m_nPort = m_nPortKeep;
-            m_ctrl.m_sPriVersion = m_sPriVersionKeep;
-            m_ctrl.m_bHasUpdated = false;
-            m_ctrl.m_bMultiLensMode = false;
-            Directory.Delete(m_sDir, true);
+            base.Dispose();
         }
 
         private static void raise(WinControl ctl, string sEvent, EventArgs e) =>

@@ -13,22 +13,13 @@ namespace VPTool.Tests
     /// The start (J1, J7): pgCCTMain as Program.Main opens it, connected to stubs/tracker.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class StartTests : IDisposable
+    public class StartTests : ProgramCtrlTest
     {
-        private Process m_procTracker;
-
-        public void Dispose()
-        {
-            if (m_procTracker != null && !m_procTracker.HasExited)
-                m_procTracker.Kill();
-        }
-
         [Fact]
         public void TheWindowOpensOnTheConnectPageAndAConnectToTheTrackerShowsTheModePage()
         {
-            m_procTracker = startTracker("", out int nPort);
+            m_procStandIn = startTracker("", out int nPort);
 
-            new CsFont.PrivateFont();
             using (var form = new pgCCTMain())
             {
                 form.Show();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -21,6 +22,13 @@ namespace VPTool.Tests
 
         internal static void call(object obj, string sName, params object[] args) =>
             obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
+
+        /// <summary>The program's fonts, which Program.Main loads first; loaded once a run.</summary>
+        internal static void loadFonts()
+        {
+            if (CsFont.PrivateFont.pfc.Families.Length == 0)
+                new CsFont.PrivateFont();
+        }
 
         internal static bool waitFor(Func<bool> fnDone, int nMs = 10000)
         {
@@ -78,6 +86,42 @@ namespace VPTool.Tests
                 else
                     base.DefWndProc(ref m);
             }
+        }
+    }
+
+    /// <summary>
+    /// The base of the tests of Program.m_ctrl, the one controller the program has (the collection
+    /// "Program.m_ctrl" runs them one at a time). The program's fonts are loaded, and the settings
+    /// (m_sIniPath) and results (m_sSavePath) go to a folder of the test's own, m_sDir. Dispose stops
+    /// the stand-in m_procStandIn, sets every public field of the controller back to what it held
+    /// before the test and deletes the folder. The fields are set back, not what they refer to: a
+    /// list that a test fills in place stays filled.
+    /// </summary>
+    public abstract class ProgramCtrlTest : IDisposable
+    {
+        private static readonly FieldInfo[] m_aFields = typeof(Control).GetFields(BindingFlags.Public | BindingFlags.Instance).Where(fi => !fi.IsInitOnly).ToArray();
+        private readonly object[] m_aKept;
+        protected readonly Control m_ctrl = Program.m_ctrl;
+        // short, so that the main page shows the folders whole (it shortens paths over 60 characters)
+        protected readonly string m_sDir = Path.Combine(Path.GetTempPath(), "vptool-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        protected Process m_procStandIn;
+
+        protected ProgramCtrlTest()
+        {
+            TestUi.loadFonts();
+            m_aKept = m_aFields.Select(fi => fi.GetValue(m_ctrl)).ToArray();
+            Directory.CreateDirectory(m_sDir);
+            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
+            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
+        }
+
+        public virtual void Dispose()
+        {
+            if (m_procStandIn != null && !m_procStandIn.HasExited)
+                m_procStandIn.Kill();
+            for (int i = 0; i < m_aFields.Length; i++)
+                m_aFields[i].SetValue(m_ctrl, m_aKept[i]);
+            try { Directory.Delete(m_sDir, true); } catch (IOException) { }
         }
     }
 }

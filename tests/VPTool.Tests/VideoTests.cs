@@ -7,13 +7,11 @@ using Xunit;
 namespace VPTool.Tests
 {
     [Collection("Program.m_ctrl")]
-    public class VideoTests
+    public class VideoTests : ProgramCtrlTest
     {
         [Fact]
         public void AjaPreviewDecodesTheCardsYuv422GroupsAndRecordsTheDisplaySize()
         {
-            // the page draws in the program's fonts, which Program.Main loads first
-            new CsFont.PrivateFont();
             // two groups of 8-bit YUV 4:2:2 as the AJA input delivers them, Cb Y0 Cr Y1:
             // white then black, then two red pixels
             byte[] aryFrame = { 128, 235, 128, 16, 90, 81, 240, 81 };
@@ -40,8 +38,6 @@ namespace VPTool.Tests
         [Fact]
         public void StartPreCheckFindsTheBoardInTheSharedPreviewFrame()
         {
-            new CsFont.PrivateFont();
-            Bitmap bmpKeep = Program.m_ctrl.m_bmpDWScale;
             // a frame as the sources publish it, a bitmap made in memory: a board of 10 x 7 squares
             // (9 x 6 inner corners) on white
             using (Bitmap bmpBoard = new Bitmap(1920, 1080))
@@ -53,19 +49,12 @@ namespace VPTool.Tests
                         for (int nCol = nRow % 2; nCol < 10; nCol += 2)
                             g.FillRectangle(Brushes.Black, 510 + nCol * 90, 225 + nRow * 90, 90, 90);
                 }
-                try
-                {
-                    Program.m_ctrl.m_bmpDWScale = bmpBoard;
-                    Program.m_ctrl.m_nDisplayResolutionW = 1920;
-                    Program.m_ctrl.m_nDisplayResolutionH = 1080;
-                    MethodInfo check = typeof(pnlMain).GetMethod("CheckFeaturePoint", BindingFlags.NonPublic | BindingFlags.Instance);
+                Program.m_ctrl.m_bmpDWScale = bmpBoard;
+                Program.m_ctrl.m_nDisplayResolutionW = 1920;
+                Program.m_ctrl.m_nDisplayResolutionH = 1080;
+                MethodInfo check = typeof(pnlMain).GetMethod("CheckFeaturePoint", BindingFlags.NonPublic | BindingFlags.Instance);
 
-                    Assert.True((bool)check.Invoke(new pnlMain(), null));
-                }
-                finally
-                {
-                    Program.m_ctrl.m_bmpDWScale = bmpKeep;
-                }
+                Assert.True((bool)check.Invoke(new pnlMain(), null));
             }
         }
     }
