@@ -58,11 +58,7 @@ namespace VPTool.Tests
             using (var form = new pgCCTMain())
             {
                 form.Show();
-                var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                call(pgEnterIP, "m_btnGetStart_Click", null, EventArgs.Empty);
-                try
+                using (connect(form, nPort))
                 {
                     Assert.True(waitFor(() => m_ctrl.m_poseChart.dTz == 0.8));
                     strPose cam = m_ctrl.m_poseCam, chart = m_ctrl.m_poseChart;
@@ -74,12 +70,6 @@ namespace VPTool.Tests
                     // three seconds without a message: no tracker
                     m_procStandIn.Kill();
                     Assert.True(waitFor(() => m_ctrl.m_enCurrentPortId == enPortId.None, 8000));
-                }
-                finally
-                {
-                    pgEnterIP.m_bAbortThread = true;
-                    pgEnterIP.OnClosed();
-                    m_ctrl.closeClient(nPort);
                 }
             }
         }

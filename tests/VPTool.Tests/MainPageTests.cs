@@ -198,13 +198,8 @@ namespace VPTool.Tests
             var form = new pgCCTMain();
             m_frm = form;
             form.Show();
-            var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
-            try
+            using (connect(form, nPort))
             {
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
                 Assert.True(waitFor(() => field<pnlSelectFLMode>(form, "m_pgSelectMode").Visible));
                 // the mode page's Next with multiple focal lengths
                 m_ctrl.m_bMultiLensMode = true;
@@ -222,12 +217,6 @@ namespace VPTool.Tests
                 Assert.False(shown("m_lblCamPoseWarning") || shown("m_lblZoomWarning"));
                 Assert.True(waitFor(() => text("m_lblEncoderFocusNum") == "0.500"));
                 Assert.Equal(nPort.ToString(), text("m_lblValPortnum"));
-            }
-            finally
-            {
-                pgEnterIP.m_bAbortThread = true;
-                pgEnterIP.OnClosed();
-                m_ctrl.closeClient(nPort);
             }
         }
 

@@ -28,24 +28,13 @@ namespace VPTool.Tests
                 Assert.True(pgEnterIP.Visible);
                 Assert.False(pgSelectMode.Visible);
 
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
-
-                // the page posts 19/2 to the window, which shows the mode page
-                for (int i = 0; i < 50 && !pgSelectMode.Visible; i++)
+                using (connect(form, nPort))
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(100);
+                    // the page posts 19/2 to the window, which shows the mode page
+                    Assert.True(waitFor(() => pgSelectMode.Visible, 5000));
+                    Assert.False(pgEnterIP.Visible);
+                    Assert.Equal(nPort, Program.m_ctrl.m_nPort);
                 }
-                Assert.True(pgSelectMode.Visible);
-                Assert.False(pgEnterIP.Visible);
-                Assert.Equal(nPort, Program.m_ctrl.m_nPort);
-
-                pgEnterIP.m_bAbortThread = true;
-                pgEnterIP.OnClosed();
-                Program.m_ctrl.closeClient(nPort);
             }
         }
     }

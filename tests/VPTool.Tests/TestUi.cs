@@ -59,6 +59,29 @@ namespace VPTool.Tests
             return proc;
         }
 
+        /// <summary>Connects the connect page of form to the tracker stand-in on nPort as Connect
+        /// does; disposing what it gives back ends the page's pose thread and closes the port.</summary>
+        internal static IDisposable connect(pgCCTMain form, int nPort)
+        {
+            var pg = field<pnlEnterIP>(form, "m_pgEnterIP");
+            field<CustomTextBox>(pg, "m_txtMarsIp").Text = "127.0.0.1";
+            field<CustomTextBox>(pg, "m_txtMarsPort").Text = nPort.ToString();
+            call(pg, "m_btnGetStart_Click", null, EventArgs.Empty);
+            return new Closing(() =>
+            {
+                pg.m_bAbortThread = true;
+                pg.OnClosed();
+                Program.m_ctrl.closeClient(nPort);
+            });
+        }
+
+        private sealed class Closing : IDisposable
+        {
+            private readonly Action m_fnClose;
+            internal Closing(Action fnClose) { m_fnClose = fnClose; }
+            public void Dispose() => m_fnClose();
+        }
+
         internal static CalibrationResult makeResult(double dZoom, double dFx)
         {
             var cr = new CalibrationResult();
