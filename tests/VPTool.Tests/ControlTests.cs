@@ -10,6 +10,7 @@ using System.Threading;
 using Emgu.CV.Util;
 using Xunit;
 using static vp_calibration_wrapper.vp_calibration;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -143,8 +144,7 @@ namespace VPTool.Tests
 
             // the export takes the log that ResidentThread writes
             m_ctrl.FormatLine("ControlTests", "log export");
-            for (int i = 0; i < 100 && (!File.Exists(m_ctrl.m_sExceptionLogPath) || !m_ctrl.m_QueueProcLog.IsEmpty); i++)
-                Thread.Sleep(50);
+            waitFor(() => File.Exists(m_ctrl.m_sExceptionLogPath) && m_ctrl.m_QueueProcLog.IsEmpty, 5000);
             Assert.True(new ExportLogThread().ExportLog());
 
             string sZip = Directory.GetFiles(Path.Combine(sSave, "ExportLog"), "*.zip").Single();

@@ -5,6 +5,7 @@ using System.Threading;
 using CsMod;
 using Xunit;
 using static VPTool.EN;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -17,15 +18,8 @@ namespace VPTool.Tests
     /// </summary>
     public class OnlineUpdateTests : ProgramCtrlTest
     {
-        private readonly string m_sStubs;
-
         public OnlineUpdateTests()
         {
-            string sDir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(sDir, "stubs")))
-                sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
-            m_sStubs = Path.Combine(sDir, "stubs");
-
             m_ctrl.m_sDownloadVersionJsonPath = Path.Combine(m_sDir, "version.json");
             m_ctrl.m_sDownloadMSIPath = Path.Combine(m_sDir, "Calibration Tool Installer");
         }
@@ -39,21 +33,10 @@ namespace VPTool.Tests
         // the update addresses point at the server, as the sys.ini keys do in a run
         private void startServer(string sVersion)
         {
-            m_procStandIn = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(m_sStubs, "update-server", "update_server.py") + "\" --port 0 --version " + sVersion)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string sUrl = m_procStandIn.StandardOutput.ReadLine().Split(' ')[2];
+            m_procStandIn = startStandIn("update-server/update_server.py", "--port 0 --version " + sVersion, out string sListening);
+            string sUrl = sListening.Split(' ')[2];
             Program.m_ctrl.m_sDownloadVersionJsonUrl = sUrl + "version.json";
             Program.m_ctrl.m_sDownloadMSIUrl = sUrl + "CalibrationToolInstaller.msi";
-        }
-
-        private static bool waitFor(Func<bool> fnDone)
-        {
-            for (int i = 0; i < 150 && !fnDone(); i++)
-                Thread.Sleep(100);
-            return fnDone();
         }
 
         [Fact]
@@ -62,7 +45,7 @@ namespace VPTool.Tests
             Control ctrl = Program.m_ctrl;
             startServer("99.0.0.0");
             string sPath = Environment.GetEnvironmentVariable("PATH");
-            Environment.SetEnvironmentVariable("PATH", Path.Combine(m_sStubs, "bin") + Path.PathSeparator + sPath);
+            Environment.SetEnvironmentVariable("PATH", stubs("bin") + Path.PathSeparator + sPath);
             string sLog = Path.Combine(Directory.GetCurrentDirectory(), "msiexec.log");
             File.Delete(sLog);
             try
@@ -71,14 +54,14 @@ namespace VPTool.Tests
                 CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, true, true);
 
                 // "Update available": the thread waits for "Update now"
-                Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+                Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD, 15000));
                 Assert.Equal("99.0.0.0", ctrl.m_sCloudVersion);
                 Assert.Equal((int)ST.DWD_MSI, thread.readDta((int)TC.STT));
                 Assert.Equal(1, ctrl.m_nDownloadFileSize);
 
                 thread.resume();
-                string sInstalled = "install \"" + ctrl.m_sDownloadMSIPath + "\": " + new FileInfo(Path.Combine(m_sStubs, "update-server", "www", "CalibrationToolInstaller.msi")).Length + " bytes";
-                Assert.True(waitFor(() => File.Exists(sLog) && File.ReadAllText(sLog).Contains(sInstalled)));
+                string sInstalled = "install \"" + ctrl.m_sDownloadMSIPath + "\": " + new FileInfo(stubs("update-server", "www", "CalibrationToolInstaller.msi")).Length + " bytes";
+                Assert.True(waitFor(() => File.Exists(sLog) && File.ReadAllText(sLog).Contains(sInstalled), 15000));
                 // the next start shows the update's result
                 Assert.True(ctrl.m_bHasUpdated);
                 Assert.Equal(ctrl.m_sVersion, ctrl.m_sPriVersion);
@@ -112,7 +95,7 @@ namespace VPTool.Tests
 
             // "Your software is up to date": the thread ends only after the prompt resumes it
             CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, false, false);
-            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD, 15000));
             Assert.Equal((int)ST.ENDPROC, thread.readDta((int)TC.STT));
         }
 
@@ -132,7 +115,7 @@ namespace VPTool.Tests
 
             // the button's check stops at "No internet" and waits for "Retry"
             CsThread thread = ctrl.startThreadOnlineUpdate(IntPtr.Zero, false, false);
-            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD));
+            Assert.True(waitFor(() => thread.readDta((int)TC.DS) == (int)DS.STPPD, 15000));
             Assert.Equal((int)ST.CHK_NTNT, thread.readDta((int)TC.STT));
         }
     }

@@ -103,11 +103,7 @@ namespace VPTool.Tests
                         call(pg, "M_btnOk_MouseClick", btn, null);
                     }
                 }
-                for (int i = 0; i < 200 && main.m_lsMsg.Count < 2; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
+                waitFor(() => main.m_lsMsg.Count >= 2, 2000);
                 // 25/0 starts the capture again, 25/14 stops it
                 Assert.Equal(new[] { "25/0", "25/14" }, main.m_lsMsg);
             }
@@ -161,14 +157,14 @@ namespace VPTool.Tests
             using (var pg = new pgDeleteLens(sFile))
             {
                 strLensFile row = field<List<strLensFile>>(pg, "m_lsStrLensFile").Single(x => x.sDicKey == sKey);
-                call(pg, "M_pbChk_MouseClick", row.pbCheckbox, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                call(pg, "M_pbChk_MouseClick", row.pbCheckbox, m_eClick);
                 if (sFocus != null)
                 {
                     List<strLensFile> lsFocus = field<List<strLensFile>>(pg, "m_lsStrFocusMapping");
                     // every focus row has its box in the left column
                     Assert.Single(lsFocus.Select(x => x.pbCheckbox.Left).Distinct());
                     PictureBox pbFocus = lsFocus.Single(x => x.lblInputFocus.Text == sFocus).pbCheckbox;
-                    call(pg, "M_pbChkF_MouseClick", pbFocus, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    call(pg, "M_pbChkF_MouseClick", pbFocus, m_eClick);
                 }
                 using (var tmr = new Timer { Interval = 50 })
                 {
@@ -178,7 +174,7 @@ namespace VPTool.Tests
                             dlg.DialogResult = DialogResult.OK;
                     };
                     tmr.Start();
-                    call(pg, "M_btnDelete_MouseClick", pg, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    call(pg, "M_btnDelete_MouseClick", pg, m_eClick);
                 }
                 Assert.Equal(DialogResult.OK, pg.DialogResult);
             }

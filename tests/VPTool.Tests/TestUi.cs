@@ -20,7 +20,7 @@ namespace VPTool.Tests
         internal static T field<T>(object obj, string sName) =>
             (T)obj.GetType().GetField(sName, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(obj);
 
-        internal static void call(object obj, string sName, params object[] args) =>
+        internal static object call(object obj, string sName, params object[] args) =>
             obj.GetType().GetMethod(sName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(obj, args);
 
         /// <summary>The program's fonts, which Program.Main loads first; loaded once a run.</summary>
@@ -41,22 +41,35 @@ namespace VPTool.Tests
             return fnDone();
         }
 
-        /// <summary>The tracker stand-in (stubs/tracker/tracker.py) on a free port of this machine,
-        /// with sArgs added; it returns once the stand-in listens.</summary>
-        internal static Process startTracker(string sArgs, out int nPort)
+        /// <summary>The path of asPath in stubs/, the stand-ins' folder of the checkout.</summary>
+        internal static string stubs(params string[] asPath)
         {
             string sDir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(sDir, "stubs")))
                 sDir = Path.GetDirectoryName(sDir.TrimEnd(Path.DirectorySeparatorChar));
-            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
-            Process proc = Process.Start(new ProcessStartInfo("python3", "\"" + Path.Combine(sDir, "stubs", "tracker", "tracker.py") + "\" --port " + nPort + " " + sArgs)
+            return Path.Combine(new[] { sDir, "stubs" }.Concat(asPath).ToArray());
+        }
+
+        /// <summary>The python stand-in stubs/sScript with sArgs; it returns once the stand-in has
+        /// printed its first line, sFirstLine, and listens.</summary>
+        internal static Process startStandIn(string sScript, string sArgs, out string sFirstLine)
+        {
+            Process proc = Process.Start(new ProcessStartInfo("python3", "\"" + stubs(sScript) + "\" " + sArgs)
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             });
-            proc.StandardOutput.ReadLine();
+            sFirstLine = proc.StandardOutput.ReadLine();
             return proc;
+        }
+
+        /// <summary>The tracker stand-in (stubs/tracker/tracker.py) on a free port of this machine,
+        /// with sArgs added; it returns once the stand-in listens.</summary>
+        internal static Process startTracker(string sArgs, out int nPort)
+        {
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                nPort = ((IPEndPoint)udp.Client.LocalEndPoint).Port;
+            return startStandIn("tracker/tracker.py", "--port " + nPort + " " + sArgs, out _);
         }
 
         /// <summary>Connects the connect page of form to the tracker stand-in on nPort as Connect

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using CsMod;
 using CsView;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -53,12 +54,7 @@ namespace VPTool.Tests
             {
                 var thread = new ReportThread { m_dlg = dlg };
                 Assert.True(dlg.startThread(thread));
-                var sw = Stopwatch.StartNew();
-                while (thread.m_nProgAfterSend < 0 && sw.ElapsedMilliseconds < 10000)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(5);
-                }
+                waitFor(() => thread.m_nProgAfterSend >= 0);
                 dlg.abortThread();
 
                 Assert.Equal(42, thread.m_nProgAfterSend);
