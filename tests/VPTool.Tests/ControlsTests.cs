@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -18,20 +19,10 @@ namespace VPTool.Tests
         /// </summary>
         private static DialogResult pressOn(string sButton, MessageBoxButtons buttons)
         {
-            Timer tmr = new Timer { Interval = 50 };
-            tmr.Tick += (s, e) =>
-            {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dlg == null) return;
-                tmr.Stop();
-                ((Button)dlg.Controls[sButton]).PerformClick();
-            };
-            tmr.Start();
-            try
-            {
-                return CustomMessageBox.ShowMessage("Stop now?", buttons, "Stop calibration?", "Cancel", "Stop");
-            }
-            finally { tmr.Dispose(); }
+            DialogResult dr = DialogResult.None;
+            answering<CustomMessageBoxTitleYesNo>(dlg => ((Button)dlg.Controls[sButton]).PerformClick(),
+                () => dr = CustomMessageBox.ShowMessage("Stop now?", buttons, "Stop calibration?", "Cancel", "Stop"));
+            return dr;
         }
 
         [Fact]

@@ -63,29 +63,6 @@ namespace VPTool.Tests
             return pg;
         }
 
-        /// <summary>
-        /// Runs action while a timer answers each dialog of type T that opens with dr; returns how
-        /// many were answered.
-        /// </summary>
-        private static int answering<T>(DialogResult dr, Action action) where T : Form
-        {
-            var answered = new HashSet<T>();
-            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmr.Tick += (s, e) =>
-                {
-                    foreach (T dlg in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
-                    {
-                        dlg.DialogResult = dr;
-                        answered.Add(dlg);
-                    }
-                };
-                tmr.Start();
-                action();
-            }
-            return answered.Count;
-        }
-
         [Fact]
         public void SensorSizeComesFromThePresetListOrTypedNumbersThatMatchAPreset()
         {
@@ -134,18 +111,18 @@ namespace VPTool.Tests
             var txtW = field<CustomTextBox>(pg, "m_txtSensorSizeW");
             var txtH = field<CustomTextBox>(pg, "m_txtSensorSizeH");
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.True(txtW.Enabled);
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.True(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { 0, 0 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { "0", "0" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
             Assert.False(txtW.Enabled || txtH.Enabled || btnCmb.Enabled);
 
             // unticking asks nothing
-            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { -1, -1 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { " Width", " Height" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
@@ -163,18 +140,11 @@ namespace VPTool.Tests
             m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
             m_ctrl.m_dicCR.TryAdd("lens", new CalibrationResult());
             string sTitle = null;
-            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            answering<DortaRen.DlgResetEncoder>(dlg =>
             {
-                tmr.Tick += (s, e) =>
-                {
-                    Form dlg = Application.OpenForms.OfType<DortaRen.DlgResetEncoder>().FirstOrDefault(f => f.Visible);
-                    if (dlg == null) return;
-                    sTitle = dlg.Controls["m_lblTitle"].Text;
-                    dlg.DialogResult = DialogResult.OK;
-                };
-                tmr.Start();
-                call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"), m_eClick);
-            }
+                sTitle = dlg.Controls["m_lblTitle"].Text;
+                dlg.DialogResult = DialogResult.OK;
+            }, () => call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"), m_eClick));
             Assert.Equal("Zero your lens encoder", sTitle);
             Assert.True(m_ctrl.m_bMultiLensMode);
             Assert.All(rows, c => Assert.True(c.Visible));

@@ -166,16 +166,7 @@ namespace VPTool.Tests
                     PictureBox pbFocus = lsFocus.Single(x => x.lblInputFocus.Text == sFocus).pbCheckbox;
                     call(pg, "M_pbChkF_MouseClick", pbFocus, m_eClick);
                 }
-                using (var tmr = new Timer { Interval = 50 })
-                {
-                    tmr.Tick += (s, e) =>
-                    {
-                        foreach (var dlg in Application.OpenForms.OfType<DlgDeleteCalibFile>().ToList())
-                            dlg.DialogResult = DialogResult.OK;
-                    };
-                    tmr.Start();
-                    call(pg, "M_btnDelete_MouseClick", pg, m_eClick);
-                }
+                answering<DlgDeleteCalibFile>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_btnDelete_MouseClick", pg, m_eClick));
                 Assert.Equal(DialogResult.OK, pg.DialogResult);
             }
         }

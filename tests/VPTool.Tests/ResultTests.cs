@@ -57,29 +57,6 @@ namespace VPTool.Tests
             m_ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
         }
 
-        // Runs fnOpen, which opens modal dialogs, and answers each dialog of a type in dicAnswer
-        // once it is up; what is still open after 20 s is cancelled, so that a broken job fails.
-        private static void answering(Dictionary<Type, Action<Form>> dicAnswer, Action fnOpen)
-        {
-            var setDone = new HashSet<Form>();
-            DateTime dtEnd = DateTime.Now.AddSeconds(20);
-            using (var tmr = new Timer { Interval = 50 })
-            {
-                tmr.Tick += (s, e) =>
-                {
-                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                    {
-                        if (DateTime.Now > dtEnd && frm.Modal)
-                            frm.DialogResult = DialogResult.Cancel;
-                        else if (dicAnswer.ContainsKey(frm.GetType()) && setDone.Add(frm))
-                            frm.BeginInvoke((Action)(() => dicAnswer[frm.GetType()](frm)));
-                    }
-                };
-                tmr.Start();
-                fnOpen();
-            }
-        }
-
         // "Adjust focus / zoom", Continue
         private static void adjustAndContinue(Form pg)
         {

@@ -46,26 +46,10 @@ namespace VPTool.Tests
             raise(ctl, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         }
 
-        // Runs fnAct while a timer clicks the button sButton of each dialog T that opens; gives
-        // back the dialogs it answered.
-        private static List<T> answering<T>(string sButton, Action fnAct) where T : Form
-        {
-            var lsSeen = new List<T>();
-            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmr.Tick += (s, e) =>
-                {
-                    foreach (T dlg in Application.OpenForms.OfType<T>().Where(d => d.Visible && !lsSeen.Contains(d)).ToList())
-                    {
-                        lsSeen.Add(dlg);
-                        click(field<WinControl>(dlg, sButton));
-                    }
-                };
-                tmr.Start();
-                fnAct();
-            }
-            return lsSeen;
-        }
+        // Runs fnAct while the button sButton of each dialog T that opens is clicked; gives back
+        // the dialogs it answered.
+        private static List<T> answering<T>(string sButton, Action fnAct) where T : Form =>
+            TestUi.answering<T>(dlg => click(field<WinControl>(dlg, sButton)), fnAct);
 
         // The window as Program.Main opens it; the connect page's reminder timer runs only for
         // the test that answers the reminder.

@@ -41,6 +41,41 @@ namespace VPTool.Tests
             return fnDone();
         }
 
+        /// <summary>
+        /// Runs fnOpen, which opens modal dialogs, and answers each dialog of a type in dicAnswer (or
+        /// of a type derived from one) once it is up; a modal dialog still open after 20 s is
+        /// cancelled, so that a broken job fails. Gives back the dialogs it answered.
+        /// </summary>
+        internal static List<Form> answering(Dictionary<Type, Action<Form>> dicAnswer, Action fnOpen)
+        {
+            var lsAnswered = new List<Form>();
+            DateTime dtEnd = DateTime.Now.AddSeconds(20);
+            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                tmr.Tick += (s, e) =>
+                {
+                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    {
+                        Type type = dicAnswer.Keys.FirstOrDefault(t => t.IsInstanceOfType(frm));
+                        if (DateTime.Now > dtEnd && frm.Modal)
+                            frm.DialogResult = DialogResult.Cancel;
+                        else if (type != null && !lsAnswered.Contains(frm))
+                        {
+                            lsAnswered.Add(frm);
+                            frm.BeginInvoke((Action)(() => dicAnswer[type](frm)));
+                        }
+                    }
+                };
+                tmr.Start();
+                fnOpen();
+            }
+            return lsAnswered;
+        }
+
+        /// <summary>answering for the dialogs of one type T.</summary>
+        internal static List<T> answering<T>(Action<T> fnAnswer, Action fnOpen) where T : Form =>
+            answering(new Dictionary<Type, Action<Form>> { { typeof(T), frm => fnAnswer((T)frm) } }, fnOpen).Cast<T>().ToList();
+
         /// <summary>The path of asPath in stubs/, the stand-ins' folder of the checkout.</summary>
         internal static string stubs(params string[] asPath)
         {
