@@ -11,7 +11,7 @@ namespace VPTool.Tests
     {
         public ControlsTests()
         {
-            new CsFont.PrivateFont();
+            loadFonts();
         }
 
         /// <summary>

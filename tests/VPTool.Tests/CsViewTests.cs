@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using CsMod;
 using CsView;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -21,7 +22,7 @@ namespace VPTool.Tests
 
         public CsViewTests()
         {
-            new CsFont.PrivateFont();
+            loadFonts();
         }
 
         [Fact]

@@ -15,20 +15,11 @@ namespace VPTool.Tests
     [Collection("Program.m_ctrl")]
     public class PagesTests : ProgramCtrlTest
     {
-        private readonly string m_sTitle;
+        private readonly string m_sTitle = Program.m_ctrl.m_sOriginResultTitle;
 
         public PagesTests()
         {
-            m_sTitle = m_ctrl.m_sOriginResultTitle;
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sDir, "export");
-            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
-            m_ctrl.m_sSelectedLensFiles = "";
-            m_ctrl.m_sSelectedFocusMapping = "";
-            m_ctrl.m_bMultiLensMode = false;
-            m_ctrl.m_bAddFromHistory = false;
-            m_ctrl.m_bExportFromHistory = false;
-            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
-            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
+            startWithoutResults();
         }
 
         // Loads one result the way a finished single-lens calibration leaves it in Control.
@@ -36,26 +27,7 @@ namespace VPTool.Tests
         {
             m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
             m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-14.05.33", cr);
-            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
-            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
-            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
-            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
-            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
-            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
-            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
-            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
-        }
-
-        private static void exportAs(string sFileName, string sFormat)
-        {
-            using (var pg = new pgDataExport(""))
-            {
-                field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
-                field<Button>(pg, "m_btnFileFormat").Text = sFormat;
-                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
-                // the export ends even where no shell opens the folder
-                Assert.Equal(DialogResult.OK, pg.DialogResult);
-            }
+            loadResult(cr);
         }
 
         [Fact]
@@ -64,7 +36,7 @@ namespace VPTool.Tests
             string sExportDir = m_ctrl.m_sExportLensFilePath;
             CalibrationResult cr = makeResult(120, 0.88);
             loadSingleResult(cr);
-            exportAs("lensA", " .ulens (Unreal 5.1)");
+            export("", "lensA", " .ulens (Unreal 5.1)");
 
             JObject ulens = JObject.Parse(File.ReadAllText(sExportDir + "\\UE5_1_lensA.ulens"));
             Assert.Equal("36", (string)ulens["sensorDimensions"]["width"]);
@@ -77,7 +49,7 @@ namespace VPTool.Tests
             // The export resets the calibration, so the result is loaded again.
             m_ctrl.m_sExportLensFilePath = sExportDir;
             loadSingleResult(makeResult(120, 0.88));
-            exportAs("lensA", " .xml (Aximmetry)");
+            export("", "lensA", " .xml (Aximmetry)");
 
             XElement desc = XDocument.Parse(File.ReadAllText(sExportDir + "\\Aximmetry_lensA.xml")).Root;
             Assert.Equal("36", (string)desc.Attribute("SensorWidth"));

@@ -16,23 +16,12 @@ namespace VPTool.Tests
     [Collection("Program.m_ctrl")]
     public class ResultTests : ProgramCtrlTest
     {
-        private readonly string m_sTitle;
+        private readonly string m_sTitle = Program.m_ctrl.m_sOriginResultTitle;
         private readonly MainPageMessages m_main = new MainPageMessages();
 
         public ResultTests()
         {
-            m_sTitle = m_ctrl.m_sOriginResultTitle;
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sDir, "export");
-            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
-            m_ctrl.m_sSelectedLensFiles = "";
-            m_ctrl.m_sSelectedFocusMapping = "";
-            m_ctrl.m_bMultiLensMode = false;
-            m_ctrl.m_bAddFromHistory = false;
-            m_ctrl.m_bExportFromHistory = false;
-            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
-            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
-            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
-            m_ctrl.m_lssAddExtractLensCR = new List<string>();
+            startWithoutResults();
             // the pages post to the main page; here it keeps what it is sent
             m_ctrl.m_handleMainPg = m_main.Handle;
         }
@@ -41,20 +30,6 @@ namespace VPTool.Tests
         {
             base.Dispose();
             m_main.Dispose();
-        }
-
-        // Puts one result in Control the way a finished calibration leaves it.
-        private void loadResult(CalibrationResult cr)
-        {
-            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
-            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
-            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
-            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
-            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
-            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
-            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
-            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
-            m_ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
         }
 
         // "Adjust focus / zoom", Continue
@@ -130,17 +105,6 @@ namespace VPTool.Tests
             }
             // numbered from the oldest, every one ticked for the export
             Assert.Equal(new[] { "1 0312_1405_Focus0_Zoom100 True", "2 0312_1510_Focus0_Zoom900 True" }, asRows);
-        }
-
-        private static void export(string sFile)
-        {
-            using (var pg = new pgDataExport(sFile))
-            {
-                field<CustomTextBox>(pg, "m_txtFileName").Text = "lensA";
-                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
-                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, pg.DialogResult);
-            }
         }
 
         [Fact]

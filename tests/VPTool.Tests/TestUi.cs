@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -8,11 +9,17 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
 
 namespace VPTool.Tests
 {
-    /// <summary>What the page tests share: reaching a page's private parts as its own events do,
-    /// waiting with the UI running, a result as a calibration leaves it, and a stand-in main page.</summary>
+    /// <summary>
+    /// What the tests share: reaching a page's private parts as its own events do, waiting with the
+    /// UI running, answering the dialogs a page opens, the program's fonts, the stand-ins of stubs/
+    /// (the tracker, which connect joins as the connect page does, and the update server), a result
+    /// as a calibration leaves it and its export, and a stand-in main page. ProgramCtrlTest, below,
+    /// is the base of the tests that change Program.m_ctrl.
+    /// </summary>
     internal static class TestUi
     {
         internal static readonly MouseEventArgs m_eClick = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
@@ -145,6 +152,35 @@ namespace VPTool.Tests
             return cr;
         }
 
+        /// <summary>Puts cr in Program.m_ctrl the way a finished calibration leaves it.</summary>
+        internal static void loadResult(CalibrationResult cr)
+        {
+            Control ctrl = Program.m_ctrl;
+            ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
+            ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
+            ctrl.m_lsDistort = cr.m_lsDistort.ToList();
+            ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
+            ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
+            ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
+            ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
+            ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
+            ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
+        }
+
+        /// <summary>Exports as sFileName in sFormat through pgDataExport, opened for sFile (a record of
+        /// the history, or "").</summary>
+        internal static void export(string sFile, string sFileName = "lensA", string sFormat = " .ulens (Unreal 5.1)")
+        {
+            using (var pg = new pgDataExport(sFile))
+            {
+                field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
+                field<Button>(pg, "m_btnFileFormat").Text = sFormat;
+                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
+                // the export ends even where no shell opens the folder
+                Assert.Equal(DialogResult.OK, pg.DialogResult);
+            }
+        }
+
         // The main page as the pages reach it: it keeps the page messages posted to it.
         internal class MainPageMessages : System.Windows.Forms.Control
         {
@@ -184,6 +220,23 @@ namespace VPTool.Tests
             Directory.CreateDirectory(m_sDir);
             m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
             m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
+        }
+
+        /// <summary>No result loaded and no lens picked, as at the program's start, and an export
+        /// folder of the test's own: where the result pages' tests start.</summary>
+        protected void startWithoutResults()
+        {
+            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sDir, "export");
+            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
+            m_ctrl.m_sSelectedLensFiles = "";
+            m_ctrl.m_sSelectedFocusMapping = "";
+            m_ctrl.m_bMultiLensMode = false;
+            m_ctrl.m_bAddFromHistory = false;
+            m_ctrl.m_bExportFromHistory = false;
+            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
+            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
+            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
+            m_ctrl.m_lssAddExtractLensCR = new List<string>();
         }
 
         public virtual void Dispose()

@@ -17,7 +17,7 @@ namespace VPTool.Tests
         // the dialogs draw in the program's fonts, which Program.Main loads first
         public Win32Tests()
         {
-            new CsFont.PrivateFont();
+            loadFonts();
         }
 
         class ReportThread : CsThread
