@@ -6,7 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Threading;
 using Emgu.CV.Util;
 using Xunit;
 using static vp_calibration_wrapper.vp_calibration;

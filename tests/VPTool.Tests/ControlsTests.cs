@@ -1,6 +1,4 @@
-using System;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 using static VPTool.Tests.TestUi;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Runtime.InteropServices;
 using Xunit;
 using static VPTool.Tests.TestUi;
