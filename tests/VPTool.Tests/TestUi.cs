@@ -197,12 +197,12 @@ namespace VPTool.Tests
     }
 
     /// <summary>
-    /// The base of the tests of Program.m_ctrl, the one controller the program has (the collection
-    /// "Program.m_ctrl" runs them one at a time). The program's fonts are loaded, and the settings
-    /// (m_sIniPath) and results (m_sSavePath) go to a folder of the test's own, m_sDir. Dispose stops
-    /// the stand-in m_procStandIn, sets every public field of the controller back to what it held
-    /// before the test and deletes the folder. The fields are set back, not what they refer to: a
-    /// list that a test fills in place stays filled.
+    /// The base of the tests of Program.m_ctrl, the one controller the program has; they run one at
+    /// a time (no two collections run at once: xunit.runner.json). The program's fonts are loaded,
+    /// and the settings (m_sIniPath) and results (m_sSavePath) go to a folder of the test's own,
+    /// m_sDir. Dispose stops the stand-in m_procStandIn, sets every public field of the controller
+    /// back to what it held before the test and deletes the folder. The fields are set back, not
+    /// what they refer to: a list that a test fills in place stays filled.
     /// </summary>
     public abstract class ProgramCtrlTest : IDisposable
     {
