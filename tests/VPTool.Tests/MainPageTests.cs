@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using WinControl = System.Windows.Forms.Control;
@@ -19,32 +17,17 @@ namespace VPTool.Tests
     /// pgCCTMain hosts it.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class MainPageTests : IDisposable
+    public class MainPageTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        // short, so that the page shows its folders whole (it shortens paths over 60 characters)
-        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "mp" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        private readonly string m_sSavePathKeep, m_sIniPathKeep;
-        private readonly bool m_bMultiLensKeep;
-        private readonly List<double> m_lsSensorSizeKeep;
         private Form m_frm;
-        private Process m_procTracker;
 
         public MainPageTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sDir);
-            m_sSavePathKeep = m_ctrl.m_sSavePath;
-            m_sIniPathKeep = m_ctrl.m_sIniPath;
-            m_bMultiLensKeep = m_ctrl.m_bMultiLensMode;
-            m_lsSensorSizeKeep = m_ctrl.m_lsSensorSizeWH;
-            m_ctrl.m_sSavePath = Path.Combine(m_sDir, "Calibration");
-            m_ctrl.m_sIniPath = Path.Combine(m_sDir, "sys.ini");
             m_ctrl.m_bUseDefaultVal = false;
             m_ctrl.m_lsSensorSizeWH = new List<double> { -1, -1 };
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             if (m_frm != null)
             {
@@ -56,14 +39,7 @@ namespace VPTool.Tests
                 }
                 m_frm.Dispose();
             }
-            if (m_procTracker != null && !m_procTracker.HasExited)
-                m_procTracker.Kill();
-            m_ctrl.m_sSavePath = m_sSavePathKeep;
-            m_ctrl.m_sIniPath = m_sIniPathKeep;
-            m_ctrl.m_bMultiLensMode = m_bMultiLensKeep;
-            m_ctrl.m_bUseDefaultVal = false;
-            m_ctrl.m_lsSensorSizeWH = m_lsSensorSizeKeep;
-            try { Directory.Delete(m_sDir, true); } catch (IOException) { }
+            base.Dispose();
         }
 
         /// <summary>
@@ -83,29 +59,6 @@ namespace VPTool.Tests
             pg.m_ptThisPgLocation = m_frm.Location;
             Application.DoEvents();
             return pg;
-        }
-
-        /// <summary>
-        /// Runs action while a timer answers each dialog of type T that opens with dr; returns how
-        /// many were answered.
-        /// </summary>
-        private static int answering<T>(DialogResult dr, Action action) where T : Form
-        {
-            var answered = new HashSet<T>();
-            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmr.Tick += (s, e) =>
-                {
-                    foreach (T dlg in Application.OpenForms.OfType<T>().Where(f => f.Visible).ToList())
-                    {
-                        dlg.DialogResult = dr;
-                        answered.Add(dlg);
-                    }
-                };
-                tmr.Start();
-                action();
-            }
-            return answered.Count;
         }
 
         [Fact]
@@ -156,18 +109,18 @@ namespace VPTool.Tests
             var txtW = field<CustomTextBox>(pg, "m_txtSensorSizeW");
             var txtH = field<CustomTextBox>(pg, "m_txtSensorSizeH");
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.Cancel, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.True(txtW.Enabled);
 
-            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(1, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.True(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { 0, 0 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { "0", "0" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
             Assert.False(txtW.Enabled || txtH.Enabled || btnCmb.Enabled);
 
             // unticking asks nothing
-            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)));
+            Assert.Equal(0, answering<DlgSnsrSizeDefVal>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_pbChkDefaultVal_MouseClick", chk, m_eClick)).Count);
             Assert.False(m_ctrl.m_bUseDefaultVal);
             Assert.Equal(new List<double> { -1, -1 }, m_ctrl.m_lsSensorSizeWH);
             Assert.Equal(new[] { " Width", " Height" }, new[] { txtW.textBox1.Text, txtH.textBox1.Text });
@@ -185,18 +138,11 @@ namespace VPTool.Tests
             m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
             m_ctrl.m_dicCR.TryAdd("lens", new CalibrationResult());
             string sTitle = null;
-            using (var tmr = new System.Windows.Forms.Timer { Interval = 50 })
+            answering<DortaRen.DlgResetEncoder>(dlg =>
             {
-                tmr.Tick += (s, e) =>
-                {
-                    Form dlg = Application.OpenForms.OfType<DortaRen.DlgResetEncoder>().FirstOrDefault(f => f.Visible);
-                    if (dlg == null) return;
-                    sTitle = dlg.Controls["m_lblTitle"].Text;
-                    dlg.DialogResult = DialogResult.OK;
-                };
-                tmr.Start();
-                call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"), m_eClick);
-            }
+                sTitle = dlg.Controls["m_lblTitle"].Text;
+                dlg.DialogResult = DialogResult.OK;
+            }, () => call(pg, "M_pbRadioBtnMFL_MouseClick", field<object>(pg, "m_pbRadioBtnMFL"), m_eClick));
             Assert.Equal("Zero your lens encoder", sTitle);
             Assert.True(m_ctrl.m_bMultiLensMode);
             Assert.All(rows, c => Assert.True(c.Visible));
@@ -215,18 +161,13 @@ namespace VPTool.Tests
             // all plugged in, then the board's tracker and the focus encoder out
             string sPoses = Path.Combine(m_sDir, "poses.csv");
             File.WriteAllLines(sPoses, new[] { "0,1.5,0,0,0,0,1,0,1.2,2,0,0,0,1,0.5,0.25", "0,1.5,0,0,0,0,1,,,,,,,,,0.25" });
-            m_procTracker = startTracker("--hold 1.5 --poses \"" + sPoses + "\"", out int nPort);
+            m_procStandIn = startTracker("--hold 1.5 --poses \"" + sPoses + "\"", out int nPort);
 
             var form = new pgCCTMain();
             m_frm = form;
             form.Show();
-            var pgEnterIP = field<pnlEnterIP>(form, "m_pgEnterIP");
-            try
+            using (connect(form, nPort))
             {
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
                 Assert.True(waitFor(() => field<pnlSelectFLMode>(form, "m_pgSelectMode").Visible));
                 // the mode page's Next with multiple focal lengths
                 m_ctrl.m_bMultiLensMode = true;
@@ -244,12 +185,6 @@ namespace VPTool.Tests
                 Assert.False(shown("m_lblCamPoseWarning") || shown("m_lblZoomWarning"));
                 Assert.True(waitFor(() => text("m_lblEncoderFocusNum") == "0.500"));
                 Assert.Equal(nPort.ToString(), text("m_lblValPortnum"));
-            }
-            finally
-            {
-                pgEnterIP.m_bAbortThread = true;
-                pgEnterIP.OnClosed();
-                m_ctrl.closeClient(nPort);
             }
         }
 

@@ -13,33 +13,13 @@ namespace VPTool.Tests
 {
     // The pages share Program.m_ctrl, so these tests run one at a time.
     [Collection("Program.m_ctrl")]
-    public class PagesTests : IDisposable
+    public class PagesTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-pages-" + Guid.NewGuid().ToString("N"));
-        private readonly string m_sTitle;
+        private readonly string m_sTitle = Program.m_ctrl.m_sOriginResultTitle;
 
         public PagesTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sRoot);
-            m_sTitle = m_ctrl.m_sOriginResultTitle;
-            // The program joins its folders with "\"; every path below is built the same way.
-            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
-            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
-            m_ctrl.m_sSelectedLensFiles = "";
-            m_ctrl.m_sSelectedFocusMapping = "";
-            m_ctrl.m_bMultiLensMode = false;
-            m_ctrl.m_bAddFromHistory = false;
-            m_ctrl.m_bExportFromHistory = false;
-            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
-            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
+            startWithoutResults();
         }
 
         // Loads one result the way a finished single-lens calibration leaves it in Control.
@@ -47,26 +27,7 @@ namespace VPTool.Tests
         {
             m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
             m_ctrl.m_dicCR.TryAdd(m_sTitle + "2024-03-12-14.05.33", cr);
-            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
-            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
-            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
-            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
-            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
-            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
-            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
-            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
-        }
-
-        private static void exportAs(string sFileName, string sFormat)
-        {
-            using (var pg = new pgDataExport(""))
-            {
-                field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
-                field<Button>(pg, "m_btnFileFormat").Text = sFormat;
-                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
-                // the export ends even where no shell opens the folder
-                Assert.Equal(DialogResult.OK, pg.DialogResult);
-            }
+            loadResult(cr);
         }
 
         [Fact]
@@ -75,7 +36,7 @@ namespace VPTool.Tests
             string sExportDir = m_ctrl.m_sExportLensFilePath;
             CalibrationResult cr = makeResult(120, 0.88);
             loadSingleResult(cr);
-            exportAs("lensA", " .ulens (Unreal 5.1)");
+            export("", "lensA", " .ulens (Unreal 5.1)");
 
             JObject ulens = JObject.Parse(File.ReadAllText(sExportDir + "\\UE5_1_lensA.ulens"));
             Assert.Equal("36", (string)ulens["sensorDimensions"]["width"]);
@@ -88,7 +49,7 @@ namespace VPTool.Tests
             // The export resets the calibration, so the result is loaded again.
             m_ctrl.m_sExportLensFilePath = sExportDir;
             loadSingleResult(makeResult(120, 0.88));
-            exportAs("lensA", " .xml (Aximmetry)");
+            export("", "lensA", " .xml (Aximmetry)");
 
             XElement desc = XDocument.Parse(File.ReadAllText(sExportDir + "\\Aximmetry_lensA.xml")).Root;
             Assert.Equal("36", (string)desc.Attribute("SensorWidth"));
@@ -101,7 +62,6 @@ namespace VPTool.Tests
         [Fact]
         public void CalibrationFailedTriesAgainAfterAProcessingErrorAndStopsTheCaptureOnOk()
         {
-            IntPtr hKeep = m_ctrl.m_handleMainPg;
             using (var main = new MainPageMessages())
             {
                 m_ctrl.m_handleMainPg = main.Handle;
@@ -115,12 +75,7 @@ namespace VPTool.Tests
                         call(pg, "M_btnOk_MouseClick", btn, null);
                     }
                 }
-                for (int i = 0; i < 200 && main.m_lsMsg.Count < 2; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(10);
-                }
-                m_ctrl.m_handleMainPg = hKeep;
+                waitFor(() => main.m_lsMsg.Count >= 2, 2000);
                 // 25/0 starts the capture again, 25/14 stops it
                 Assert.Equal(new[] { "25/0", "25/14" }, main.m_lsMsg);
             }
@@ -174,25 +129,16 @@ namespace VPTool.Tests
             using (var pg = new pgDeleteLens(sFile))
             {
                 strLensFile row = field<List<strLensFile>>(pg, "m_lsStrLensFile").Single(x => x.sDicKey == sKey);
-                call(pg, "M_pbChk_MouseClick", row.pbCheckbox, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                call(pg, "M_pbChk_MouseClick", row.pbCheckbox, m_eClick);
                 if (sFocus != null)
                 {
                     List<strLensFile> lsFocus = field<List<strLensFile>>(pg, "m_lsStrFocusMapping");
                     // every focus row has its box in the left column
                     Assert.Single(lsFocus.Select(x => x.pbCheckbox.Left).Distinct());
                     PictureBox pbFocus = lsFocus.Single(x => x.lblInputFocus.Text == sFocus).pbCheckbox;
-                    call(pg, "M_pbChkF_MouseClick", pbFocus, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    call(pg, "M_pbChkF_MouseClick", pbFocus, m_eClick);
                 }
-                using (var tmr = new Timer { Interval = 50 })
-                {
-                    tmr.Tick += (s, e) =>
-                    {
-                        foreach (var dlg in Application.OpenForms.OfType<DlgDeleteCalibFile>().ToList())
-                            dlg.DialogResult = DialogResult.OK;
-                    };
-                    tmr.Start();
-                    call(pg, "M_btnDelete_MouseClick", pg, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                }
+                answering<DlgDeleteCalibFile>(dlg => dlg.DialogResult = DialogResult.OK, () => call(pg, "M_btnDelete_MouseClick", pg, m_eClick));
                 Assert.Equal(DialogResult.OK, pg.DialogResult);
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -14,79 +13,22 @@ namespace VPTool.Tests
     /// open them, on Program.m_ctrl.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class ResultTests : IDisposable
+    public class ResultTests : ProgramCtrlTest
     {
-        private readonly Control m_ctrl = Program.m_ctrl;
-        private readonly string m_sRoot = Path.Combine(Path.GetTempPath(), "vptool-result-" + Guid.NewGuid().ToString("N"));
-        private readonly string m_sTitle;
-        private readonly IntPtr m_hMainPgKeep;
+        private readonly string m_sTitle = Program.m_ctrl.m_sOriginResultTitle;
         private readonly MainPageMessages m_main = new MainPageMessages();
 
         public ResultTests()
         {
-            new CsFont.PrivateFont();
-            Directory.CreateDirectory(m_sRoot);
-            m_sTitle = m_ctrl.m_sOriginResultTitle;
-            m_ctrl.m_sSavePath = Path.Combine(m_sRoot, "save");
-            m_ctrl.m_sExportLensFilePath = Path.Combine(m_sRoot, "export");
-            Directory.CreateDirectory(m_ctrl.m_sExportLensFilePath);
-            m_ctrl.m_sSelectedLensFiles = "";
-            m_ctrl.m_sSelectedFocusMapping = "";
-            m_ctrl.m_bMultiLensMode = false;
-            m_ctrl.m_bAddFromHistory = false;
-            m_ctrl.m_bExportFromHistory = false;
-            m_ctrl.m_dicCR = new ConcurrentDictionary<string, CalibrationResult>();
-            m_ctrl.m_dicFocusMappingTbl = new ConcurrentDictionary<double, double>();
-            m_ctrl.m_lsMappingTbl = new List<strEncoderMappingTbl>();
-            m_ctrl.m_lssAddExtractLensCR = new List<string>();
+            startWithoutResults();
             // the pages post to the main page; here it keeps what it is sent
-            m_hMainPgKeep = m_ctrl.m_handleMainPg;
             m_ctrl.m_handleMainPg = m_main.Handle;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            m_ctrl.m_handleMainPg = m_hMainPgKeep;
-            m_ctrl.m_bAddFromHistory = false;
+            base.Dispose();
             m_main.Dispose();
-            try { Directory.Delete(m_sRoot, true); } catch (IOException) { }
-        }
-
-        // Puts one result in Control the way a finished calibration leaves it.
-        private void loadResult(CalibrationResult cr)
-        {
-            m_ctrl.m_lsNorm_Fxy = cr.m_lsNorm_Fxy.ToList();
-            m_ctrl.m_lsNorm_Cxy = cr.m_lsNorm_Cxy.ToList();
-            m_ctrl.m_lsDistort = cr.m_lsDistort.ToList();
-            m_ctrl.m_lsTransform_Cam_Tc_before = cr.m_lsTransform_Cam_Tc_before.ToList();
-            m_ctrl.m_lsImage_Resolution_list = cr.m_lsImage_Resolution_list.ToList();
-            m_ctrl.m_lsFovHV = cr.m_lsFovHV.ToList();
-            m_ctrl.m_lsSensorSizeWH = cr.m_lsSensorSizeWH.ToList();
-            m_ctrl.m_lsF_mm = cr.m_lsF_mm.ToList();
-            m_ctrl.m_dZoomEncoder = cr.m_dZoomEncoder;
-        }
-
-        // Runs fnOpen, which opens modal dialogs, and answers each dialog of a type in dicAnswer
-        // once it is up; what is still open after 20 s is cancelled, so that a broken job fails.
-        private static void answering(Dictionary<Type, Action<Form>> dicAnswer, Action fnOpen)
-        {
-            var setDone = new HashSet<Form>();
-            DateTime dtEnd = DateTime.Now.AddSeconds(20);
-            using (var tmr = new Timer { Interval = 50 })
-            {
-                tmr.Tick += (s, e) =>
-                {
-                    foreach (Form frm in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
-                    {
-                        if (DateTime.Now > dtEnd && frm.Modal)
-                            frm.DialogResult = DialogResult.Cancel;
-                        else if (dicAnswer.ContainsKey(frm.GetType()) && setDone.Add(frm))
-                            frm.BeginInvoke((Action)(() => dicAnswer[frm.GetType()](frm)));
-                    }
-                };
-                tmr.Start();
-                fnOpen();
-            }
         }
 
         // "Adjust focus / zoom", Continue
@@ -162,17 +104,6 @@ namespace VPTool.Tests
             }
             // numbered from the oldest, every one ticked for the export
             Assert.Equal(new[] { "1 0312_1405_Focus0_Zoom100 True", "2 0312_1510_Focus0_Zoom900 True" }, asRows);
-        }
-
-        private static void export(string sFile)
-        {
-            using (var pg = new pgDataExport(sFile))
-            {
-                field<CustomTextBox>(pg, "m_txtFileName").Text = "lensA";
-                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
-                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
-                Assert.Equal(DialogResult.OK, pg.DialogResult);
-            }
         }
 
         [Fact]

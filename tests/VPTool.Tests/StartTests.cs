@@ -1,9 +1,3 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Reflection;
-using System.Threading;
-using System.Windows.Forms;
 using Xunit;
 using static VPTool.Tests.TestUi;
 
@@ -13,22 +7,13 @@ namespace VPTool.Tests
     /// The start (J1, J7): pgCCTMain as Program.Main opens it, connected to stubs/tracker.
     /// </summary>
     [Collection("Program.m_ctrl")]
-    public class StartTests : IDisposable
+    public class StartTests : ProgramCtrlTest
     {
-        private Process m_procTracker;
-
-        public void Dispose()
-        {
-            if (m_procTracker != null && !m_procTracker.HasExited)
-                m_procTracker.Kill();
-        }
-
         [Fact]
         public void TheWindowOpensOnTheConnectPageAndAConnectToTheTrackerShowsTheModePage()
         {
-            m_procTracker = startTracker("", out int nPort);
+            m_procStandIn = startTracker("", out int nPort);
 
-            new CsFont.PrivateFont();
             using (var form = new pgCCTMain())
             {
                 form.Show();
@@ -37,24 +22,13 @@ namespace VPTool.Tests
                 Assert.True(pgEnterIP.Visible);
                 Assert.False(pgSelectMode.Visible);
 
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsIp").Text = "127.0.0.1";
-                field<CustomTextBox>(pgEnterIP, "m_txtMarsPort").Text = nPort.ToString();
-                typeof(pnlEnterIP).GetMethod("m_btnGetStart_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(pgEnterIP, new object[] { null, EventArgs.Empty });
-
-                // the page posts 19/2 to the window, which shows the mode page
-                for (int i = 0; i < 50 && !pgSelectMode.Visible; i++)
+                using (connect(form, nPort))
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(100);
+                    // the page posts 19/2 to the window, which shows the mode page
+                    Assert.True(waitFor(() => pgSelectMode.Visible, 5000));
+                    Assert.False(pgEnterIP.Visible);
+                    Assert.Equal(nPort, Program.m_ctrl.m_nPort);
                 }
-                Assert.True(pgSelectMode.Visible);
-                Assert.False(pgEnterIP.Visible);
-                Assert.Equal(nPort, Program.m_ctrl.m_nPort);
-
-                pgEnterIP.m_bAbortThread = true;
-                pgEnterIP.OnClosed();
-                Program.m_ctrl.closeClient(nPort);
             }
         }
     }

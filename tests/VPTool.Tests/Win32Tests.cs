@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using CsMod;
 using CsView;
 using Xunit;
+using static VPTool.Tests.TestUi;
 
 namespace VPTool.Tests
 {
@@ -16,7 +16,7 @@ namespace VPTool.Tests
         // the dialogs draw in the program's fonts, which Program.Main loads first
         public Win32Tests()
         {
-            new CsFont.PrivateFont();
+            loadFonts();
         }
 
         class ReportThread : CsThread
@@ -53,12 +53,7 @@ namespace VPTool.Tests
             {
                 var thread = new ReportThread { m_dlg = dlg };
                 Assert.True(dlg.startThread(thread));
-                var sw = Stopwatch.StartNew();
-                while (thread.m_nProgAfterSend < 0 && sw.ElapsedMilliseconds < 10000)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(5);
-                }
+                waitFor(() => thread.m_nProgAfterSend >= 0);
                 dlg.abortThread();
 
                 Assert.Equal(42, thread.m_nProgAfterSend);
