@@ -995,8 +995,9 @@ namespace VPTool
 
 		/// <summary>
 		/// Hides this form and shows the export dialog modally over a black overlay at 70% opacity
-		/// covering the screen. This form is not shown again here. Showing it again relies on the
-		/// message handled in DefWndProc.
+		/// covering the screen. This form is not shown again here: Cancel shows it again through the
+		/// message handled in DefWndProc. Otherwise it ends its own ShowDialog, as a hidden modal
+		/// form does under .NET on Windows.
 		/// </summary>
 		private void m_btnExportAs_Click(object sender, EventArgs e)
 		{
@@ -1019,6 +1020,8 @@ namespace VPTool
 			pgDataExport2.Owner = form;
 			pgDataExport2.ShowDialog();
 			form.Dispose();
+			if (!Visible)
+				DialogResult = DialogResult.Cancel;
 		}
 
 		private void M_pnlTitle_MouseDown(object sender, MouseEventArgs e)

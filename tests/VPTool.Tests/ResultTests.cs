@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static VPTool.Tests.TestUi;
@@ -68,6 +69,57 @@ namespace VPTool.Tests
                 call(pg, "M_pbCopy_MouseClick", lbl, m_eClick);
                 Assert.True(field<Panel>(pg, "m_pnlCopied").Visible);
                 Assert.True(waitFor(() => Clipboard.GetText() == lbl.Text), Clipboard.GetText());
+            }
+        }
+
+        [Fact]
+        public void ExportAsFromTheResultPageAfterACalibrationEndsThePageAndGivesTheMainPageBack()
+        {
+            using (var form = new pgCCTMain())
+            // ControlTests' capture of a drawn board, in a save folder of its own
+            using (var capture = new ControlTests())
+            {
+                // no reminder from the connect page
+                field<System.Windows.Forms.Timer>(field<pnlEnterIP>(form, "m_pgEnterIP"), "m_tmr").Stop();
+                form.Show();
+                form.selectPg(21);
+                pnlMain pg = field<pnlMain>(form, "m_pgMain");
+                m_ctrl.m_lsSensorSizeWH = new List<double> { 23.76, 13.365 };
+                capture.CaptureBoard(20);
+                // the capture's last step: the calibration, then 29/13 to the main page
+                using (var dlg = new DlgCalibration())
+                {
+                    dlg.init();
+                    dlg.ShowDialog();
+                }
+                Assert.NotNull(m_ctrl.m_sCaliResult);
+
+                // Export as..., Cancel: the result page comes back; Export as... again, Export
+                bool bBack = false;
+                List<Form> lsShown = answering(new Dictionary<Type, Action<Form>>
+                {
+                    { typeof(pgCalibResult_2), frm =>
+                        {
+                            call(frm, "m_btnExportAs_Click", frm, EventArgs.Empty);
+                            bBack = frm.Visible && frm.Modal;
+                            call(frm, "m_btnExportAs_Click", frm, EventArgs.Empty);
+                        } },
+                    { typeof(pgDataExport), frm =>
+                        {
+                            if (!bBack)
+                                call(frm, "M_btnCancel_Click", frm, EventArgs.Empty);
+                            else
+                                export((pgDataExport)frm);
+                        } },
+                }, () => CsMod.ConstDef.SendMessage(pg.Handle, CsMod.ConstDef.nIdMsgUserDef, 29, 13));
+
+                Assert.True(bBack);
+                Assert.Equal(new[] { nameof(pgCalibResult_2), nameof(pgDataExport), nameof(pgDataExport) }, lsShown.Select(f => f.GetType().Name));
+                Assert.True(File.Exists(Path.Combine(m_ctrl.m_sExportLensFilePath, "UE5_1_lensA.ulens")));
+                // the result page's ShowDialog has returned, and the main window takes clicks again
+                Assert.False(lsShown[0].Modal);
+                MethodInfo miIsEnabled = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI").GetMethod("IsEnabled", BindingFlags.NonPublic | BindingFlags.Static);
+                Assert.True((bool)miIsEnabled.Invoke(null, new object[] { form.Handle }));
             }
         }
 

@@ -178,13 +178,17 @@ namespace VPTool.Tests
         internal static void export(string sFile, string sFileName = "lensA", string sFormat = " .ulens (Unreal 5.1)")
         {
             using (var pg = new pgDataExport(sFile))
-            {
-                field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
-                field<Button>(pg, "m_btnFileFormat").Text = sFormat;
-                call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
-                // the export ends even where no shell opens the folder
-                Assert.Equal(DialogResult.OK, pg.DialogResult);
-            }
+                export(pg, sFileName, sFormat);
+        }
+
+        /// <summary>Exports as sFileName in sFormat through pg, an export dialog already open.</summary>
+        internal static void export(pgDataExport pg, string sFileName = "lensA", string sFormat = " .ulens (Unreal 5.1)")
+        {
+            field<CustomTextBox>(pg, "m_txtFileName").Text = sFileName;
+            field<Button>(pg, "m_btnFileFormat").Text = sFormat;
+            call(pg, "M_btnExport_Click", pg, EventArgs.Empty);
+            // the export ends even where no shell opens the folder
+            Assert.Equal(DialogResult.OK, pg.DialogResult);
         }
 
         // The main page as the pages reach it: it keeps the page messages posted to it.
