@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Drawing.Text;
 
@@ -34,7 +35,7 @@ namespace CsFont {
                     AddFontMemResourceEx(pFont, (uint)nLen, IntPtr.Zero, ref cnt);
                     font.AddMemoryFont(pFont, nLen);
 
-                    Marshal.FreeCoTaskMem(pFont);
+                    fontMemory.Add(pFont);
                 }
 
             } catch (Exception ee) {
@@ -50,6 +51,7 @@ namespace CsFont {
         /// come first.
         /// </summary>
         public static PrivateFontCollection pfc = new PrivateFontCollection();
+        private static readonly List<IntPtr> fontMemory = new List<IntPtr>();
         [DllImport("gdi32.dll", CharSet = CharSet.Unicode)]
         private static extern IntPtr AddFontMemResourceEx(IntPtr pbFont, uint cbFont, IntPtr pdv, [System.Runtime.InteropServices.In] ref uint pcFonts);
         #endregion
