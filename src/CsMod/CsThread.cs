@@ -167,6 +167,7 @@ namespace CsMod
                 // WaitOne(0) polls without blocking. Abort is checked before idle, so it also
                 // applies while paused.
                 if (m_evntAbort.WaitOne(0)) break;
+                if (m_dic[(int)ConstDef.en_f.CMD] == (int)ConstDef.EnumCmd.END) break;
                 if (m_evnIdle.WaitOne(0)) continue;
                 run();
             }
