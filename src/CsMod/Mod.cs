@@ -37,6 +37,7 @@ namespace CsMod
 		/// </summary>
 		public bool initSetting(String sName)
 		{
+			m_dicBak["Name"]	= sName;
 			load();
 
 			return true;
