@@ -84,13 +84,14 @@ namespace CsView
             nWidF = e.X - nLft;
             if (nWidF < 0) return;
 
-            // getMax rounds the true maximum up, while paintDta scales by getRng, so the X picked
-            // here can differ from the drawn axis when the minimum is not near zero.
-            dXMax = getMax(m_dMaxX);
+            // Uses the same rounded range from getRng that paintDta scales by, so the X picked
+            // here matches the drawn axis.
+            DblPt rngX = getRng(m_dMinX, m_dMaxX);
+            dXMax = rngX.dY;
             int nWidG = this.ClientRectangle.Width - nLft;
-            // Maps pixels to 0..dXMax: with dXMax 100 and a 340 pixel wide plot, a click 170
-            // pixels in gives dX 50.
-            double dX = dXMax * nWidF / nWidG;
+            // Maps pixels to rngX.dX..dXMax: with range 0 to 100 and a 340 pixel wide plot, a
+            // click 170 pixels in gives dX 50.
+            double dX = rngX.dX + (dXMax - rngX.dX) * nWidF / nWidG;
 
             int i;
             for (i = 0; i < m_lsPt.Count; i++)
@@ -291,8 +292,8 @@ namespace CsView
         }
 
         /// <summary>
-        /// Plots the points scaled into the plot rectangle using the getRng ranges; a range whose
-        /// two ends are equal divides by zero here.
+        /// Plots the points scaled into the plot rectangle using the getRng ranges; getRng keeps
+        /// the two ends of each range apart.
         /// </summary>
         public virtual void paintDta(Graphics g)
         {
@@ -417,12 +418,12 @@ namespace CsView
             if (fMax - fMin < 10)
             {
                 rng.dX = fMin;
-                rng.dY = fMax;
+                rng.dY = Math.Max(fMax, fMin + 1);
             }
             else
             {
                 rng.dX = fMin;
-                rng.dY = fMin + Math.Ceiling((dMax - dMin) / 10) * 10;
+                rng.dY = fMin + Math.Ceiling((fMax - fMin) / 10) * 10;
             }
 
             return rng;
