@@ -569,7 +569,9 @@ namespace CsView {
             // The third and fourth arguments are corner coordinates, not sizes. A 100×40 client
             // yields a region from (4, 4) to (92, 32), leaving 4 px left and top and 8 px right
             // and bottom, with 20×20 rounded corners.
-            this.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(4, 4, this.ClientSize.Width-8, this.ClientSize.Height-8, 20, 20));
+            IntPtr hRgn = CreateRoundRectRgn(4, 4, this.ClientSize.Width-8, this.ClientSize.Height-8, 20, 20);
+            this.Region = System.Drawing.Region.FromHrgn(hRgn);
+            DeleteObject(hRgn);
 
             base.OnPaint(e);
         }
@@ -584,6 +586,9 @@ namespace CsView {
          int nWidthEllipse, // width of ellipse
          int nHeightEillipse // height of ellipse
         );
+
+        [DllImport("Gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         private bool m_bEnable = true;
         public bool bEnable {

@@ -4,7 +4,8 @@
  *  - PostMessage / SendMessage: handed to the managed Win32Stub.Messages.Deliver (Win32Stub.cs, in
  *    Win32Stub.dll beside this library) through Mono's embedding API, which delivers the message
  *    to the control on its UI thread.
- *  - CreateRoundRectRgn: a libgdiplus region (GpRegion*), the handle Mono's Region.FromHrgn takes.
+ *  - CreateRoundRectRgn: a libgdiplus region (GpRegion*), the handle Mono's Region.FromHrgn copies;
+ *    DeleteObject deletes it.
  *  - GetPrivateProfileStringW / WritePrivateProfileStringW: INI files read and written with GLib.
  *  - SHGetKnownFolderPath: the user's Downloads folder.
  *  - SetForegroundWindow, CreateCaret, ShowCaret: succeed (the window manager owns focus here).
@@ -95,6 +96,7 @@ int GdipCreateRegionRectI(const int *pRect, void **ppRegion);
 int GdipClosePathFigure(void *pPath);
 int GdipCreateRegionPath(void *pPath, void **ppRegion);
 int GdipDeletePath(void *pPath);
+int GdipDeleteRegion(void *pRegion);
 int GdiplusStartup(unsigned long *pToken, const void *pInput, void *pOutput);
 
 // GDI+ may not be started yet when a form's constructor asks for its region first
@@ -129,6 +131,12 @@ void *CreateRoundRectRgn(int nLeft, int nTop, int nRight, int nBottom, int nWidt
 	GdipCreateRegionPath(pPath, &pRegion);
 	GdipDeletePath(pPath);
 	return pRegion;
+}
+
+// the only GDI objects made here are regions; as in Windows, a region made into a Region is deleted apart from it
+int DeleteObject(void *hObject)
+{
+	return hObject != NULL && GdipDeleteRegion(hObject) == 0;
 }
 
 /* ---- kernel32: INI files (the callers use CharSet.Unicode: UTF-16 strings) ---- */
