@@ -55,7 +55,7 @@ namespace CsView
             e.Graphics.DrawImage(m_imgBg, rtn, 0, 0, cwid, nhei, GraphicsUnit.Pixel);
             nx = rt.Right - cwid;
             rtn = new Rectangle(nx, ny, cwid, nhei);
-            e.Graphics.DrawImage(m_imgBg, rtn, rt.Right - cwid, 0, cwid, nhei, GraphicsUnit.Pixel);
+            e.Graphics.DrawImage(m_imgBg, rtn, m_imgBg.Width - cwid, 0, cwid, nhei, GraphicsUnit.Pixel);
             nwid = rt.Width - cwid - cwid;
             nx = rt.Left + cwid;
             rtn = new Rectangle(nx, ny, nwid, nhei);
