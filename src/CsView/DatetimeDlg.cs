@@ -31,8 +31,8 @@ namespace CsView
             m_btnCancel.Text = m_dicLang["Cancel"];
             m_btnClose.Text = m_dicLang["Close"];
 
-            // The format uses hh, a 12-hour clock with no AM/PM part.
-            if (m_nType == 52) m_picker.CustomFormat = "yyyy/MM/dd hh:mm:ss";
+            // The format uses HH, a 24-hour clock.
+            if (m_nType == 52) m_picker.CustomFormat = "yyyy/MM/dd HH:mm:ss";
             else m_picker.CustomFormat = "yyyy/MM/dd";
         }
 
