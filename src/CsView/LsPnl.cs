@@ -1420,8 +1420,9 @@ namespace CsView
             else if (cmpt.m_nType == (int)EnumCmptType.Time)
             {
                 DatetimeDlg dlg = new DatetimeDlg();
-                dlg.init();
+                dlg.m_nType = (int)EnumCmptType.Time;
                 dlg.m_dicLang = new Dictionary<string, string>(m_dicLang);
+                dlg.init();
 
                 if (dlg.ShowDialog() != DialogResult.OK)
                 {
