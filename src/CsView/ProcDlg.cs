@@ -56,7 +56,7 @@ namespace CsView
 			}
 			SolidBrush		brushTxt	= new SolidBrush(colorBkgnd);
 
-			e.Graphics.Clear(Color.FromArgb(255, Color.FromArgb(CsMod.ConstDef.nColorBkgnd)));
+			e.Graphics.Clear(colorBkgnd == Color.White ? Color.Black : Color.White);
 
 			e.Graphics.DrawString(m_objMsg.m_sVal, m_font, brushTxt
 													, m_objMsg.m_rect, m_fmtC);
