@@ -82,9 +82,20 @@ namespace CsView
 			m_btnNext.Size		= new System.Drawing.Size(0, 0);
 			this.Controls.Add(m_btnNext);
 
-			// OK stays disabled until selectPg reaches the last step.
+			// OK stays disabled until the last step is reached.
 			m_btnOk.Enabled		= false;
 		}	// StepDlg
+
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+
+			if (m_nSel == m_lsStep.Count - 1)
+			{
+				m_btnNext.Enabled	= false;
+				m_btnOk.Enabled		= true;
+			}
+		}	// OnLoad
 
 		public override void init()
 		{
