@@ -44,6 +44,9 @@ namespace CsView
             if (e.Button == MouseButtons.Right)
                 return;
 
+            if (m_arrayCmpt.Count <= 0)
+                return;
+
             bool bChg = false;
             Point pt = PointToClient(Control.MousePosition);
 
@@ -125,6 +128,9 @@ namespace CsView
         /// </summary>
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            if (m_arrayCmpt.Count <= 0)
+                return;
+
             bool bChg = false;
             Point pt = PointToClient(Control.MousePosition);
 
@@ -232,6 +238,9 @@ namespace CsView
         protected override void OnMouseUp(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
+                return;
+
+            if (m_arrayCmpt.Count <= 0)
                 return;
 
             bool bChg = false;
