@@ -376,8 +376,8 @@ namespace CsView
 
                 //전체 편집 개체
                 cmptNew = cmptCol.clone();
-                // The row must contain every column key, otherwise the indexer throws.
-                sKeyVal = cmptPre.m_dic[cmptCol.m_sKey];
+                // A column key missing from the row is read as an empty string.
+                sKeyVal = cmptPre.m_dic.ContainsKey(cmptCol.m_sKey) ? cmptPre.m_dic[cmptCol.m_sKey] : "";
 
                 if (cmptNew.m_nType == (int)EnumComp.Checkbox)
                 {
@@ -387,12 +387,12 @@ namespace CsView
                 {
                     cmptNew.m_sSel = "";
                     // The combo selection is found by matching the stored value against the column
-                    // dictionary keys.
+                    // dictionary values.
                     foreach (var kvp in cmptCol.m_dic)
                     {
-                        if (kvp.Key == sKeyVal)
+                        if (kvp.Value == sKeyVal)
                         {
-                            cmptNew.m_sSel = kvp.Value;
+                            cmptNew.m_sSel = kvp.Key;
                             break;
                         }
                     }
@@ -426,7 +426,8 @@ namespace CsView
                 else if (cmptNew.m_nType == (int)EnumComp.Combo)
                 {
                     cmptCol = (CmptObj)m_arrayCol[i];
-                    cmptPre.m_dic[cmptNew.m_sKey] = cmptNew.m_sSel;
+                    if (string.IsNullOrEmpty(cmptNew.m_sSel)) cmptPre.m_dic[cmptNew.m_sKey] = "";
+                    else cmptPre.m_dic[cmptNew.m_sKey] = cmptCol.m_dic[cmptNew.m_sSel];
                 }
                 else
                 {
