@@ -118,9 +118,8 @@ namespace CsView
                 try
                 {
                     dValue = double.Parse(m_box.Text);
-                    // Both ends are checked, so with only one limit set the other stays -1 and
-                    // still bounds the value.
-                    if (dValue < m_objVal.m_dLimMin || dValue > m_objVal.m_dLimMax)
+                    // Each end is checked only when set; a -1 limit leaves that end open.
+                    if ((m_objVal.m_dLimMin != -1 && dValue < m_objVal.m_dLimMin) || (m_objVal.m_dLimMax != -1 && dValue > m_objVal.m_dLimMax))
                     {
                         bValid = false;
                     }
@@ -143,7 +142,7 @@ namespace CsView
                 try
                 {
                     nValue = int.Parse(m_box.Text);
-                    if (nValue < m_objVal.m_nLimMin || nValue > m_objVal.m_nLimMax)
+                    if ((m_objVal.m_nLimMin != -1 && nValue < m_objVal.m_nLimMin) || (m_objVal.m_nLimMax != -1 && nValue > m_objVal.m_nLimMax))
                     {
                         bValid = false;
                     }
