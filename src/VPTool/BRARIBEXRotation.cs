@@ -53,9 +53,9 @@ namespace VPTool
                     // M31 is clamped so that drift slightly beyond ±1 cannot make Asin return NaN.
                     y = (float)Math.Asin(-Clamp(Rotm.M31, -1.0f, 1.0f));
 
-                    // Only M31 == 1 (pitch -90°) counts as gimbal lock here. When M31 is -1 or
-                    // below, the general branch runs and both Atan2 calls see values near zero.
-                    if (Rotm.M31 < 1f)
+                    // Gimbal lock is when |M31| reaches 1 (pitch ±90°). Otherwise the general
+                    // branch runs.
+                    if (Math.Abs(Rotm.M31) < 1f)
                     {
                         x = (float)Math.Atan2(Rotm.M32, Rotm.M33);
                         z = (float)Math.Atan2(Rotm.M21, Rotm.M11);
@@ -84,7 +84,7 @@ namespace VPTool
                         else
                         {
                             // Gimbal lock
-                            x = (float)-Math.Atan2(-Rotm.M21, Rotm.M22);
+                            x = (float)Math.Atan2(-Rotm.M21, Rotm.M22);
                             y = (float)Math.PI;
                             z = 0;
                         }
@@ -193,7 +193,7 @@ namespace VPTool
                 case "ZYZ":
                     // New matrix for ZYZ rotation order
                     rotationMatrix.M11 = cx * cy * cz - sx * sz;
-                    rotationMatrix.M12 = cx * cy * sz - sx * cz;
+                    rotationMatrix.M12 = -cx * cy * sz - sx * cz;
                     rotationMatrix.M13 = cx * sy;
 
                     rotationMatrix.M21 = sx * cy * cz + cx * sz;
@@ -246,9 +246,9 @@ namespace VPTool
             );
             // Normalize the quaternion
             float norm = (float)Math.Sqrt(quaternion.W * quaternion.W + quaternion.X * quaternion.X + quaternion.Y * quaternion.Y + quaternion.Z * quaternion.Z);
-            // The quaternion is rescaled only when its norm is above 1. A norm below 1 is used as
-            // is, which scales the diagonal terms; a norm of 0 yields all zeros.
-            if (norm > 1f)
+            // The quaternion is rescaled to unit norm whenever its norm is nonzero; a norm of 0
+            // yields all zeros.
+            if (norm > 0f)
             {
                 quaternion.W /= norm;
                 quaternion.X /= norm;
