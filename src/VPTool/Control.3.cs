@@ -198,7 +198,7 @@ namespace VPTool
                     // "1.5" becomes "150". A row is written as "encoder,cm", with no space after
                     // the comma.
                     string cm_value = (Convert.ToDouble(item) * 100).ToString();
-                    str_FocusMapping += obj.m_lblMapping.Text + "," + cm_value + (index_FocusMapping == FocusMapping_list.Count - 1 ? "" : ";");
+                    str_FocusMapping += (index_FocusMapping == 0 ? "" : ";") + obj.m_lblMapping.Text + "," + cm_value;
                     index_FocusMapping++;
                 }
 
@@ -408,7 +408,7 @@ namespace VPTool
                         continue;
                     // The entry value is multiplied by 100, so "1.5" gives "150".
                     string cm_value = (Convert.ToDouble(item) * 100).ToString();
-                    str_FocusMapping += obj.m_lblMapping.Text + "," + cm_value + (index_FocusMapping == FocusMapping_list.Count - 1 ? "" : ";");
+                    str_FocusMapping += (index_FocusMapping == 0 ? "" : ";") + obj.m_lblMapping.Text + "," + cm_value;
                     index_FocusMapping++;
                 }
 
