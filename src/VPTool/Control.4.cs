@@ -271,11 +271,11 @@ namespace VPTool
                 // For an even count the upper middle element is taken, e.g. 4 results give index
                 // 2; with no results the indexing below throws and the method returns false.
                 int nMiddle = dicCRTemp.Count / 2;
-                // The angles are decomposed with "ZXY" above but rebuilt here with "ZYX"; changing
-                // either order changes the exported rotation.
+                // The angles are decomposed above and rebuilt here with the same "ZXY" order;
+                // changing either order changes the exported rotation.
                 var middleQuat = BRARIBEXRotation.EulerToQuat(
                             new System.Numerics.Vector3() { X = (float)x[nMiddle], Y = (float)y[nMiddle], Z = (float)z[nMiddle] }
-                            , "ZYX");
+                            , "ZXY");
 
                 // Overwrites the lists held by m_dicCR itself, so the smoothed values stay in the
                 // stored results after export.
