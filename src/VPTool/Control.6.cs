@@ -111,7 +111,7 @@ namespace VPTool
                     Z = (float)lsfRodEuler_Cam_T_z[int_rodIndex]
                 };
 
-                Quaternion vRot = BRARIBEXRotation.EulerToQuat(V3RotMedian, "ZYX");
+                Quaternion vRot = BRARIBEXRotation.EulerToQuat(V3RotMedian, "ZXY");
 
                 // The smoothed translation and the shared median rotation overwrite the lists held
                 // by the m_dicCR entries.
