@@ -121,7 +121,7 @@ namespace VPTool
                                     lsTmp.Add(crTmp);
                                     lsExisEncoder.Add(new List<double> { crTmp.m_dZoomEncoder, crTmp.m_dFocusEncoder });
                                 }
-                                else if (is_sameEncoder && !is_used)
+                                else if (is_sameEncoder && !is_used && m_dicCR[sKey].m_dFocusEncoder == Convert.ToDouble(s.m_lblMapping.Text))
                                 {
                                     // A real result already covers this zoom/focus pair, so only
                                     // the mapped input value is attached to this result as its
