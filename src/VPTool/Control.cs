@@ -416,8 +416,8 @@ namespace VPTool
         {
             try
             {
-                int nSacleFactorH = m_nDisplayResolutionH / 480;
-                int nSacleFactorW = m_nDisplayResolutionW / 640;
+                double nSacleFactorH = m_nDisplayResolutionH / 480.0;
+                double nSacleFactorW = m_nDisplayResolutionW / 640.0;
 
                 System.Drawing.Bitmap bmpTmp = ResizeImage(bmpInput, 640, 480);
                 // The pattern size here is (rows, cols), which is the reverse of the (cols, rows)
