@@ -149,8 +149,7 @@ namespace VPTool
                 switch (Program.m_ctrl.m_enErrorState)
                 {
                     case enErrorFailed.DetectFrame:
-                        // DetectFrame collapses the panel to zero size here.
-                        ClientSize = new Size(0, 0);
+                        ClientSize = new Size(540, 80);
                         break;
                     case enErrorFailed.CannotFindChessPoints:
                         ClientSize = new Size(540, 80);
@@ -162,7 +161,7 @@ namespace VPTool
                         ClientSize = new Size(520, 80);
                         break;
                     case enErrorFailed.TooBright:
-                        ClientSize = new Size(540, 80);
+                        ClientSize = new Size(530, 80);
                         break;
                     case enErrorFailed.Blurry:
                         ClientSize = new Size(540, 80);
