@@ -186,9 +186,10 @@ namespace VPTool
                     {
                         if (!file.Contains(".jpg"))
                         {
-                            // Every non-JPEG file is copied to the same CSV path without
-                            // overwrite, so a second such file throws and fails the whole export.
-                            File.Copy(file, rawDataFile);
+                            // Only one file becomes the CSV: the first non-JPEG, replaced by the
+                            // capture's own raw-data CSV when that comes later.
+                            if (!File.Exists(rawDataFile) || Path.GetFileName(file) == Program.m_ctrl.m_sPoseFileName)
+                                File.Copy(file, rawDataFile, true);
                         }
                         else
                         {
