@@ -143,6 +143,8 @@ namespace VPTool
             if (!Program.m_ctrl.RunInstallMSI())
             {
                 notifyObs((int)TC.ERR, (int)CMD.ERR_INS);
+                m_dic[(int)TC.STT] = (int)ST.ENDPROC;
+                return;
             }
             Program.m_ctrl.saveIni();
             notifyObs((int)TC.CMD, (int)CMD.INS_OK);
