@@ -198,9 +198,10 @@ namespace VPTool
                 }
                 else if (wParam == (int)CsMod.ConstDef.MSG_THREAD.MSG_THREAD_TERMINATE)
                 {
-                    // The terminate message sets OK even after an abort message has already set
-                    // Cancel, because it always arrives last.
-                    this.DialogResult = DialogResult.OK;
+                    // The terminate message sets OK unless an abort message has already set
+                    // Cancel; it always arrives last.
+                    if (this.DialogResult != DialogResult.Cancel)
+                        this.DialogResult = DialogResult.OK;
                 }
                 else if (wParam == (int)CsMod.ConstDef.MSG_THREAD.MSG_THREAD_END)
                 {
@@ -231,8 +232,10 @@ namespace VPTool
         {
             // Closing the dialog by any route aborts the worker and returns Cancel, unless a
             // result was set earlier.
+            this.m_tmProcTm?.Stop();
             Program.m_ctrl.abortThreadCali();
-            this.DialogResult = DialogResult.Cancel;
+            if (this.DialogResult == DialogResult.None)
+                this.DialogResult = DialogResult.Cancel;
         }
     }
 
