@@ -5,6 +5,7 @@ namespace VPTool
     public class QueueLength<T> : ConcurrentQueue<T>
     {
         private int length = 1;
+        private readonly object enqueueLock = new object();
         public QueueLength(int length)
         {
             this.length = length;
@@ -16,12 +17,15 @@ namespace VPTool
         public void Enqueue(T item)
         {
             // Only an exact match drops an item, so one call removes at most one.
-            if (this.Count == this.length)
+            lock (enqueueLock)
             {
-                T dequeueItem;
-                TryDequeue(out dequeueItem);
+                if (this.Count == this.length)
+                {
+                    T dequeueItem;
+                    TryDequeue(out dequeueItem);
+                }
+                base.Enqueue(item);
             }
-            base.Enqueue(item);
         }
     }
 }
