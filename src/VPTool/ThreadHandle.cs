@@ -226,6 +226,7 @@ namespace VPTool
                     // Failure keeps the command so the pre-check retries.
                     m_dic[ConstDef.nIdxWorkingType] = (int)EnumCptChessBoard.CmdPreChkBox;
                 }
+                resizeMap.Dispose();
                 bmp.Dispose();
             }
             catch (Exception e)
@@ -575,6 +576,7 @@ namespace VPTool
                     Program.m_ctrl.m_nChkClarity = (int)(EnumClarity.Lv1);
                     Program.m_ctrl.m_ptIntersected = null;
                 }
+                resizeMap.Dispose();
                 bmp.Dispose();
 
             }
@@ -668,6 +670,7 @@ namespace VPTool
                     Program.m_ctrl.FormatLine("FindChessboardCorners()", $"FindChessboardCorners() Sucessed");
                     // A copy of the resized frame is kept so the clarity check works on the same
                     // image in which the corners were found.
+                    if (m_bitmapRoi != null) m_bitmapRoi.Dispose();
                     m_bitmapRoi = resizeMap.Clone(new System.Drawing.Rectangle(0, 0, resizeMap.Width, resizeMap.Height), resizeMap.PixelFormat);
 
 
@@ -720,6 +723,7 @@ namespace VPTool
                     Program.m_ctrl.m_enErrorState = enErrorFailed.CannotFindChessPoints;
 
                 }
+                resizeMap.Dispose();
                 bmp.Dispose();
 
             }
@@ -776,6 +780,8 @@ namespace VPTool
 
                 }
 
+                vFP.Dispose();
+                resizeMap.Dispose();
                 bmp.Dispose();
             }
             catch

@@ -35,7 +35,7 @@ namespace Emgu.CV.CvEnum
 namespace Emgu.CV.Util
 {
     /// <summary>A growing list of integer points, as the chessboard search fills it.</summary>
-    public class VectorOfPoint
+    public class VectorOfPoint : IDisposable
     {
         private readonly List<System.Drawing.Point> m_lsPoint = new List<System.Drawing.Point>();
 
@@ -54,6 +54,11 @@ namespace Emgu.CV.Util
         }
 
         internal void Clear()
+        {
+            m_lsPoint.Clear();
+        }
+
+        public void Dispose()
         {
             m_lsPoint.Clear();
         }
