@@ -362,7 +362,7 @@ namespace VPTool
                 if (m_nIdxIco < m_lstIcon.Count)
                     m_pbIcon.Image = m_lstIcon[m_nIdxIco];
 
-                this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, 360, 230, 5, 5));
+                setRoundRegion(360, 230);
             }
             else
             {
@@ -422,7 +422,7 @@ namespace VPTool
 
                 posBtnCancel();
 
-                this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, 460, 230, 5, 5));
+                setRoundRegion(460, 230);
             }
         }
         [DllImport("Gdi32.dll")]
@@ -500,6 +500,25 @@ namespace VPTool
             Invalidate();
 
             System.Threading.Thread.Sleep(5);
+        }
+
+        [DllImport("Gdi32.dll")]
+        private extern static bool DeleteObject(IntPtr hObject);
+
+        private void setRoundRegion(int nW, int nH)
+        {
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, nW, nH, 5, 5);
+            Region old = this.Region;
+            this.Region = Region.FromHrgn(hRgn);
+            DeleteObject(hRgn);
+            if (old != null) old.Dispose();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) m_timer.Start();
+            else m_timer.Stop();
         }
 
         public int m_nIdxIco = 0;
@@ -897,6 +916,8 @@ namespace VPTool
                             var r2 = p_NoInternet.ShowDialog();
                             if (r2 == DialogResult.OK)
                             {
+                                m_dtUpdate = DateTime.Now;
+                                m_tmProcTm.Start();
                                 m_thread.resume();
                             }
                             else
@@ -961,7 +982,8 @@ namespace VPTool
         protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
         {
             // Progress is reset so the next use starts from an empty bar, and the controller's
-            // worker is stopped on every close path.
+            // worker and the five-minute timer are stopped on every close path.
+            m_tmProcTm.Stop();
             m_prog.m_nProg = 0;
             Program.m_ctrl.abortThreadOnlineUpdate();
         }
