@@ -116,6 +116,12 @@ namespace VPTool
         {
             abortThread();
         }
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible) m_timer.Start();
+            else m_timer.Stop();
+        }
         //override resize
         protected override void OnResize(EventArgs e)
         {
@@ -167,7 +173,9 @@ namespace VPTool
             if (m_nIdxIco < m_lstIcon.Count)
                 m_pbIcon.Image = m_lstIcon[m_nIdxIco];
             // 圓角視窗
-            Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, Width, Height, 5, 5));
+            IntPtr hRgn = CreateRoundRectRgn(0, 0, Width, Height, 5, 5);
+            Region = Region.FromHrgn(hRgn);
+            DeleteObject(hRgn);
         }
         public void posBtnCancel()
         {
@@ -179,6 +187,8 @@ namespace VPTool
         }
         [DllImport("Gdi32.dll")]
         static extern IntPtr CreateRoundRectRgn(int nLeftRect, int nTopRect, int nRightRect, int nBottomRect, int nWidthEllipse, int nHeightEillipse);
+        [DllImport("Gdi32.dll")]
+        static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Only one worker per dialog; a second call returns false and leaves the first one
