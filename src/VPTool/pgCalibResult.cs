@@ -572,6 +572,10 @@ namespace VPTool
         //******************************
         private void M_pbCopy_MouseClick(object sender, MouseEventArgs e)
         {
+            Label lblSender = sender as Label;
+            if (lblSender != null)
+                m_sCopyData = lblSender.Text;
+
             // The clipboard needs a single-threaded apartment, so the copy runs on its own STA
             // thread rather than depending on the caller's apartment. This thread reads
             // m_sCopyData when it runs.
