@@ -657,7 +657,14 @@ namespace VPTool
 
 		private void copyPaste()
 		{
-			Clipboard.SetData(DataFormats.Text, m_sCopyData);
+			try
+			{
+				Clipboard.SetData(DataFormats.Text, m_sCopyData);
+			}
+			catch (Exception ex)
+			{
+				Program.m_ctrl.FormatLine("copyPaste", ex.StackTrace + ", " + ex.ToString());
+			}
 		}
 
 		/// <summary>
@@ -1037,6 +1044,7 @@ namespace VPTool
 				Point point = new Point(e.X, e.Y);
 				Point point2 = PointToScreen(point);
 				Point location = new Point(point2.X - m_ptStartPoint.X, point2.Y - m_ptStartPoint.Y);
+				base.Location = location;
 			}
 		}
 
