@@ -43,6 +43,7 @@ namespace VPTool
         private PictureBox m_pbFade;
         private PictureBox m_pbWarning;
         private delegate void DelUpdateFadeout();
+        private volatile bool m_bStopFadeout = false;
         private string m_sSelectedFiles = "";
         private List<string> m_lsSSameEncoder = new List<string>();
         private List<strDupliItem> m_lsStrDupliItem = new List<strDupliItem>();
@@ -308,7 +309,7 @@ namespace VPTool
         /// </summary>
         private void threadUpdateFadeout()
         {
-            while (true)
+            while (!m_bStopFadeout)
             {
                 try
                 {
@@ -347,6 +348,7 @@ namespace VPTool
         {
             // Appends this dialog's picks to the shared selection and clears the duplicate list so
             // the same groups are not offered again.
+            string sPrevLensFiles = Program.m_ctrl.m_sSelectedLensFiles;
             Program.m_ctrl.m_sSelectedLensFiles += m_sSelectedFiles;
             Program.m_ctrl.m_sSelectedDupliEncoder = "";
             // The dialog is hidden rather than closed, so backing out of the export page shows it
@@ -360,6 +362,7 @@ namespace VPTool
             }
             else
             {
+                Program.m_ctrl.m_sSelectedLensFiles = sPrevLensFiles;
                 this.Show();
             }
         }
@@ -464,6 +467,18 @@ namespace VPTool
 
         protected override void OnShown(EventArgs e)
         {
+            if (m_bStopFadeout)
+            {
+                m_bStopFadeout = false;
+                if (m_taskUpdateFadeout == null || m_taskUpdateFadeout.IsCompleted)
+                    m_taskUpdateFadeout = Task.Factory.StartNew(() => threadUpdateFadeout());
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_bStopFadeout = true;
+            base.OnFormClosed(e);
         }
 
         protected override void Dispose(bool disposing)
