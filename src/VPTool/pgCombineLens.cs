@@ -187,7 +187,7 @@ namespace VPTool
 					// A row starts checked when no earlier selection exists, or when its key is in
 					// the earlier plain or duplicate selection. This keeps the choices from a
 					// previous visit to this dialog.
-					if ((Program.m_ctrl.m_sSelectedLensFiles == "" || Program.m_ctrl.m_sSelectedLensFiles.Contains(kvp.Key)) || Program.m_ctrl.m_sSelectedDupliEncoder.Contains(kvp.Key))
+					if ((Program.m_ctrl.m_sSelectedLensFiles == "" || Program.m_ctrl.m_sSelectedLensFiles.Contains(tSFileName)) || Program.m_ctrl.m_sSelectedDupliEncoder.Contains(tSFileName))
 					{
 						c.pbCheckbox.Image = Resources.StateActive;
 						c.bChecked = true;
@@ -598,10 +598,10 @@ namespace VPTool
         // Thread event
         private void threadUpdateFocusLs()
 		{
-			// Runs for the life of the process. Each Invoke blocks until the UI thread has done
+			// Runs until the form closes. Each Invoke blocks until the UI thread has done
 			// one 50 px step, which paces the animation. While paused it only sleeps. Exceptions
 			// are logged and the loop continues.
-			while(true)
+			while(!m_bStopThrd)
 			{
 				try
 				{
@@ -1264,6 +1264,12 @@ namespace VPTool
 			Location = new Point((nDispW - this.Width) / 2, (nDispH - this.Height) / 2);
 		}
 
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			m_bStopThrd = true;
+			base.OnFormClosed(e);
+		}
+
         // What's touch will appear
         protected override void DefWndProc(ref Message m)
 		{	
@@ -1559,6 +1565,8 @@ namespace VPTool
 
 		// Stop thread control
 		bool m_bPauseThrd = true;
+		// Ends the thread once the form has closed
+		volatile bool m_bStopThrd = false;
 		// Collapsed status control
 		bool m_bCollapsed = true;
 
