@@ -491,10 +491,14 @@ namespace VPTool
                 else
                 {
 					// When the mapping page is not confirmed and the history session still added
-					// nothing, the dialog closes with its default result rather than returning.
+					// nothing, the history flag is cleared and the dialog closes with No rather than returning.
 					if (Program.m_ctrl.m_bAddFromHistory && Program.m_ctrl.m_lssAddExtractLensCR.Count == 0 &&
 					(Program.m_ctrl.m_lsMappingTbl.Count - Program.m_ctrl.m_dicFocusMappingTbl.Count == 0))
+                    {
+                        Program.m_ctrl.m_bAddFromHistory = false;
+                        DialogResult = DialogResult.No;
                         Close();
+                    }
                     else
                         Show();
                 }
