@@ -43,6 +43,11 @@ namespace VPTool
         private Boolean m_bPauseThrd = true;
 
         /// <summary>
+        /// Set when the form closes so the background loop ends.
+        /// </summary>
+        private volatile Boolean m_bStopThrd = false;
+
+        /// <summary>
         /// True means the panel is collapsed and the next animation step grows it. False means it
         /// is expanded and the next step shrinks it.
         /// </summary>
@@ -489,7 +494,7 @@ namespace VPTool
 
         private void threadUpdateFocusLs()
         {
-            while (true)
+            while (m_bStopThrd == false)
             {
                 try
                 {
@@ -505,10 +510,17 @@ namespace VPTool
                 }
                 catch (Exception ex)
                 {
+                    if (m_bStopThrd) break;
                     // Exceptions are logged and the loop keeps going.
                     Program.m_ctrl.FormatLine("threadUpdateFocusLs", ex.StackTrace + ":" + ex.ToString());
                 }
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_bStopThrd = true;
+            base.OnFormClosed(e);
         }
 
         /// <summary>
