@@ -323,7 +323,7 @@ namespace VPTool
                 // History mode adds 40 px more height to leave room for the delete hint row under
                 // the list.
                 if (Program.m_ctrl.m_bAddFromHistory)
-                    this.ClientSize = new Size(632, 280 + m_pnlData.Height);
+                    this.ClientSize = new Size(632, 280 + m_CtrlBass.Height);
                 else
                     this.ClientSize = new Size(632, 240 + m_CtrlBass.Height);
 
