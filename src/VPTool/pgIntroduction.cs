@@ -235,6 +235,8 @@ namespace VPTool
                                 // Needs to update
                                 if (Program.m_ctrl.CompareVersion(Program.m_ctrl.m_sCloudVersion, true))
                                 {
+                                    Invoke((MethodInvoker)delegate
+                                    {
                                     Form frm = new Form();
                                     try
                                     {
@@ -270,6 +272,7 @@ namespace VPTool
                                     {
                                         frm.Dispose();
                                     }
+                                    });
                                 }
                                 break;
                             }
@@ -584,6 +587,7 @@ namespace VPTool
             }
             Program.m_ctrl.initClient_multiCard(Convert.ToInt32(m_txtMarsPort.Text));
             int nIdxClient = 0;  // Record the client idx of m_sConnIP
+            m_bFoundUDPClient = false;
             dtCounting = System.DateTime.Now;
 
             Program.m_ctrl.FormatLine("m_btnGetStart_Click", "Create " + Program.m_ctrl.m_lsUdpClients.Count.ToString() + " clients.");
