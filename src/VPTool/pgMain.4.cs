@@ -342,7 +342,7 @@ namespace VPTool
                             Bitmap bmp;
                             if (m_queBmpSrc.TryDequeue(out bmp))
                             {
-                                m_pbCamView.Image = bmp;
+                                this.BeginInvoke((Action)(() => m_pbCamView.Image = bmp));
                             }
                         }
                     }
