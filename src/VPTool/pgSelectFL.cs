@@ -135,13 +135,13 @@ namespace VPTool
 
             dr =  (DialogResult) m_pgmain.ShowDialog();
 
-            // Yes or Cancel brings this screen back. No posts 0,-1 to Parent. Any other result
-            // leaves the form hidden.
+            // Yes or Cancel brings this screen back. No posts 0,-1 to Parent, if there is one. Any
+            // other result leaves the form hidden.
             if(dr == DialogResult.Yes || dr == DialogResult.Cancel)
             {                
                 this.Show();
             }
-            else if(dr == DialogResult.No)
+            else if(dr == DialogResult.No && this.Parent != null)
             {
                 CsMod.ConstDef.PostMessage(this.Parent.Handle, CsMod.ConstDef.nIdMsgUserDef, 0, -1);
             }
