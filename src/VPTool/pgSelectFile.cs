@@ -34,6 +34,10 @@ namespace VPTool
         /// True keeps the slide animation loop idle.
         /// </summary>
         private bool m_bPauseThrd = true;
+        /// <summary>
+        /// True ends both background loops.
+        /// </summary>
+        private volatile bool m_bStopThrd = false;
         #endregion
 
         #region Control
@@ -199,10 +203,10 @@ namespace VPTool
                     strLensFile.pbCheckbox = new PictureBox();
                     strLensFile.pbCheckbox.Size = new Size(24, 24);
                     strLensFile.pbCheckbox.SizeMode = PictureBoxSizeMode.StretchImage;
-                    // A row is pre-checked when no earlier selection is stored, or when its key
-                    // text occurs anywhere in either stored selection string. Contains matches
+                    // A row is pre-checked when no earlier selection is stored, or when its row
+                    // name occurs anywhere in either stored selection string. Contains matches
                     // substrings.
-                    if (Program.m_ctrl.m_sSelectedLensFiles == "" || Program.m_ctrl.m_sSelectedLensFiles.Contains(kvp.Key) || Program.m_ctrl.m_sSelectedDupliEncoder.Contains(kvp.Key))
+                    if (Program.m_ctrl.m_sSelectedLensFiles == "" || Program.m_ctrl.m_sSelectedLensFiles.Contains(sFileName) || Program.m_ctrl.m_sSelectedDupliEncoder.Contains(sFileName))
                     {
                         strLensFile.pbCheckbox.Image = Properties.Resources.StateActive;
                         strLensFile.bChecked = true;
@@ -568,11 +572,12 @@ namespace VPTool
         }
         /// <summary>
         /// Runs one 50 px slide step per pass while m_bPauseThrd is false, and sleeps 1 ms between
-        /// polls otherwise. It has no exit condition. Exceptions are logged and the loop goes on.
+        /// polls otherwise. It ends when the form closes. Exceptions are logged and the loop
+        /// goes on.
         /// </summary>
         private void threadUpdateFocusLs()
         {
-            while (true)
+            while (!m_bStopThrd)
             {
                 try
                 {
@@ -636,7 +641,7 @@ namespace VPTool
         /// </summary>
         private void threadUpdateFadeout()
         {
-            while (true)
+            while (!m_bStopThrd)
             {
                 try
                 {
@@ -1149,6 +1154,11 @@ namespace VPTool
             StartPosition = FormStartPosition.Manual;
             Location = new System.Drawing.Point((nScreenWidth - Width) / 2, (nScreenHeight - Height) / 2);
             BringToFront();
+        }
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_bStopThrd = true;
+            base.OnFormClosed(e);
         }
         protected override void DefWndProc(ref Message m)
         {
