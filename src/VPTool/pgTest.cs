@@ -262,6 +262,7 @@ namespace VPTool
             m_dCamRXLast = Program.m_ctrl.m_poseCam.dRx;
             m_dCamRYLast = Program.m_ctrl.m_poseCam.dRy;
             m_dCamRZLast = Program.m_ctrl.m_poseCam.dRz;
+            m_dCamRWLast = Program.m_ctrl.m_poseCam.dRw;
 
             m_dChartRXLast = Program.m_ctrl.m_poseChart.dRx;
             m_dChartRYLast = Program.m_ctrl.m_poseChart.dRy;
