@@ -9,6 +9,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Linq;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO.Compression;
 using CsMod;
 using CsFont;
@@ -554,10 +555,10 @@ namespace VPTool
             Program.m_ctrl.FormatLine("m_btnGetStart_Click", "Create " + Program.m_ctrl.m_lsUdpClients.Count +" clients.");
 
             int nIdxClient = 0;
+            m_bFoundUDPClient = false;
             DateTime dtConn = DateTime.Now;
             // The loop is left through the m_bFoundUDPClient flag. The break below only leaves the
-            // inner for loop. The flag is a field, so after one success later clicks skip the
-            // wait.
+            // inner for loop. The flag is cleared before each wait.
             while (((DateTime.Now - dtConn).TotalSeconds < 2) && m_bFoundUDPClient == false)
             {
                 for (int i = 0; i < Program.m_ctrl.m_lsUdpClients.Count; i++)
@@ -986,13 +987,13 @@ namespace VPTool
                         // one wins for whichever pose it matches.
                         if (dict["PortId"].Contains(sPortId) || Program.m_ctrl.m_enCurrentPortId == enPortId.NoChart)
                         {
-                            Program.m_ctrl.m_poseCam.dTx = Convert.ToDouble(dict["Tx"]);                        //string to double 
-                            Program.m_ctrl.m_poseCam.dTy = Convert.ToDouble(dict["Ty"]);
-                            Program.m_ctrl.m_poseCam.dTz = Convert.ToDouble(dict["Tz"]);
-                            Program.m_ctrl.m_poseCam.dRx = Convert.ToDouble(dict["Rx"]);
-                            Program.m_ctrl.m_poseCam.dRy = Convert.ToDouble(dict["Ry"]);
-                            Program.m_ctrl.m_poseCam.dRz = Convert.ToDouble(dict["Rz"]);
-                            Program.m_ctrl.m_poseCam.dRw = Convert.ToDouble(dict["Rw"]);
+                            Program.m_ctrl.m_poseCam.dTx = Convert.ToDouble(dict["Tx"], CultureInfo.InvariantCulture);                        //string to double 
+                            Program.m_ctrl.m_poseCam.dTy = Convert.ToDouble(dict["Ty"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseCam.dTz = Convert.ToDouble(dict["Tz"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseCam.dRx = Convert.ToDouble(dict["Rx"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseCam.dRy = Convert.ToDouble(dict["Ry"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseCam.dRz = Convert.ToDouble(dict["Rz"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseCam.dRw = Convert.ToDouble(dict["Rw"], CultureInfo.InvariantCulture);
                             string sOutput;
                             // The focus and zoom keys are optional. When one is missing, the value
                             // from the previous message is kept.
@@ -1000,7 +1001,7 @@ namespace VPTool
                                 Program.m_ctrl.m_poseCam.bEnF = Convert.ToBoolean(sOutput);
 
                             if (dict.TryGetValue("Focus", out sOutput))
-                                Program.m_ctrl.m_poseCam.dEnF = Convert.ToDouble(sOutput);
+                                Program.m_ctrl.m_poseCam.dEnF = Convert.ToDouble(sOutput, CultureInfo.InvariantCulture);
 
                             //Zoom is enable?
                             if (dict.TryGetValue("bZoom", out sOutput))
@@ -1008,7 +1009,7 @@ namespace VPTool
 
                             //Zoom value
                             if (dict.TryGetValue("Zoom", out sOutput))
-                                Program.m_ctrl.m_poseCam.dEnZ = Convert.ToDouble(sOutput);
+                                Program.m_ctrl.m_poseCam.dEnZ = Convert.ToDouble(sOutput, CultureInfo.InvariantCulture);
 
                             //update Encoder failed message
                             if (!Program.m_ctrl.m_poseCam.bEnF && !Program.m_ctrl.m_poseCam.bEnZ)
@@ -1022,13 +1023,13 @@ namespace VPTool
                         }
                         else
                         {
-                            Program.m_ctrl.m_poseChart.dTx = Convert.ToDouble(dict["Tx"]);                        //string to double 
-                            Program.m_ctrl.m_poseChart.dTy = Convert.ToDouble(dict["Ty"]);
-                            Program.m_ctrl.m_poseChart.dTz = Convert.ToDouble(dict["Tz"]);
-                            Program.m_ctrl.m_poseChart.dRx = Convert.ToDouble(dict["Rx"]);
-                            Program.m_ctrl.m_poseChart.dRy = Convert.ToDouble(dict["Ry"]);
-                            Program.m_ctrl.m_poseChart.dRz = Convert.ToDouble(dict["Rz"]);
-                            Program.m_ctrl.m_poseChart.dRw = Convert.ToDouble(dict["Rw"]);
+                            Program.m_ctrl.m_poseChart.dTx = Convert.ToDouble(dict["Tx"], CultureInfo.InvariantCulture);                        //string to double 
+                            Program.m_ctrl.m_poseChart.dTy = Convert.ToDouble(dict["Ty"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseChart.dTz = Convert.ToDouble(dict["Tz"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseChart.dRx = Convert.ToDouble(dict["Rx"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseChart.dRy = Convert.ToDouble(dict["Ry"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseChart.dRz = Convert.ToDouble(dict["Rz"], CultureInfo.InvariantCulture);
+                            Program.m_ctrl.m_poseChart.dRw = Convert.ToDouble(dict["Rw"], CultureInfo.InvariantCulture);
                         }
                     }
                 }
