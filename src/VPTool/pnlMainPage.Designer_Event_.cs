@@ -430,13 +430,13 @@ namespace VPTool
         /// <summary>
         /// Clicks on the table are hit-tested by hand. A row counts when the cursor lies between
         /// the start of its label and the X of its icon, within the label's height, and it then
-        /// triggers the same action as the icon. The cursor is in screen coordinates, so the form's
-        /// Left/Top are added to the control positions.
+        /// triggers the same action as the icon. The click is in the table's own coordinates, as
+        /// the label positions are; the page's Left/Top are added to both.
         /// </summary>
         private void M_tblCtrl_MouseClick(object sender, MouseEventArgs e)
         {
-           int nAbsX = Cursor.Position.X;
-            int nAbsY = Cursor.Position.Y;
+           int nAbsX = this.Left + e.X;
+            int nAbsY = this.Top + e.Y;
 
             if (nAbsX > this.Left + m_lblHistory.Location.X && nAbsX < this.Left + m_pbHistroy.Location.X && nAbsY > this.Top + m_lblHistory.Location.Y && nAbsY < this.Top  + m_lblHistory.Location.Y + m_lblHistory.Height)
             {
