@@ -239,11 +239,12 @@ namespace VPTool
                         {
                             Bitmap bmpTmp;
 
-                            // Only one frame is dequeued per pass, so if frames arrive faster than
-                            // five per second the queue keeps growing.
+                            // Only one frame is dequeued per pass; when frames arrive faster than
+                            // five per second the queue drops the oldest beyond its three. The view
+                            // is set on the UI thread.
                             if (m_queBmpSrc.TryDequeue(out bmpTmp))
                             {
-                                m_pbCamView.Image = (Bitmap)bmpTmp;
+                                this.BeginInvoke((Action)(() => m_pbCamView.Image = bmpTmp));
                             }
                         }
                         // The frames replaced here and in Cam_NewFrame are not freed, and their

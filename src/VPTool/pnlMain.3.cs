@@ -438,7 +438,7 @@ namespace VPTool
                         {
                             lock (Program.m_ctrl.m_lockerBmpSave)
                             {
-                                m_pbCamView.Image = Program.m_ctrl.m_bmpSave;
+                                this.BeginInvoke((Action)(() => m_pbCamView.Image = Program.m_ctrl.m_bmpSave));
                             }
                         }
                     }
@@ -1058,7 +1058,7 @@ namespace VPTool
                                     System.Threading.Thread.Sleep(10);
                                     lock (Program.m_ctrl.m_lockerBmpSave)
                                     {
-                                        m_pbCamView.Image = Program.m_ctrl.m_bmpSave;
+                                        this.BeginInvoke((Action)(() => m_pbCamView.Image = Program.m_ctrl.m_bmpSave));
                                     }
                                 }
                             }
