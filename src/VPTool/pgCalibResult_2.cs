@@ -673,6 +673,10 @@ namespace VPTool
 		/// </summary>
 		private void M_pbCopy_MouseClick(object sender, MouseEventArgs e)
 		{
+			Label lblSender = sender as Label;
+			if (lblSender != null)
+				m_sCopyData = lblSender.Text;
+
 			try
 			{
 				// Clipboard calls need an STA thread, so the copy runs on a new STA thread. The
