@@ -148,9 +148,7 @@ namespace VPTool
                 int selectTemp = 0;
                 foreach (string p in selectedItem)
                 {
-                    // Empty entries, such as the one after a trailing ';', are skipped but still
-                    // counted in selectedItem.Count, so the last written entry keeps its ';'
-                    // whenever the input ends with a separator.
+                    // Empty entries, such as the one after a trailing ';', are skipped.
                     if (p == "")
                         continue;
                     // Find returns null when no mapping row has this input text, and the
@@ -160,7 +158,7 @@ namespace VPTool
                     // The focus distance is scaled by 100 before export, e.g. an input of "1.5" is
                     // written as 150 in the FocusCM column.
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
-                    strFoucsTable += item.m_lblMapping.Text + "," + strMapping + (selectTemp == selectedItem.Count - 1 ? "" : ";");
+                    strFoucsTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
                     selectTemp++;
                 }
 
@@ -382,7 +380,7 @@ namespace VPTool
                         continue;
                     var item = m_lsMappingTbl.Find(m => m.m_lblInput.Text == p.ToString());
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
-                    strFoucsTable += item.m_lblMapping.Text + "," + strMapping + (selectTemp == selectedItem.Count - 1 ? "" : ";");
+                    strFoucsTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
                     selectTemp++;
                 }
 

@@ -241,7 +241,7 @@ namespace VPTool
                     // The focus input value is multiplied by 100. For example, "2" becomes 200.
                     string sInputValue = (Convert.ToDouble(input) * 100).ToString();
 
-                    sOutput += iFind.m_lblMapping.Text + "," + sInputValue + (nFocusCount == lsFocusEncoders.Count - 1 ? "" : ";");
+                    sOutput += (nFocusCount == 0 ? "" : ";") + iFind.m_lblMapping.Text + "," + sInputValue;
                     nFocusCount++;
                 }
                 //========編碼器表=====
@@ -567,7 +567,7 @@ namespace VPTool
                     string sInputValue = (Convert.ToDouble(input) * 100).ToString();
 
                     // Each focus row is written as mapped encoder value, then scaled input value.
-                    sOutput += iFind.m_lblMapping.Text + "," + sInputValue + (nFocusCount == lsFocusEncoders.Count - 1 ? "" : ";");
+                    sOutput += (nFocusCount == 0 ? "" : ";") + iFind.m_lblMapping.Text + "," + sInputValue;
                     nFocusCount++;
                 }
                 //========編碼器表=====

@@ -156,10 +156,8 @@ namespace VPTool
                     // The selected value is multiplied by 100 for the FocusCM column; 1.5 becomes
                     // 150.
                     string strOutputData = (Convert.ToDouble(strData) * 100).ToString();
-                    // The separator is decided by the count of rows written against the count of
-                    // split parts, and the split includes empty parts, so the last written row can
-                    // still carry a ";".
-                    sData = sData + matching.m_lblMapping.Text + "," + strOutputData + (nSize != lsData.Count -1 ? ";" : "");
+                    // A ";" goes before every written row but the first.
+                    sData = sData + (nSize == 0 ? "" : ";") + matching.m_lblMapping.Text + "," + strOutputData;
                     nSize++;
                 }
 
