@@ -229,8 +229,8 @@ namespace VPTool
 
         /// <summary>
         /// Runs on a worker thread. It only goes on when CheckInternet and the JSON download both
-        /// succeed. The update dialog appears only when CompareVersion returns true for the cloud
-        /// version. Choosing OK posts 19/0 to the parent after 500 ms. All exceptions are
+        /// succeed. The update dialog appears, on the UI thread, only when CompareVersion returns
+        /// true for the cloud version. Choosing OK posts 19/0 to the parent after 500 ms. All exceptions are
         /// swallowed.
         /// </summary>
         private void showUpdater()
@@ -250,6 +250,8 @@ namespace VPTool
                             {
                                 if (Program.m_ctrl.CompareVersion(Program.m_ctrl.m_sCloudVersion, true))
                                 {
+                                    Invoke((MethodInvoker)delegate
+                                    {
                                     Form frm = new Form();
 
                                     try
@@ -285,6 +287,7 @@ namespace VPTool
                                     {
                                         frm.Dispose();
                                     }
+                                    });
                                 }
                                 break;
                             }
