@@ -208,7 +208,7 @@ namespace VPTool
                 if (bmp == null) return;
 
                 // 調整用 低解析度
-                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp.Clone(new System.Drawing.Rectangle(0, 0, Program.m_ctrl.m_nDisplayResolutionW, Program.m_ctrl.m_nDisplayResolutionH), bmp.PixelFormat), Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
+                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp, Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
 
                 Emgu.CV.Util.VectorOfPoint vFP = new Emgu.CV.Util.VectorOfPoint();
                 m_bPreChkBox = Program.m_ctrl.FindChessboardCorners(resizeMap, ref vFP, Program.m_ctrl.m_nChessRow, Program.m_ctrl.m_nChessCol);
@@ -508,7 +508,7 @@ namespace VPTool
                 int nHeight = Program.m_ctrl.m_nBoxHLen;
 
                 // 調整用 低解析度
-                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp.Clone(new System.Drawing.Rectangle(0, 0, Program.m_ctrl.m_nDisplayResolutionW, Program.m_ctrl.m_nDisplayResolutionH), bmp.PixelFormat), Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
+                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp, Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
 
                 // 2. 利用 Emgu.CV 來找特徵點，要使用 resize 之後的圖像來找
                 Program.m_ctrl.m_cornerPoints = new Emgu.CV.Util.VectorOfPoint();
@@ -660,7 +660,7 @@ namespace VPTool
                 int nWidth = Program.m_ctrl.m_nBoxWLen;
                 int nHeight = Program.m_ctrl.m_nBoxHLen;
 
-                resizeMap = Program.m_ctrl.ResizeImage(bmp.Clone(new System.Drawing.Rectangle(0, 0, Program.m_ctrl.m_nDisplayResolutionW, Program.m_ctrl.m_nDisplayResolutionH), bmp.PixelFormat), Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
+                resizeMap = Program.m_ctrl.ResizeImage(bmp, Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
 
                 // 2. 利用 Emgu.CV 來找特徵點，要使用 resize 之後的圖像來找
                 Program.m_ctrl.m_cornerPoints = new Emgu.CV.Util.VectorOfPoint();
@@ -754,7 +754,7 @@ namespace VPTool
                 int nHeight = Program.m_ctrl.m_nBoxHLen;
 
                 // 調整用 低解析度
-                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp.Clone(new System.Drawing.Rectangle(0, 0, Program.m_ctrl.m_nDisplayResolutionW, Program.m_ctrl.m_nDisplayResolutionH), bmp.PixelFormat), Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
+                System.Drawing.Bitmap resizeMap = Program.m_ctrl.ResizeImage(bmp, Program.m_ctrl.m_nWDownScale, Program.m_ctrl.m_nHDownScale);
 
                 // 2. 利用 Emgu.CV 來找特徵點，要使用 resize 之後的圖像來找
                 Emgu.CV.Util.VectorOfPoint vFP = new Emgu.CV.Util.VectorOfPoint();
