@@ -140,6 +140,8 @@ namespace VPTool.Tests
             Assert.Equal(3, Directory.GetFiles(Path.Combine(sSave, m_ctrl.m_sSaveCalibPic)).Length);
             Assert.Single(Directory.GetFiles(Path.Combine(sSave, m_ctrl.m_sSaveCalibResult)));
             Assert.Empty(Directory.GetFiles(sSave));
+            // a file the system left among the pictures
+            File.WriteAllText(Path.Combine(sSave, m_ctrl.m_sSaveCalibPic, "Thumbs.db"), "thumbnails");
 
             // the export takes the log that ResidentThread writes
             m_ctrl.FormatLine("ControlTests", "log export");
@@ -152,6 +154,8 @@ namespace VPTool.Tests
                 Assert.Subset(new HashSet<string>(zip.Entries.Select(e => e.Name)),
                     new HashSet<string> { "CalibrationLog.txt", "0.jpg", "1.jpg", "Calibration_Raw_Data.csv" });
                 Assert.All(zip.Entries.Where(e => e.Name.EndsWith(".jpg")), e => Assert.InRange(e.Length, 1, 300 * 1024));
+                using (var sr = new StreamReader(zip.Entries.Single(e => e.Name == "Calibration_Raw_Data.csv").Open()))
+                    Assert.Equal(m_ctrl.m_sTitle, sr.ReadToEnd());
             }
         }
 

@@ -54,7 +54,10 @@ namespace VPTool.Tests
             m_procStandIn = startTracker("--poses \"" + sPoses + "\"", out int nPort);
 
             m_ctrl.m_poseChart = new strPose();
+            // a machine whose language writes a decimal comma; the tracker writes points
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("de-DE");
             using (var form = new pgCCTMain())
+            using (new Closing(() => CultureInfo.DefaultThreadCurrentCulture = null))
             {
                 form.Show();
                 using (connect(form, nPort))

@@ -44,7 +44,7 @@ namespace VPTool.Tests
         private static readonly Action<Form> m_fnStartOnReminder = dlg => call(dlg, "M_btnStart_MouseClick", dlg, m_eClick);
 
         [Fact]
-        public void ResultPageShowsTheCalibrationAndAClickCopiesTheHoveredValue()
+        public void ResultPageShowsTheCalibrationAndAClickCopiesTheValueClicked()
         {
             loadResult(makeResult(0, 0.88));
             // the engine's axes, as DoCalibration's camAxisToUE4 leaves them
@@ -63,6 +63,11 @@ namespace VPTool.Tests
                 Assert.Equal(0.001.ToString("f15"), shown("m_lblValP1"));
                 Assert.Equal(35.2.ToString("f7"), shown("m_lblValFovV"));
                 Assert.Equal("24.50", shown("m_lblValFmm"));
+
+                // a click before any hover copies the value clicked
+                Label lblP1 = field<Label>(pg, "m_lblValP1");
+                call(pg, "M_pbCopy_MouseClick", lblP1, m_eClick);
+                Assert.True(waitFor(() => Clipboard.GetText() == lblP1.Text), Clipboard.GetText());
 
                 Label lbl = field<Label>(pg, "m_lblValK3");
                 call(pg, "M_lblValK3_MouseHover", lbl, EventArgs.Empty);
@@ -185,8 +190,13 @@ namespace VPTool.Tests
                 Assert.Equal(DialogResult.OK, pg.DialogResult);
             }
 
-            // the multi-lens export records the table with the results
+            // the multi-lens export records the table with the results; the .ulens gives the
+            // distances ticked on the combine page, as it leaves them, one row each
+            m_ctrl.m_sSelectedFocusMapping = "1.5;3;";
+            string sExportDir = m_ctrl.m_sExportLensFilePath;
             export("");
+            string sLens = Directory.GetFiles(sExportDir, "*.ulens").Single();
+            Assert.Equal("2100,150;2600,300", (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(sLens))["encoderTables"][0]["data"]);
             string sRecord = Directory.GetFiles(m_ctrl.m_sSavePath + "\\" + m_ctrl.m_sOriginResultDataFolder, "*M.txt").Single();
             Assert.True(m_ctrl.readResultJson_OriginData_Dictionary(sRecord));
             Assert.Equal(new[] { "1.5 2100", "3 2600" }, m_ctrl.m_dicFocusMappingTbl.OrderBy(kv => kv.Key).Select(kv => kv.Key + " " + kv.Value).ToArray());

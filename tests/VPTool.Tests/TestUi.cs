@@ -136,7 +136,7 @@ namespace VPTool.Tests
             });
         }
 
-        private sealed class Closing : IDisposable
+        internal sealed class Closing : IDisposable
         {
             private readonly Action m_fnClose;
             internal Closing(Action fnClose) { m_fnClose = fnClose; }
