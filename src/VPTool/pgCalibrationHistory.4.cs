@@ -138,9 +138,8 @@ namespace VPTool
             // process.
             try
             {
-                // m_sCopyData stays null until a value label has been hovered, and
-                // Clipboard.SetData rejects a null value, so a click before any hover copies
-                // nothing.
+                // m_sCopyData stays null until a value label has been hovered or clicked, and
+                // Clipboard.SetData rejects a null value.
                 if (m_sCopyData != null)
                     Clipboard.SetData(DataFormats.Text, m_sCopyData);
             }
@@ -157,10 +156,13 @@ namespace VPTool
         /// </summary>
         private void M_pbCopy_MouseClick(object sender, MouseEventArgs e)
         {
+            Label lblSender = sender as Label;
+            if (lblSender != null)
+                m_sCopyData = lblSender.Text;
+
             // The clipboard needs a single-threaded apartment (STA) thread, so the copy runs on a
             // new thread marked STA. That way it works whatever apartment the event thread is in.
-            // The thread reads m_sCopyData when it runs, so it copies the value of the label
-            // hovered most recently.
+            // The thread reads m_sCopyData when it runs, so it copies the value clicked.
             Thread t = new Thread(copyPaste);
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
