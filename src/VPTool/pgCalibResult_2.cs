@@ -333,11 +333,13 @@ namespace VPTool
 		}
 
 		/// <summary>
-		/// Also wired to every value label, so pressing a value darkens m_objSelected. That is the
-		/// label from the last hover.
+		/// Also wired to every value label, so pressing a value darkens it; pressing the copy icon
+		/// darkens m_objSelected, the label from the last hover.
 		/// </summary>
 		private void M_pbCopy_MouseDown(object sender, MouseEventArgs e)
 		{
+			if (sender is Label)
+				m_objSelected = sender;
 			m_enLblStatus = EnComponetStatus.Press;
 			Invalidate();
 			Label label = (Label)m_objSelected;

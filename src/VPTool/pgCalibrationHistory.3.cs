@@ -129,6 +129,8 @@ namespace VPTool
         /// </summary>
         private void M_pbCopy_MouseDown(object sender, MouseEventArgs e)
         {
+            if (sender is Label)
+                m_objSelected = sender;
             m_enRhLblStatus = EnComponetStatus.Press;
             Invalidate();
 

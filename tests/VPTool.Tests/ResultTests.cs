@@ -64,9 +64,10 @@ namespace VPTool.Tests
                 Assert.Equal(35.2.ToString("f7"), shown("m_lblValFovV"));
                 Assert.Equal("24.50", shown("m_lblValFmm"));
 
-                // a click before any hover copies the value clicked
+                // a click before any hover (press, release, click) copies the value clicked
                 Label lblP1 = field<Label>(pg, "m_lblValP1");
-                call(pg, "M_pbCopy_MouseClick", lblP1, m_eClick);
+                foreach (string sHandler in new[] { "M_pbCopy_MouseDown", "M_pbCopy_MouseUp", "M_pbCopy_MouseClick" })
+                    call(pg, sHandler, lblP1, m_eClick);
                 Assert.True(waitFor(() => Clipboard.GetText() == lblP1.Text), Clipboard.GetText());
 
                 Label lbl = field<Label>(pg, "m_lblValK3");
