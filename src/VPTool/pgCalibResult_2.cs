@@ -333,11 +333,13 @@ namespace VPTool
 		}
 
 		/// <summary>
-		/// Also wired to every value label, so pressing a value darkens m_objSelected. That is the
-		/// label from the last hover.
+		/// Also wired to every value label, so pressing a value darkens it; pressing the copy icon
+		/// darkens m_objSelected, the label from the last hover.
 		/// </summary>
 		private void M_pbCopy_MouseDown(object sender, MouseEventArgs e)
 		{
+			if (sender is Label)
+				m_objSelected = sender;
 			m_enLblStatus = EnComponetStatus.Press;
 			Invalidate();
 			Label label = (Label)m_objSelected;
@@ -657,7 +659,14 @@ namespace VPTool
 
 		private void copyPaste()
 		{
-			Clipboard.SetData(DataFormats.Text, m_sCopyData);
+			try
+			{
+				Clipboard.SetData(DataFormats.Text, m_sCopyData);
+			}
+			catch (Exception ex)
+			{
+				Program.m_ctrl.FormatLine("copyPaste", ex.StackTrace + ", " + ex.ToString());
+			}
 		}
 
 		/// <summary>
@@ -666,6 +675,10 @@ namespace VPTool
 		/// </summary>
 		private void M_pbCopy_MouseClick(object sender, MouseEventArgs e)
 		{
+			Label lblSender = sender as Label;
+			if (lblSender != null)
+				m_sCopyData = lblSender.Text;
+
 			try
 			{
 				// Clipboard calls need an STA thread, so the copy runs on a new STA thread. The
@@ -1037,6 +1050,7 @@ namespace VPTool
 				Point point = new Point(e.X, e.Y);
 				Point point2 = PointToScreen(point);
 				Point location = new Point(point2.X - m_ptStartPoint.X, point2.Y - m_ptStartPoint.Y);
+				base.Location = location;
 			}
 		}
 
