@@ -1,5 +1,5 @@
 // Stand-in for FastBitmapLib (not served by NuGet): the one member src/ calls,
-// FastBitmap.CopyPixels (pnlMain.3.cs), a real pixel copy between two bitmaps.
+// FastBitmap.CopyPixels (pnlMain.VideoSources.cs), a real pixel copy between two bitmaps.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
