@@ -15,7 +15,7 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The tracker's pose stream (J8) and the developer tools (J30, J31), the way the program runs
+    /// The tracker's pose stream and the developer tools, the way the program runs
     /// them: the main window's pages, the dialogs they open, the tracker stand-in. Each test works
     /// in its own folder and puts back what it changed.
     /// </summary>

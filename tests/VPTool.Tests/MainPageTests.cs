@@ -12,8 +12,8 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The main page (page 21, pnlMain): sensor size (J22, J23), focal-length mode (J24), tracker and
-    /// encoder status (J25), data location (J26) and the hints (J32), hosted in a window as
+    /// The main page (page 21, pnlMain): sensor size, focal-length mode, tracker and encoder
+    /// status, data location and the hints, hosted in a window as
     /// pgCCTMain hosts it.
     /// </summary>
     [Collection("Program.m_ctrl")]
@@ -241,7 +241,7 @@ namespace VPTool.Tests
             using (var frm = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(50, 50), Size = new Size(1820, 980) })
             {
                 var pgIP = new pnlEnterIP();
-                // the reminder the connect page opens after a second is J3's
+                // the reminder the connect page opens after a second is not wanted here
                 field<System.Windows.Forms.Timer>(pgIP, "m_tmr").Stop();
                 frm.Controls.Add(pgIP);
                 pgIP.Size = frm.ClientSize;

@@ -8,7 +8,7 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The online update (J4, J5, J28) through Control and OnlineUpdateThread, against
+    /// The online update through Control and OnlineUpdateThread, against
     /// stubs/update-server started on a free port of 127.0.0.1. Not in the collection
     /// "Program.m_ctrl": no two collections run at once (xunit.runner.json), and in it the class
     /// would run after the page tests, whose pages leave tasks that never end on the thread pool;

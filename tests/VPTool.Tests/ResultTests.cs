@@ -10,7 +10,7 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The result and the multi-lens pages (J14, J16, J17, J21) as the main page and the history
+    /// The result and the multi-lens pages as the main page and the history
     /// open them, on Program.m_ctrl.
     /// </summary>
     [Collection("Program.m_ctrl")]

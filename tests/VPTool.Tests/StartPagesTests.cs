@@ -12,7 +12,7 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The start pages' jobs (J2, J3, J5, J6, J10): pgCCTMain and its pages as Program.Main opens
+    /// The start pages' jobs: pgCCTMain and its pages as Program.Main opens
     /// them, with settings and result folders of the test's own.
     /// </summary>
     [Collection("Program.m_ctrl")]

@@ -4,7 +4,7 @@ using static VPTool.Tests.TestUi;
 namespace VPTool.Tests
 {
     /// <summary>
-    /// The start (J1, J7): pgCCTMain as Program.Main opens it, connected to stubs/tracker.
+    /// The start: pgCCTMain as Program.Main opens it, connected to stubs/tracker.
     /// </summary>
     [Collection("Program.m_ctrl")]
     public class StartTests : ProgramCtrlTest
