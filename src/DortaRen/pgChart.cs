@@ -90,8 +90,8 @@ namespace DortaRen
                 {
                     strBlur.bBlur = false;
                 }
-                if (nVal > Program.m_ctrl.m_dMaxPixelVal) Program.m_ctrl.m_dMaxPixelVal = nVal;
-                if (nVal < Program.m_ctrl.m_dMinPixelVal) Program.m_ctrl.m_dMinPixelVal = nVal;
+                if (nVal > Program.m_ctrl.m_nMaxPixelVal) Program.m_ctrl.m_nMaxPixelVal = nVal;
+                if (nVal < Program.m_ctrl.m_nMinPixelVal) Program.m_ctrl.m_nMinPixelVal = nVal;
                 lsBlurInfo.Add(strBlur);
             }
             Program.m_ctrl.m_nCntBlurTotal += nCntBlurNum;
@@ -112,7 +112,7 @@ namespace DortaRen
                     }
                 }
             }
-            int nMiddleVal = (Program.m_ctrl.m_dMaxPixelVal - Program.m_ctrl.m_dMinPixelVal) / 2;
+            int nMiddleVal = (Program.m_ctrl.m_nMaxPixelVal - Program.m_ctrl.m_nMinPixelVal) / 2;
             int nFinalIdx = 0;
             bool bHasMiddle = false;
             double nDif = 1000;
@@ -223,8 +223,8 @@ namespace DortaRen
                 }
                 // These are running extremes over every segment of the run. The click handlers
                 // reset them to 0 and 10000 so that the first sample replaces both.
-                if (nVal > Program.m_ctrl.m_dMaxPixelVal) Program.m_ctrl.m_dMaxPixelVal = nVal;
-                if (nVal < Program.m_ctrl.m_dMinPixelVal) Program.m_ctrl.m_dMinPixelVal = nVal;
+                if (nVal > Program.m_ctrl.m_nMaxPixelVal) Program.m_ctrl.m_nMaxPixelVal = nVal;
+                if (nVal < Program.m_ctrl.m_nMinPixelVal) Program.m_ctrl.m_nMinPixelVal = nVal;
                 lsBlurInfo.Add(strBlur);
             }
             Program.m_ctrl.m_nCntBlurTotal += nCntBlurNum;
@@ -323,8 +323,8 @@ namespace DortaRen
 
             m_nChartLocationX = 10;
             m_nChartLocationY = 10;
-            Program.m_ctrl.m_dMaxPixelVal = 0;
-            Program.m_ctrl.m_dMinPixelVal = 10000;
+            Program.m_ctrl.m_nMaxPixelVal = 0;
+            Program.m_ctrl.m_nMinPixelVal = 10000;
             Program.m_ctrl.m_nCntBlurTotal = 0;
             VectorOfPoint cornerPoints = new VectorOfPoint();
             // The corner list must hold m_nChessRow * m_nChessCol points, m_nChessRow per line.
@@ -462,8 +462,8 @@ namespace DortaRen
             // lsClr holds one list per drawn chart, so this is blurry samples per drawn segment.
             // 30 blurry samples over 12 segments gives 2.500.
             Program.m_ctrl.m_dAvgBlurTotal = (double)Program.m_ctrl.m_nCntBlurTotal / lsClr.Count;
-            m_txtMaxBlur.Text = Program.m_ctrl.m_dMaxPixelVal.ToString();
-            m_txtMinBlur.Text = Program.m_ctrl.m_dMinPixelVal.ToString();
+            m_txtMaxBlur.Text = Program.m_ctrl.m_nMaxPixelVal.ToString();
+            m_txtMinBlur.Text = Program.m_ctrl.m_nMinPixelVal.ToString();
             m_txtStdDev.Text = Program.m_ctrl.m_dStdDeviation.ToString("f3");
             m_txtTotalBlur.Text = Program.m_ctrl.m_nCntBlurTotal.ToString();
             m_txtAvgTotalBlur.Text = Program.m_ctrl.m_dAvgBlurTotal.ToString("f3");
@@ -482,8 +482,8 @@ namespace DortaRen
 
             m_nChartLocationX = 10;
             m_nChartLocationY = 10;
-            Program.m_ctrl.m_dMaxPixelVal = 0;
-            Program.m_ctrl.m_dMinPixelVal = 10000;
+            Program.m_ctrl.m_nMaxPixelVal = 0;
+            Program.m_ctrl.m_nMinPixelVal = 10000;
             Program.m_ctrl.m_nCntBlurTotal = 0;
             VectorOfPoint cornerPoints = new VectorOfPoint();
             bool bFindChessboardCorners = Program.m_ctrl.FindChessboardCorners(m_bmpSrc, ref cornerPoints, Program.m_ctrl.m_nChessRow, Program.m_ctrl.m_nChessCol);

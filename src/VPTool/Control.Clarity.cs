@@ -448,11 +448,11 @@ namespace VPTool
             cntBlurNum(RgbImage, cornerPoints, ref lsAllClrPos);     //Left-up Corner to Right-bottom Corner, recount right-to-left corner
 
             calculateStdDev(lsAllClrPos);   
-            if (m_dMaxPixelVal < 100)
+            if (m_nMaxPixelVal < 100)
             {
                 return 5;
             }
-            else if (m_dMinPixelVal > 130) {
+            else if (m_nMinPixelVal > 130) {
                 return 4;
             }
             else if (m_nDisplayResolutionW >= 1000 && m_dAvgBlurTotal >= 3)
@@ -474,14 +474,14 @@ namespace VPTool
                 cntBlurNum(RgbImage, cornerPoints, ref lsAllClrPos);     //Left-up Corner to Right-bottom Corner, recount right-to-left corner
 
                 calculateStdDev(lsAllClrPos);
-                if (m_dMaxPixelVal < 100)
+                if (m_nMaxPixelVal < 100)
                 {
-                    FormatLine("chkClarityHigh", "MaxPixelVal:" + m_dMaxPixelVal);
+                    FormatLine("chkClarityHigh", "MaxPixelVal:" + m_nMaxPixelVal);
                     return 5;
                 }
-                else if (m_dMinPixelVal > 65)
+                else if (m_nMinPixelVal > 65)
                 {
-                    FormatLine("chkClarityHigh", "MinPixelVal:" + m_dMinPixelVal);
+                    FormatLine("chkClarityHigh", "MinPixelVal:" + m_nMinPixelVal);
                     return 4;
                 }
                 else if (m_nDisplayResolutionW >= 1000 && m_dAvgBlurTotal >= 2)
@@ -579,10 +579,10 @@ namespace VPTool
                             bi.bBlur = false;
                         }
 
-                        if (posVal > Program.m_ctrl.m_dMaxPixelVal)
-                            Program.m_ctrl.m_dMaxPixelVal = posVal;
-                        if (posVal < Program.m_ctrl.m_dMinPixelVal)
-                            Program.m_ctrl.m_dMinPixelVal = posVal;
+                        if (posVal > Program.m_ctrl.m_nMaxPixelVal)
+                            Program.m_ctrl.m_nMaxPixelVal = posVal;
+                        if (posVal < Program.m_ctrl.m_nMinPixelVal)
+                            Program.m_ctrl.m_nMinPixelVal = posVal;
 
                         lsBlurTrue.Add(bi);
                     }
@@ -630,8 +630,8 @@ namespace VPTool
             try
             {
                 List<strPixelInfo> lsAllPos = new List<strPixelInfo>();
-                m_dMinPixelVal = 10000;
-                m_dMaxPixelVal = 0;
+                m_nMinPixelVal = 10000;
+                m_nMaxPixelVal = 0;
                 m_nCntBlurTotal = 0;
 
                 if (!Program.m_ctrl.chkFirstBlock(cornerPoints))
@@ -708,10 +708,10 @@ namespace VPTool
 #endif
                         }
 
-                        if (posVal > m_dMaxPixelVal)
-                            m_dMaxPixelVal = posVal;
-                        if (posVal < m_dMinPixelVal)
-                            m_dMinPixelVal = posVal;
+                        if (posVal > m_nMaxPixelVal)
+                            m_nMaxPixelVal = posVal;
+                        if (posVal < m_nMinPixelVal)
+                            m_nMinPixelVal = posVal;
                     }
 
                     Program.m_ctrl.m_nCntBlurTotal += cntBlur;

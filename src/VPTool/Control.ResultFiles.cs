@@ -87,8 +87,8 @@ namespace VPTool
                     userMetadata = new JArray()
                 };
 
-                // metedata
-                JObject metedata = JObject.Parse(JsonConvert.SerializeObject(ms1));
+                // metadata
+                JObject metadata = JObject.Parse(JsonConvert.SerializeObject(ms1));
 
                 // sensor size
                 if (m_lsSensorSizeWH.Count == 0)
@@ -168,7 +168,7 @@ namespace VPTool
                 encoderTables.Add(JObject.FromObject(ms8));
                 encoderTables.Add(JObject.FromObject(ms9));
 
-                jObject.Add("metadata", metedata);
+                jObject.Add("metadata", metadata);
                 jObject.Add("sensorDimensions", sensorSize);
                 jObject.Add("imageDimensions", imageSize);
                 jObject.Add("cameraParameterTables", cameraParameterTables);
@@ -356,8 +356,8 @@ namespace VPTool
                     Directory.CreateDirectory(sSavePath);
                 // The file name has second resolution, so two saves in the same second write the
                 // same file.
-                string dTimestamp = System.DateTime.Now.ToString("yyyy-MM-dd-HH.mm.ss");
-                string sFileName = m_sOriginResultTitle + dTimestamp;
+                string sTimestamp = System.DateTime.Now.ToString("yyyy-MM-dd-HH.mm.ss");
+                string sFileName = m_sOriginResultTitle + sTimestamp;
                 sSavePath = string.Format(@"{0}\{1}.txt", sSavePath, sFileName);
                 using (StreamWriter file = new StreamWriter(sSavePath))
                 using (JsonWriter writer = new JsonTextWriter(file))

@@ -343,10 +343,10 @@ namespace VPTool
 
         public bool getPoseAndSave(int nCurStep, int nSwitch, string sImgName)
         {
-            if (Program.m_ctrl.m_sRecvieMsg == null || !Program.m_ctrl.m_sRecvieMsg.Contains("function"))
+            if (Program.m_ctrl.m_sReceiveMsg == null || !Program.m_ctrl.m_sReceiveMsg.Contains("function"))
                 return false;
 
-            string sMsg = Program.m_ctrl.m_sRecvieMsg;
+            string sMsg = Program.m_ctrl.m_sReceiveMsg;
             // Records for each tracker are separated by "},{". Fewer than two pieces means there
             // is no pair of trackers to write, and the method returns false.
             string[] sArrMsg = sMsg.Split(new[] { "},{" }, StringSplitOptions.None);

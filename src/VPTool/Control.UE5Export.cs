@@ -48,9 +48,9 @@ namespace VPTool
                 // every calibration in m_dicCR is exported.
                 if (m_sSelectedLensFiles != "") tsLensFile = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
 
-                foreach (var nLensCode in m_dicCR.Keys)
+                foreach (var sKey in m_dicCR.Keys)
                 {
-                    string sTransform = ConvertFileNameToMMddHHmm(nLensCode);
+                    string sTransform = ConvertFileNameToMMddHHmm(sKey);
                     // A lens code matches a selected file when that file name contains the code's
                     // converted time stamp as a substring. The first match wins.
                     string sFileName = tsLensFile.Find(x => x.Contains(sTransform));
@@ -62,14 +62,14 @@ namespace VPTool
                         // The tracker-to-camera transform is converted into engine axes on every
                         // export. The rotation and translation lists are stored back on the shared
                         // m_dicCR entry, so they overwrite whatever a previous export left there.
-                        int nResult = m_vp_calib_obj.camAxisToUE5(m_dicCR[nLensCode].m_lsTransform_Cam_Tc_before, tsTransform, tsTrans_Cam_Tc, m_sSavePath);
+                        int nResult = m_vp_calib_obj.camAxisToUE5(m_dicCR[sKey].m_lsTransform_Cam_Tc_before, tsTransform, tsTrans_Cam_Tc, m_sSavePath);
 
                         if (nResult == 0)
                         {
-                            m_dicCR[nLensCode].m_Rot_Cam_Tc_Quta_list = tsTransform;
-                            m_dicCR[nLensCode].m_lsTrans_Cam_Tc_list = tsTrans_Cam_Tc;
+                            m_dicCR[sKey].m_Rot_Cam_Tc_Quta_list = tsTransform;
+                            m_dicCR[sKey].m_lsTrans_Cam_Tc_list = tsTrans_Cam_Tc;
 
-                            lsCR.Add(m_dicCR[nLensCode]);
+                            lsCR.Add(m_dicCR[sKey]);
                         }
                     }
                 }
@@ -252,23 +252,23 @@ namespace VPTool
 
                 if (m_sSelectedLensFiles != "") tsLensFile = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
 
-                foreach (var nLensCode in m_dicCR.Keys)
+                foreach (var sKey in m_dicCR.Keys)
                 {
-                    string sTransform = ConvertFileNameToMMddHHmm(nLensCode);
+                    string sTransform = ConvertFileNameToMMddHHmm(sKey);
                     string sFileName = tsLensFile.Find(x => x.Contains(sTransform));
 
                     if (sFileName != null || m_sSelectedLensFiles == "")
                     {
                         List<double> tsTransform = new List<double>();
                         List<double> tsTrans_Cam_Tc = new List<double>();
-                        int nResult = m_vp_calib_obj.camAxisToUE5(m_dicCR[nLensCode].m_lsTransform_Cam_Tc_before, tsTransform, tsTrans_Cam_Tc, m_sSavePath);
+                        int nResult = m_vp_calib_obj.camAxisToUE5(m_dicCR[sKey].m_lsTransform_Cam_Tc_before, tsTransform, tsTrans_Cam_Tc, m_sSavePath);
 
                         if (nResult == 0)
                         {
-                            m_dicCR[nLensCode].m_Rot_Cam_Tc_Quta_list = tsTransform;
-                            m_dicCR[nLensCode].m_lsTrans_Cam_Tc_list = tsTrans_Cam_Tc;
+                            m_dicCR[sKey].m_Rot_Cam_Tc_Quta_list = tsTransform;
+                            m_dicCR[sKey].m_lsTrans_Cam_Tc_list = tsTrans_Cam_Tc;
 
-                            lsCR.Add(m_dicCR[nLensCode]);
+                            lsCR.Add(m_dicCR[sKey]);
                         }
                     }
                 }

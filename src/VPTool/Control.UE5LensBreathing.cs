@@ -38,12 +38,12 @@ namespace VPTool
                 List<CalibrationResult> lsResult = new List<CalibrationResult>();
 
                 int p;
-                List<string> lsSelcetedLensFiles = new List<string>();
+                List<string> lsSelectedLensFiles = new List<string>();
                 // An empty m_sSelectedLensFiles means no filter, so every result in m_dicCR is
                 // exported. Otherwise the string ends with a ';', which is removed before
                 // splitting so the list gets no empty last entry.
                 if (m_sSelectedLensFiles != "")
-                    lsSelcetedLensFiles = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
+                    lsSelectedLensFiles = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
 
                 foreach (var strFileNamekey in m_dicCR.Keys)
                 {
@@ -51,7 +51,7 @@ namespace VPTool
                     // selected name that contains the stamp keeps the result.
                     string sTransform = ConvertFileNameToMMddHHmm(strFileNamekey);
 
-                    if (lsSelcetedLensFiles.Find(x => x.Contains(sTransform)) == null && m_sSelectedLensFiles != "")
+                    if (lsSelectedLensFiles.Find(x => x.Contains(sTransform)) == null && m_sSelectedLensFiles != "")
                         continue;
 
                     //Get trans.(3 items) & quat.(4 items)
@@ -202,28 +202,28 @@ namespace VPTool
                     index_FocusMapping++;
                 }
 
-                JArray encorderTables = new JArray();
-                var Value12 = encorderTables;
+                JArray encoderTables = new JArray();
+                var Value12 = encoderTables;
                 var Value13 = new JObject();
                 Value13.Add("parameterName", "Focus");
                 Value13.Add("header", "FocusEncoder, FocusCM");
                 Value13.Add("data", str_FocusMapping);
                 Value12.Add(Value13);
-                var Value14 = encorderTables;
+                var Value14 = encoderTables;
                 var Value15 = new JObject();
                 Value15.Add("parameterName", "Iris");
                 Value15.Add("header", "IrisEncoder, IrisFstop");
                 // The iris table is always written with empty data.
                 Value15.Add("data", "");
                 Value14.Add(Value15);
-                encorderTables = Value14;
+                encoderTables = Value14;
 
                 //Save JSON
                 jsonResult.Add("metadata", metadata);
                 jsonResult.Add("sensorDimensions", sensorDimensions);
                 jsonResult.Add("imageDimensions", imageDimensions);
                 jsonResult.Add("cameraParameterTables", cameraParameterTables);
-                jsonResult.Add("encoderTables", encorderTables);
+                jsonResult.Add("encoderTables", encoderTables);
 
                 // The file is written to m_sExportLensFilePath, with ".ulens" added to the export
                 // name. An existing file is overwritten.
@@ -262,11 +262,11 @@ namespace VPTool
                 List<CalibrationResult> lsResult = new List<CalibrationResult>();
 
               int p;
-                List<string> lsSelcetedLensFiles = new List<string>();
+                List<string> lsSelectedLensFiles = new List<string>();
                 // An empty m_sSelectedLensFiles exports all results. Otherwise the trailing ';' is
                 // removed before splitting.
                 if (m_sSelectedLensFiles != "")
-                    lsSelcetedLensFiles = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
+                    lsSelectedLensFiles = m_sSelectedLensFiles.Substring(0, m_sSelectedLensFiles.Length - 1).Split(';').ToList();
 
                 foreach (var strFileNamekey in m_dicCR.Keys)
                 {
@@ -274,7 +274,7 @@ namespace VPTool
                     // Results are matched to the selected file names by their MMddHHmm stamp.
                     string sTransform = ConvertFileNameToMMddHHmm(strFileNamekey);
 
-                    if (lsSelcetedLensFiles.Find(x => x.Contains(sTransform)) == null && m_sSelectedLensFiles != "")
+                    if (lsSelectedLensFiles.Find(x => x.Contains(sTransform)) == null && m_sSelectedLensFiles != "")
                         continue;
 
 
@@ -412,28 +412,28 @@ namespace VPTool
                     index_FocusMapping++;
                 }
 
-                JArray encorderTables = new JArray();
-                var Value12 = encorderTables;
+                JArray encoderTables = new JArray();
+                var Value12 = encoderTables;
                 var Value13 = new JObject();
                 Value13.Add("parameterName", "Focus");
                 Value13.Add("header", "FocusEncoder, FocusCM");
                 Value13.Add("data", str_FocusMapping);
                 Value12.Add(Value13);
-                var Value14 = encorderTables;
+                var Value14 = encoderTables;
                 var Value15 = new JObject();
                 Value15.Add("parameterName", "Iris");
                 Value15.Add("header", "IrisEncoder, IrisFstop");
                 // The iris table is always empty.
                 Value15.Add("data", "");
                 Value14.Add(Value15);
-                encorderTables = Value14;
+                encoderTables = Value14;
 
                 //Save JSON
                 jsonResult.Add("metadata", metadata);
                 jsonResult.Add("sensorDimensions", sensorDimensions);
                 jsonResult.Add("imageDimensions", imageDimensions);
                 jsonResult.Add("cameraParameterTables", cameraParameterTables);
-                jsonResult.Add("encoderTables", encorderTables);
+                jsonResult.Add("encoderTables", encoderTables);
 
                 // The existing .ulens file at the export path is overwritten.
                 using (StreamWriter sw = new StreamWriter(sULensFile + ".ulens"))

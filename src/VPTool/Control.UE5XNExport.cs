@@ -24,7 +24,7 @@ namespace VPTool
                 if (!Directory.Exists(sSaveSubPath))
                     Directory.CreateDirectory(sSaveSubPath);
 
-                List<CalibrationResult> dicCRTemp = new List<CalibrationResult>();
+                List<CalibrationResult> lsCRTemp = new List<CalibrationResult>();
                 List<string> lsSelectLensFiles = new List<string>();
 
                 if (m_sSelectedLensFiles != "")
@@ -47,7 +47,7 @@ namespace VPTool
                         {
                             m_dicCR[key].m_Rot_Cam_Tc_Quta_list = rotation_quat;
                             m_dicCR[key].m_lsTrans_Cam_Tc_list = trans_UE5;
-                            dicCRTemp.Add(m_dicCR[key]);
+                            lsCRTemp.Add(m_dicCR[key]);
                         }
                     }
 
@@ -101,18 +101,18 @@ namespace VPTool
                 string strNodalOffset = "";
                 string strDistortion = "";
 
-                for (int i = 0; i < dicCRTemp.Count; i++)
+                for (int i = 0; i < lsCRTemp.Count; i++)
                 {
                     // Every row starts with a focus encoder of 0, so all tables vary only with
                     // zoom; rows are separated by ';' with no separator after the last one.
-                    strFocalLength += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsNorm_Fxy[0] + ", " + dicCRTemp[i].m_lsNorm_Fxy[1] + ((i == dicCRTemp.Count - 1) ? "" : ";");
-                    strImageCenter += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsNorm_Cxy[0] + ", " + dicCRTemp[i].m_lsNorm_Cxy[1] + ((i == dicCRTemp.Count - 1) ? "" : ";");
-                    strNodalOffset += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] + ", "
-                        + dicCRTemp[i].m_lsTrans_Cam_Tc_list[0] + ", " + dicCRTemp[i].m_lsTrans_Cam_Tc_list[1] + ", " + dicCRTemp[i].m_lsTrans_Cam_Tc_list[2] + ((i == dicCRTemp.Count - 1) ? "" : ";");
+                    strFocalLength += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsNorm_Fxy[0] + ", " + lsCRTemp[i].m_lsNorm_Fxy[1] + ((i == lsCRTemp.Count - 1) ? "" : ";");
+                    strImageCenter += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsNorm_Cxy[0] + ", " + lsCRTemp[i].m_lsNorm_Cxy[1] + ((i == lsCRTemp.Count - 1) ? "" : ";");
+                    strNodalOffset += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] + ", "
+                        + lsCRTemp[i].m_lsTrans_Cam_Tc_list[0] + ", " + lsCRTemp[i].m_lsTrans_Cam_Tc_list[1] + ", " + lsCRTemp[i].m_lsTrans_Cam_Tc_list[2] + ((i == lsCRTemp.Count - 1) ? "" : ";");
                     // Distortion columns are written as K1, K2, K3, P1, P2, so index 4 is emitted
                     // third and indices 2 and 3 follow; this order must match the DistortionTable
                     // header below.
-                    strDistortion += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsDistort[0] + ", " + dicCRTemp[i].m_lsDistort[1] + ", " + dicCRTemp[i].m_lsDistort[4] + ", " + dicCRTemp[i].m_lsDistort[2] + ", " + dicCRTemp[i].m_lsDistort[3] + ((i == dicCRTemp.Count - 1) ? "" : ";");
+                    strDistortion += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsDistort[0] + ", " + lsCRTemp[i].m_lsDistort[1] + ", " + lsCRTemp[i].m_lsDistort[4] + ", " + lsCRTemp[i].m_lsDistort[2] + ", " + lsCRTemp[i].m_lsDistort[3] + ((i == lsCRTemp.Count - 1) ? "" : ";");
                 }
 
                 var cameraParameterTables = new JArray
@@ -144,7 +144,7 @@ namespace VPTool
                 };
 
                 List<string> selectedItem = m_sSelectedFocusMapping.Split(';').ToList();
-                string strFoucsTable = "";
+                string strFocusTable = "";
                 int selectTemp = 0;
                 foreach (string p in selectedItem)
                 {
@@ -158,7 +158,7 @@ namespace VPTool
                     // The focus distance is scaled by 100 before export, e.g. an input of "1.5" is
                     // written as 150 in the FocusCM column.
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
-                    strFoucsTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
+                    strFocusTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
                     selectTemp++;
                 }
 
@@ -168,7 +168,7 @@ namespace VPTool
                     {
                         {"parameterName", "Focus"},
                         {"header", $"FocusEncoder, FocusCM"},
-                        {"data", strFoucsTable}
+                        {"data", strFocusTable}
                     },
                      new JObject
                     {
@@ -214,7 +214,7 @@ namespace VPTool
                 if (!Directory.Exists(sSaveSubPath))
                     Directory.CreateDirectory(sSaveSubPath);
 
-                List<CalibrationResult> dicCRTemp = new List<CalibrationResult>();
+                List<CalibrationResult> lsCRTemp = new List<CalibrationResult>();
                 List<string> lsSelectLensFiles = new List<string>();
 
                 List<double> x = new List<double>();
@@ -236,7 +236,7 @@ namespace VPTool
                         {
                             m_dicCR[key].m_Rot_Cam_Tc_Quta_list = rotation_quat;
                             m_dicCR[key].m_lsTrans_Cam_Tc_list = trans_UE5;
-                            dicCRTemp.Add(m_dicCR[key]);
+                            lsCRTemp.Add(m_dicCR[key]);
                             // The Euler angles are collected per axis only so a median rotation
                             // can be chosen after the loop.
                             var euler = BRARIBEXRotation.QuatToEuler(
@@ -250,13 +250,13 @@ namespace VPTool
 
                 }
 
-                List<double> zoomEncoderList = dicCRTemp.Select(kvp => (double)kvp.m_dZoomEncoder).ToList();
-                List<double> xData = dicCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[0]).ToList();
-                List<double> yData = dicCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[1]).ToList();
-                List<double> zData = dicCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[2]).ToList();
+                List<double> zoomEncoderList = lsCRTemp.Select(kvp => (double)kvp.m_dZoomEncoder).ToList();
+                List<double> xData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[0]).ToList();
+                List<double> yData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[1]).ToList();
+                List<double> zData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[2]).ToList();
 
                 // Fits X, Y and Z separately against the zoom encoder; the returned lists are
-                // indexed like dicCRTemp, one value per exported result.
+                // indexed like lsCRTemp, one value per exported result.
                 List<double> linearResultX = DoLinearRegression(zoomEncoderList, xData);
                 List<double> linearResultY = DoLinearRegression(zoomEncoderList, yData);
                 List<double> linearResultZ = DoLinearRegression(zoomEncoderList, zData);
@@ -268,7 +268,7 @@ namespace VPTool
                 z.Sort();
                 // For an even count the upper middle element is taken, e.g. 4 results give index
                 // 2; with no results the indexing below throws and the method returns false.
-                int nMiddle = dicCRTemp.Count / 2;
+                int nMiddle = lsCRTemp.Count / 2;
                 // The angles are decomposed above and rebuilt here with the same "ZXY" order;
                 // changing either order changes the exported rotation.
                 var middleQuat = BRARIBEXRotation.EulerToQuat(
@@ -277,15 +277,15 @@ namespace VPTool
 
                 // Overwrites the lists held by m_dicCR itself, so the smoothed values stay in the
                 // stored results after export.
-                for (int i = 0; i < dicCRTemp.Count; i++)
+                for (int i = 0; i < lsCRTemp.Count; i++)
                 {
-                    dicCRTemp[i].m_lsTrans_Cam_Tc_list[0] = linearResultX[i];
-                    dicCRTemp[i].m_lsTrans_Cam_Tc_list[1] = linearResultY[i];
-                    dicCRTemp[i].m_lsTrans_Cam_Tc_list[2] = linearResultZ[i];
-                    dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] = middleQuat.X;
-                    dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] = middleQuat.Y;
-                    dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] = middleQuat.Z;
-                    dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] = middleQuat.W;
+                    lsCRTemp[i].m_lsTrans_Cam_Tc_list[0] = linearResultX[i];
+                    lsCRTemp[i].m_lsTrans_Cam_Tc_list[1] = linearResultY[i];
+                    lsCRTemp[i].m_lsTrans_Cam_Tc_list[2] = linearResultZ[i];
+                    lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] = middleQuat.X;
+                    lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] = middleQuat.Y;
+                    lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] = middleQuat.Z;
+                    lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] = middleQuat.W;
                 }
 
                 JsonSerializer serializer = new JsonSerializer();
@@ -334,13 +334,13 @@ namespace VPTool
                 string strNodalOffset = "";
                 string strDistortion = "";
 
-                for (int i = 0; i < dicCRTemp.Count; i++)
+                for (int i = 0; i < lsCRTemp.Count; i++)
                 {
-                    strFocalLength += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsNorm_Fxy[0] + ", " + dicCRTemp[i].m_lsNorm_Fxy[1] + ((i == dicCRTemp.Count - 1) ? "" : ";");
-                    strImageCenter += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsNorm_Cxy[0] + ", " + dicCRTemp[i].m_lsNorm_Cxy[1] + ((i == dicCRTemp.Count - 1) ? "" : ";");
-                    strNodalOffset += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] + ", " + dicCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] + ", "
-                        + dicCRTemp[i].m_lsTrans_Cam_Tc_list[0] + ", " + dicCRTemp[i].m_lsTrans_Cam_Tc_list[1] + ", " + dicCRTemp[i].m_lsTrans_Cam_Tc_list[2] + ((i == dicCRTemp.Count - 1) ? "" : ";");
-                    strDistortion += "0, " + dicCRTemp[i].m_dZoomEncoder.ToString() + ", " + dicCRTemp[i].m_lsDistort[0] + ", " + dicCRTemp[i].m_lsDistort[1] + ", " + dicCRTemp[i].m_lsDistort[4] + ", " + dicCRTemp[i].m_lsDistort[2] + ", " + dicCRTemp[i].m_lsDistort[3] + ((i == dicCRTemp.Count - 1) ? "" : ";");
+                    strFocalLength += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsNorm_Fxy[0] + ", " + lsCRTemp[i].m_lsNorm_Fxy[1] + ((i == lsCRTemp.Count - 1) ? "" : ";");
+                    strImageCenter += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsNorm_Cxy[0] + ", " + lsCRTemp[i].m_lsNorm_Cxy[1] + ((i == lsCRTemp.Count - 1) ? "" : ";");
+                    strNodalOffset += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[0] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[1] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[2] + ", " + lsCRTemp[i].m_Rot_Cam_Tc_Quta_list[3] + ", "
+                        + lsCRTemp[i].m_lsTrans_Cam_Tc_list[0] + ", " + lsCRTemp[i].m_lsTrans_Cam_Tc_list[1] + ", " + lsCRTemp[i].m_lsTrans_Cam_Tc_list[2] + ((i == lsCRTemp.Count - 1) ? "" : ";");
+                    strDistortion += "0, " + lsCRTemp[i].m_dZoomEncoder.ToString() + ", " + lsCRTemp[i].m_lsDistort[0] + ", " + lsCRTemp[i].m_lsDistort[1] + ", " + lsCRTemp[i].m_lsDistort[4] + ", " + lsCRTemp[i].m_lsDistort[2] + ", " + lsCRTemp[i].m_lsDistort[3] + ((i == lsCRTemp.Count - 1) ? "" : ";");
                 }
 
                 var cameraParameterTables = new JArray
@@ -372,7 +372,7 @@ namespace VPTool
                 };
 
                 List<string> selectedItem = m_sSelectedFocusMapping.Split(';').ToList();
-                string strFoucsTable = "";
+                string strFocusTable = "";
                 int selectTemp = 0;
                 foreach (string p in selectedItem)
                 {
@@ -380,7 +380,7 @@ namespace VPTool
                         continue;
                     var item = m_lsMappingTbl.Find(m => m.m_lblInput.Text == p.ToString());
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
-                    strFoucsTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
+                    strFocusTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
                     selectTemp++;
                 }
 
@@ -390,7 +390,7 @@ namespace VPTool
                     {
                         {"parameterName", "Focus"},
                         {"header", $"FocusEncoder, FocusCM"},
-                        {"data", strFoucsTable}
+                        {"data", strFocusTable}
                     },
                      new JObject
                     {

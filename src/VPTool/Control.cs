@@ -73,7 +73,7 @@ namespace VPTool
 
         public int m_nBoxWLen = 0;
         public int m_nBoxHLen = 0;
-        public string m_sRecvieMsg;
+        public string m_sReceiveMsg;
         /// <summary>
         /// This is the CSV header for the raw pose file: time, image name, then translation and a
         /// w,x,y,z quaternion for tracker C followed by tracker R. That gives 16 columns.
@@ -84,11 +84,11 @@ namespace VPTool
 
         public int m_nChessRow = 9;
         public int m_nChessCol = 6;
-        public int m_dMaxPixelVal = 0;
+        public int m_nMaxPixelVal = 0;
         /// <summary>
         /// The minimum starts high so that the first pixel value read replaces it.
         /// </summary>
-        public int m_dMinPixelVal = 10000;
+        public int m_nMinPixelVal = 10000;
         public int m_nCntBlurTotal = 0;
         public int m_ConstMaxLines = 10000;
         public int m_nCamResolutionW = 0;
@@ -209,8 +209,8 @@ namespace VPTool
         /// The native entry points use the cdecl calling convention, so the declarations must keep
         /// CallingConvention.Cdecl.
         /// </summary>
-        const string sCalbrationDll = "VTN_CamTrackCalib_InterfaceCS";
-        [DllImport(sCalbrationDll, EntryPoint = "Calibration", CallingConvention = CallingConvention.Cdecl)]
+        const string sCalibrationDll = "VTN_CamTrackCalib_InterfaceCS";
+        [DllImport(sCalibrationDll, EntryPoint = "Calibration", CallingConvention = CallingConvention.Cdecl)]
         static extern int Calibration(
          string /*const char **/ csv_file,
          double Sensor_W_mm,
@@ -305,28 +305,28 @@ namespace VPTool
             return m_nCalibrationErrCode;
         }
 
-        [DllImport(sCalbrationDll, EntryPoint = "camAxisToUE4", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(sCalibrationDll, EntryPoint = "camAxisToUE4", CallingConvention = CallingConvention.Cdecl)]
         static extern int camAxisToUE4(
             List<double> Transform_Cam_Tc,
             List<double> Rot_Tc_Cam_Euler_degree,
             List<double> Trans_Tc_Cam_cm,
             string log_path);
 
-        [DllImport(sCalbrationDll, EntryPoint = "camAxisToUE5", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(sCalibrationDll, EntryPoint = "camAxisToUE5", CallingConvention = CallingConvention.Cdecl)]
         static extern int camAxisToUE5(
             List<double> Transform_Cam_Tc,
             List<double> Quat_Tc_Cam,
             List<double> Trans_Tc_Cam_cm_UE5,
             string log_path);
 
-        [DllImport(sCalbrationDll, EntryPoint = "camAxisToUE5_ExportxN", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(sCalibrationDll, EntryPoint = "camAxisToUE5_ExportxN", CallingConvention = CallingConvention.Cdecl)]
         static extern int camAxisToUE5_ExportxN(
             List<double> Transform_Cam_Tc,
             List<double> Quat_Tc_Cam,
             List<double> Trans_Tc_Cam_cm_UE5,
             string log_path);
 
-        [DllImport(sCalbrationDll, EntryPoint = "camAxisToAximmetry", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(sCalibrationDll, EntryPoint = "camAxisToAximmetry", CallingConvention = CallingConvention.Cdecl)]
         static extern int camAxisToAximmetry(
             List<double> Norm_Fxy_list,
             List<double> Norm_Cxy_list,
@@ -343,7 +343,7 @@ namespace VPTool
         public bool m_bShowRotateHint = true;
         public bool m_bHasUpdated = false;
         public bool m_bFoundNewVer = false;
-        public bool m_bErrHintChaned = false;
+        public bool m_bErrHintChanged = false;
         public bool m_bDrawing = false;
         public bool m_bLocaRotaStable = false;
         public bool m_bChkDistance = false;
@@ -416,8 +416,8 @@ namespace VPTool
         {
             try
             {
-                double nSacleFactorH = m_nDisplayResolutionH / 480.0;
-                double nSacleFactorW = m_nDisplayResolutionW / 640.0;
+                double dScaleFactorH = m_nDisplayResolutionH / 480.0;
+                double dScaleFactorW = m_nDisplayResolutionW / 640.0;
 
                 System.Drawing.Bitmap bmpTmp = ResizeImage(bmpInput, 640, 480);
                 // The pattern size here is (rows, cols), which is the reverse of the (cols, rows)
@@ -443,12 +443,12 @@ namespace VPTool
                 // The gap between the first two corners is one square's width in the 640x480
                 // image.
                 int nPtLenInX = Math.Abs(cornerPoints[1].X - cornerPoints[0].X);
-                dEachSquareLenW = nPtLenInX * nSacleFactorW;
+                dEachSquareLenW = nPtLenInX * dScaleFactorW;
 
                 // Index m_nChessRow is taken as the first corner of the next row. The vertical gap
                 // to it has 4 pixels added before scaling.
                 int nPtLenInY = Math.Abs(cornerPoints[Program.m_ctrl.m_nChessRow].Y - cornerPoints[0].Y) + 4;
-                dEachSquareLenH = nPtLenInY * nSacleFactorH;
+                dEachSquareLenH = nPtLenInY * dScaleFactorH;
 
                 // The result is true only when every inner corner of the pattern was found.
                 return cornerPoints.ToArray().Length == winSize.Width * winSize.Height;

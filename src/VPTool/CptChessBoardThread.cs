@@ -30,10 +30,10 @@ namespace VPTool
         private bool m_bChkPoseStable = false;
         private bool m_bNeedPose = false;
         private bool m_bPreChkBoxStep = true;
-        private bool m_bSaveSucess = false;
+        private bool m_bSaveSuccess = false;
         private DateTime m_dtChkStable;//2020/12/25 for checking board pose is stable
-        private DateTime m_dtStratIdle;
-        private DateTime m_dShowPicFreq;
+        private DateTime m_dtStartIdle;
+        private DateTime m_dtShowPicFreq;
         private double m_dCptTime = 3; //wait_sec for capturing
 
         private DateTime m_dtStartChkStable;//for check time out
@@ -50,31 +50,31 @@ namespace VPTool
         /// DetectFrame. m_nCurStep = -1 marks that no distance has been started, which FocalLens
         /// checks.
         /// </summary>
-        public CptChessBoardThread(int nW, int nH, bool bNeedPose, System.Windows.Forms.Control ptrHendle)
+        public CptChessBoardThread(int nW, int nH, bool bNeedPose, System.Windows.Forms.Control formParent)
         {
             this.m_pbWidth = nW;
             this.m_pbHeight = nH;
             this.m_bNeedPose = bNeedPose;
-            this.m_dtStratIdle = DateTime.Now;
-            this.m_dShowPicFreq = DateTime.Now;
+            this.m_dtStartIdle = DateTime.Now;
+            this.m_dtShowPicFreq = DateTime.Now;
             this.m_dtShowErrorHint = DateTime.Now;
             this.m_dtFqInitErrorHint = DateTime.Now;
             this.m_dtChkPoseUKF = DateTime.Now;
             Program.m_ctrl.m_enErrorState = enErrorFailed.None;
             Program.m_ctrl.m_nCurStep = -1;
-            m_ptrParentForm = ptrHendle;
+            m_ptrParentForm = formParent;
             Program.m_ctrl.m_bChkImgQuality = false;
             Program.m_ctrl.m_enErrorState = enErrorFailed.DetectFrame;
         } // function end
 
         public override void run()
         {
-            // KEY_IDLE 15 pauses the step machine. m_dtStratIdle is refreshed on every active
+            // KEY_IDLE 15 pauses the step machine. m_dtStartIdle is refreshed on every active
             // pass, so the 0.9 s counts from when the pause began. After that KEY_IDLE becomes 14
             // and steps resume.
             if (this.m_dic[this.KEY_IDLE] == 15)
             {
-                if ((DateTime.Now - this.m_dtStratIdle).TotalSeconds > 0.9)
+                if ((DateTime.Now - this.m_dtStartIdle).TotalSeconds > 0.9)
                 {
                     this.m_dic[this.KEY_IDLE] = 14;
                 } // if end
@@ -83,7 +83,7 @@ namespace VPTool
             }
             else
             {
-                this.m_dtStratIdle = DateTime.Now;
+                this.m_dtStartIdle = DateTime.Now;
                 try
                 {
                     // Steps 10 and 11 are listed out of order, but switch dispatch goes by value,
@@ -168,10 +168,10 @@ namespace VPTool
         {
             // Throttles preview messages to about one per 50 ms while image quality is still being
             // checked.
-            if ((DateTime.Now - m_dShowPicFreq).TotalMilliseconds > 50)
+            if ((DateTime.Now - m_dtShowPicFreq).TotalMilliseconds > 50)
             {
                 ConstDef.PostMessage(this.m_pObs, ConstDef.nIdMsgUserDef, 29, 1);
-                m_dShowPicFreq = DateTime.Now;
+                m_dtShowPicFreq = DateTime.Now;
             } // if end
             Program.m_ctrl.cmdThreadFindChessboardCorners(1);
             if (Program.m_ctrl.m_bChkImgQuality)
@@ -401,10 +401,10 @@ namespace VPTool
                 System.String sSavePath = Program.m_ctrl.m_sSavePath + "\\" +
                     Program.m_ctrl.m_nCurStep.ToString() + "_" +
                     Program.m_ctrl.m_nSwitch.ToString() + ".jpg";
-                m_bSaveSucess = Program.m_ctrl.getPoseAndSave(Program.m_ctrl.m_nCurStep, Program.m_ctrl.m_nSwitch, sSavePath);
+                m_bSaveSuccess = Program.m_ctrl.getPoseAndSave(Program.m_ctrl.m_nCurStep, Program.m_ctrl.m_nSwitch, sSavePath);
                 // When no pose is needed the image is saved even if getPoseAndSave failed.
-                // m_bSaveSucess stays false in that case, so ShowPic does not advance the box.
-                if (m_bSaveSucess || !m_bNeedPose)
+                // m_bSaveSuccess stays false in that case, so ShowPic does not advance the box.
+                if (m_bSaveSuccess || !m_bNeedPose)
                 {
                     Program.m_ctrl.m_enErrorState = enErrorFailed.None;
                     // With an empty buffer list the preview bitmap is saved; otherwise the first
@@ -440,10 +440,10 @@ namespace VPTool
         {
             // Returns early inside 50 ms of the last refresh. The m_bDrawing clause uses the same
             // 50 ms limit, so it never adds a case.
-            if ((DateTime.Now - m_dShowPicFreq).TotalMilliseconds < 50
-                || Program.m_ctrl.m_bDrawing && (DateTime.Now - m_dShowPicFreq).TotalMilliseconds < 50) return;
+            if ((DateTime.Now - m_dtShowPicFreq).TotalMilliseconds < 50
+                || Program.m_ctrl.m_bDrawing && (DateTime.Now - m_dtShowPicFreq).TotalMilliseconds < 50) return;
 
-            m_dShowPicFreq = DateTime.Now;
+            m_dtShowPicFreq = DateTime.Now;
             // Until the distance check passes, every failure path goes back to step 3 and not to
             // the box steps.
             if (!m_bChkDistance)
@@ -454,10 +454,10 @@ namespace VPTool
             {
                 ConstDef.PostMessage(this.m_pObs, ConstDef.nIdMsgUserDef, 29, 10);                
 
-                if (m_bSaveSucess)
+                if (m_bSaveSuccess)
                 {
                     Program.m_ctrl.m_bFoundChessPoint = false;                    
-                    m_bSaveSucess = false;
+                    m_bSaveSuccess = false;
                     // Recording the saved index is what re-arms GetPoseAndSave for the next
                     // position.
                     m_nSaveIdx = Program.m_ctrl.m_nSwitch;
@@ -480,7 +480,7 @@ namespace VPTool
                     Program.m_ctrl.FormatLine("ShowPic", "Spend time:" + (DateTime.Now - dtStart).TotalSeconds.ToString() + " Sec");
 
                     ConstDef.PostMessage(this.m_pObs, ConstDef.nIdMsgUserDef, 29, 10);
-                    m_dShowPicFreq = DateTime.Now;
+                    m_dtShowPicFreq = DateTime.Now;
                     // GetPoseAndSave then skips saving until this flag is set true again.
                     Program.m_ctrl.m_bResetImgThread = false;
                 } // if end
@@ -607,7 +607,7 @@ namespace VPTool
             // -1 means no clarity result yet. The check only passes on the None value.
             Program.m_ctrl.m_nChkClarity = -1;
             m_bPreChkBoxStep = true;
-            m_bSaveSucess = false;
+            m_bSaveSuccess = false;
             Program.m_ctrl.m_enErrorState = enErrorFailed.CannotFindChessPoints;
         } // function end
 

@@ -90,7 +90,7 @@ namespace VPTool
             int startX = 0;
             int startY = 0;
 
-            Rectangle srcRect = new Rectangle(0, 0, this.Image.Width, this.Image.Height);
+            Rectangle destRect = new Rectangle(0, 0, this.Image.Width, this.Image.Height);
 
             startX = 0;
             startY = 0;
@@ -103,16 +103,16 @@ namespace VPTool
             // The image is treated as three equal horizontal bands: top cap, middle fill, bottom
             // cap. With a 30 px image each band is 10 px; integer division drops any remainder
             // rows, so image height should be a multiple of 3.
-            srcRect = new Rectangle(startX, startY, this.Width, this.Image.Height / 3);
-            e.Graphics.DrawImage(bm, srcRect, 0, 0, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
+            destRect = new Rectangle(startX, startY, this.Width, this.Image.Height / 3);
+            e.Graphics.DrawImage(bm, destRect, 0, 0, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
 
             startX = 0;
             startY = this.Height - this.Image.Height / 3;
 
-            srcRect = new Rectangle(startX, startY, this.Width, this.Image.Height / 3);
+            destRect = new Rectangle(startX, startY, this.Width, this.Image.Height / 3);
             // Source y is Image.Height minus one band, so the bottom cap is taken from the last
             // third even when the height is not a multiple of 3.
-            e.Graphics.DrawImage(bm, srcRect, 0, this.Image.Height - this.Image.Height / 3, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
+            e.Graphics.DrawImage(bm, destRect, 0, this.Image.Height - this.Image.Height / 3, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
 
             startX = 0;
             startY = this.Image.Height / 3;
@@ -121,8 +121,8 @@ namespace VPTool
             // With Height 200 and a 30 px image it covers y 10 to 190, 180 px tall; if Height is
             // under two thirds of the image height this height goes zero or negative and the caps
             // overlap.
-            srcRect = new Rectangle(startX, startY, this.Width, this.Height - this.Image.Height * 2 / 3);
-            e.Graphics.DrawImage(bm, srcRect, 0, this.Image.Height / 3, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
+            destRect = new Rectangle(startX, startY, this.Width, this.Height - this.Image.Height * 2 / 3);
+            e.Graphics.DrawImage(bm, destRect, 0, this.Image.Height / 3, this.Image.Width, this.Image.Height / 3, GraphicsUnit.Pixel);
 
         }
     }

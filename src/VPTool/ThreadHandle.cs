@@ -38,7 +38,7 @@ namespace VPTool
         /// <summary>
         /// This is the number of seconds the pose must stay stable before m_bChkPicStable is set.
         /// </summary>
-        private readonly int m_dCptTime = 3;
+        private readonly int m_nCptTime = 3;
         private System.Drawing.Bitmap m_bitmapRoi;
 
         public FindChessboardCornersThread(int nW, int nH)
@@ -479,8 +479,8 @@ namespace VPTool
 
             // Integer division happens before the conversion to double, so an odd difference loses
             // its half.
-            double twiceArea = Math.Abs(sum1 - sum2) / 2;
-            return twiceArea;
+            double area = Math.Abs(sum1 - sum2) / 2;
+            return area;
         }
         #endregion
 
@@ -538,7 +538,7 @@ namespace VPTool
                             m_dtChkStable = DateTime.Now;
                             m_bChkPoseStable = true;
                         }
-                        else if ((DateTime.Now - m_dtChkStable).TotalSeconds >= m_dCptTime)
+                        else if ((DateTime.Now - m_dtChkStable).TotalSeconds >= m_nCptTime)
                         {
                             Program.m_ctrl.FormatLine("CheckPoseStable()", $"(fp) Pass 3 sec:" + DateTime.Now.ToString("mmss"));
                             Program.m_ctrl.m_bChkPicStable = true;
@@ -602,10 +602,10 @@ namespace VPTool
                 // The frame area is in resized-image pixels. For a frame 200 x 100 = 20000, an
                 // overlap of 9000 gives 0.45, which passes the 0.4 threshold.
                 double redFrame = ptRedFrame.X * ptRedFrame.Y;
-                double totalArea = CheckRedFrameAndFeaturePointOverlap(Program.m_ctrl.m_cornerPoints) / redFrame;
+                double fillRatio = CheckRedFrameAndFeaturePointOverlap(Program.m_ctrl.m_cornerPoints) / redFrame;
 
                 // The comparison is strict, so a ratio of exactly 0.4 counts as not filled.
-                if (totalArea > m_dOverlapAreaThreshold) Program.m_ctrl.m_bIsFullfillBox = true;
+                if (fillRatio > m_dOverlapAreaThreshold) Program.m_ctrl.m_bIsFullfillBox = true;
                 else Program.m_ctrl.m_bIsFullfillBox = false;
                 // 特徵點不存在或者 內框沒有 40% ratio 滿足相交區域
                 if (Program.m_ctrl.m_bIsFullfillBox)
@@ -680,9 +680,9 @@ namespace VPTool
                     double redFrame = ptRedFrame.X * ptRedFrame.Y;
                     // This is the same fill ratio as in optimizeFindChessboardCorners, but here
                     // success posts no message, and only failure records NotFulFill.
-                    double totalArea = CheckRedFrameAndFeaturePointOverlap(Program.m_ctrl.m_cornerPoints) / redFrame;
+                    double fillRatio = CheckRedFrameAndFeaturePointOverlap(Program.m_ctrl.m_cornerPoints) / redFrame;
 
-                    if (totalArea > m_dOverlapAreaThreshold) Program.m_ctrl.m_bIsFullfillBox = true;
+                    if (fillRatio > m_dOverlapAreaThreshold) Program.m_ctrl.m_bIsFullfillBox = true;
                     else Program.m_ctrl.m_bIsFullfillBox = false;
                     // 特徵點不存在或者 內框沒有 40% ratio 滿足相交區域
                     if (Program.m_ctrl.m_bIsFullfillBox)
@@ -765,12 +765,12 @@ namespace VPTool
                     //然後可以取得框的內部範圍
                     System.Drawing.Point ptRedFrame = Program.m_ctrl.CalculateRedFramePointToResizeImg(Program.m_ctrl.m_nBoxWLen, Program.m_ctrl.m_nBoxHLen);
                     double redFrame = ptRedFrame.X * ptRedFrame.Y;
-                    double totalArea = CheckRedFrameAndFeaturePointOverlap(vFP) / redFrame;
+                    double fillRatio = CheckRedFrameAndFeaturePointOverlap(vFP) / redFrame;
 
                     // NormalCheck only reports a fill that is too low and never sets
                     // m_bIsFullfillBox. It runs after every command, so the on-screen hint updates
                     // even during other checks.
-                    if (totalArea < m_dOverlapAreaThreshold)
+                    if (fillRatio < m_dOverlapAreaThreshold)
                         CsMod.ConstDef.PostMessage(m_pObs, CsMod.ConstDef.nIdMsgUserDef, (int)ConstDef.enumCell.MainButtons, (int)ConstDef.enumBtns.Btn_IsNotFulFillBox);
                     GC.Collect();
                 }

@@ -603,8 +603,8 @@ namespace VPTool
                         if (Program.m_ctrl.m_lsUdpClients[i].Available > 0)
                         {
                             var data = Program.m_ctrl.m_lsUdpClients[i].Receive(ref Program.m_ctrl.m_RemoteIpEndPoint);
-                            Program.m_ctrl.m_sRecvieMsg = System.Text.Encoding.ASCII.GetString(data);
-                            if (Program.m_ctrl.m_sRecvieMsg.Contains("Port"))
+                            Program.m_ctrl.m_sReceiveMsg = System.Text.Encoding.ASCII.GetString(data);
+                            if (Program.m_ctrl.m_sReceiveMsg.Contains("Port"))
                             {
                                 // The responding device's address replaces the typed IP. Setting
                                 // the text box fires _TextChanged, which validates the fields
@@ -698,8 +698,8 @@ namespace VPTool
                         if (Program.m_ctrl.m_lsUdpClients[i].Available > 0)
                         {
                             var data = Program.m_ctrl.m_lsUdpClients[i].Receive(ref Program.m_ctrl.m_RemoteIpEndPoint);
-                            Program.m_ctrl.m_sRecvieMsg = System.Text.Encoding.ASCII.GetString(data);
-                            if (Program.m_ctrl.m_sRecvieMsg.Contains("Port"))
+                            Program.m_ctrl.m_sReceiveMsg = System.Text.Encoding.ASCII.GetString(data);
+                            if (Program.m_ctrl.m_sReceiveMsg.Contains("Port"))
                             {
                                 if (Program.m_ctrl.m_sConnIP != Program.m_ctrl.m_RemoteIpEndPoint.Address.ToString())
                                 {

@@ -573,9 +573,9 @@ namespace VPTool
                         if (Program.m_ctrl.m_lsUdpClients[i].Available > 0)
                         {
                             receiveBytes = Program.m_ctrl.m_lsUdpClients[i].Receive(ref Program.m_ctrl.m_RemoteIpEndPoint);
-                            Program.m_ctrl.m_sRecvieMsg = Encoding.ASCII.GetString(receiveBytes);
+                            Program.m_ctrl.m_sReceiveMsg = Encoding.ASCII.GetString(receiveBytes);
 
-                            if (Program.m_ctrl.m_sRecvieMsg.Contains("Port"))
+                            if (Program.m_ctrl.m_sReceiveMsg.Contains("Port"))
                             {
                                 // The sender's address replaces the typed IP. Setting the text box
                                 // fires TextChanged, which validates again.
@@ -675,9 +675,9 @@ namespace VPTool
                         if (Program.m_ctrl.m_lsUdpClients[i].Available > 0)
                         {
                             receiveBytes = Program.m_ctrl.m_lsUdpClients[i].Receive(ref Program.m_ctrl.m_RemoteIpEndPoint);
-                            Program.m_ctrl.m_sRecvieMsg = Encoding.ASCII.GetString(receiveBytes);
+                            Program.m_ctrl.m_sReceiveMsg = Encoding.ASCII.GetString(receiveBytes);
 
-                            if (Program.m_ctrl.m_sRecvieMsg.Contains("Port"))
+                            if (Program.m_ctrl.m_sReceiveMsg.Contains("Port"))
                             {
                                 if (Program.m_ctrl.m_sConnIP != Program.m_ctrl.m_RemoteIpEndPoint.Address.ToString())
                                 {
@@ -869,16 +869,16 @@ namespace VPTool
                     if (Program.m_ctrl.m_udpClient.Available > 0)
                     {
                         Byte[] receiveBytes = Program.m_ctrl.m_udpClient.Receive(ref thrdRemoteIpEndPoint);
-                        Program.m_ctrl.m_sRecvieMsg = Encoding.ASCII.GetString(receiveBytes);
+                        Program.m_ctrl.m_sReceiveMsg = Encoding.ASCII.GetString(receiveBytes);
                         // A message containing "PortId" is always parsed. Any other message is
                         // parsed only once more than 3 s have passed since the last parse. Each
                         // parse restarts that 3 s window.
-                        if (((DateTime.Now - dtStartPres).TotalSeconds > 3 || Program.m_ctrl.m_sRecvieMsg.Contains("PortId")) ||
-                        Program.m_ctrl.m_sRecvieMsg.Contains("PortId"))
+                        if (((DateTime.Now - dtStartPres).TotalSeconds > 3 || Program.m_ctrl.m_sReceiveMsg.Contains("PortId")) ||
+                        Program.m_ctrl.m_sReceiveMsg.Contains("PortId"))
                         {
-                            string[] s = Program.m_ctrl.m_sRecvieMsg.Split(',');
+                            string[] s = Program.m_ctrl.m_sReceiveMsg.Split(',');
                             dtStartPres = DateTime.Now;
-                            splitPose(Program.m_ctrl.m_sRecvieMsg);
+                            splitPose(Program.m_ctrl.m_sReceiveMsg);
                         }
                     }
                     else
@@ -888,7 +888,7 @@ namespace VPTool
                         {
                             if (Program.m_ctrl.m_enCurrentPortId != enPortId.None)
                             {
-                                Program.m_ctrl.m_sRecvieMsg = null;
+                                Program.m_ctrl.m_sReceiveMsg = null;
                                 Program.m_ctrl.m_enCurrentPortId = enPortId.None;
                                 Program.m_ctrl.FormatLine(m_sTAG, "- No data received");
                             }

@@ -232,7 +232,7 @@ namespace VPTool.Tests
 
                 double[,] aRotTracker = Mul(aRot, Transpose(aRotCamInTracker));
                 double[] aTracker = Mul(aRotTracker, aCamInTracker).Select((d, r) => aCamera[r] - d).ToArray();
-                m_ctrl.m_sRecvieMsg = "[{" + TrackerFields(0, aTracker, aRotTracker) + ",\"ts\":" + k + "},{"
+                m_ctrl.m_sReceiveMsg = "[{" + TrackerFields(0, aTracker, aRotTracker) + ",\"ts\":" + k + "},{"
                     + TrackerFields(1, new[] { -0.1, 0.13, -0.05 }, RotZ(0)) + "}]";
                 Assert.True(m_ctrl.getPoseAndSave(1 + k / 7, k % 7, sImage));
             }
