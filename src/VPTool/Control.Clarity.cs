@@ -774,7 +774,7 @@ namespace VPTool
                 string sLibFolder = string.Format("{0}\\{1}", m_sSavePath, m_sLibLogFolder);
                 if (!Directory.Exists(sLibFolder)) Directory.CreateDirectory(sLibFolder);
 
-                CalibrationResult cr = new CalibrationResult();
+                CalibrationResult cr;
 
                 if (m_dicCR.TryGetValue(sKey.Trim(), out cr))
                 {

@@ -233,7 +233,7 @@ namespace VPTool
                 {
                     if (input == "") continue;
 
-                    var iFind = m_lsMappingTbl.Find(item => item.m_lblInput.Text == input.ToString());
+                    var iFind = m_lsMappingTbl.Find(item => item.m_lblInput.Text == input);
                     if (iFind.m_lblMapping == null)
                     {
                         continue;
@@ -280,7 +280,7 @@ namespace VPTool
             catch (Exception e)
             {
                 // Any exception is logged and reported as a false return.
-                FormatLine("writeResultJsonUE5", e.StackTrace.ToString() + "," + e.ToString());
+                FormatLine("writeResultJsonUE5", e.StackTrace + "," + e.ToString());
                 return false;
             }
         }
@@ -557,7 +557,7 @@ namespace VPTool
                 {
                     if (input == "") continue;
 
-                    var iFind = m_lsMappingTbl.Find(item => item.m_lblInput.Text == input.ToString());
+                    var iFind = m_lsMappingTbl.Find(item => item.m_lblInput.Text == input);
                     if (iFind.m_lblMapping == null)
                     {
                         continue;
@@ -608,7 +608,7 @@ namespace VPTool
             {
                 // Every failure, including an empty selection, is logged with its stack trace and
                 // reported as false rather than thrown.
-                FormatLine("writeResultJsonUE5", e.StackTrace.ToString() + "," + e.ToString());
+                FormatLine("writeResultJsonUE5", e.StackTrace + "," + e.ToString());
                 return false;
             }
         }

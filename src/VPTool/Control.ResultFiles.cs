@@ -148,7 +148,7 @@ namespace VPTool
                     // Each selected focus value is matched to its mapping row by label text; rows
                     // with no match are skipped. matching is a struct, so a miss shows as a null
                     // mapping label rather than a null result.
-                    strEncoderMappingTbl matching = m_lsMappingTbl.Find(x => x.m_lblInput.Text == strData.ToString());
+                    strEncoderMappingTbl matching = m_lsMappingTbl.Find(x => x.m_lblInput.Text == strData);
                     if (matching.m_lblMapping == null)
                     {
                         continue;
@@ -203,7 +203,7 @@ namespace VPTool
             }
             catch (Exception ex)
             {
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }

@@ -362,7 +362,7 @@ namespace VPTool
                     {
                         UdpClient udpClient = new UdpClient(new IPEndPoint(ipInfo.Address, nPort));
                         m_lsUdpClients.Add(udpClient);
-                        Byte[] sendBytes = BitConverter.GetBytes((int)2);
+                        Byte[] sendBytes = BitConverter.GetBytes(2);
                         udpClient.Send(sendBytes, sendBytes.Length, m_HostIpEndPoint);
                     }
                     catch (Exception eC)
@@ -378,7 +378,7 @@ namespace VPTool
         /// </summary>
         public void send0ToOldVersionMars()
         {
-            Byte[] sendBytes = BitConverter.GetBytes((int)0);
+            Byte[] sendBytes = BitConverter.GetBytes(0);
             foreach (UdpClient udpClient in m_lsUdpClients)
             {
                 try

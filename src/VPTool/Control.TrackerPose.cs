@@ -60,7 +60,7 @@ namespace VPTool
                                 if (encoder == "")
                                     continue;
 
-                                strEncoderMappingTbl s = m_lsMappingTbl.Find(x => x.m_lblInput.Text == encoder.ToString());
+                                strEncoderMappingTbl s = m_lsMappingTbl.Find(x => x.m_lblInput.Text == encoder);
 
                                 bool is_sameEncoder = false;
                                 bool is_used = false;
@@ -211,7 +211,7 @@ namespace VPTool
                             // The eye point offset is this entry's Z translation minus the first
                             // sorted entry's Z, times 10. For example, Tz 0.35 against a base of
                             // 0.30 writes 0.5. The first entry always gets 0.
-                            item_figure_node.Attribute("EyePointOffset").SetValue(string.Format("{0}", ((lsSortedCR[i].m_lsTrans_Cam_Tc_list[2]) - (lsSortedCR[0].m_lsTrans_Cam_Tc_list[2])) * 10).ToString());
+                            item_figure_node.Attribute("EyePointOffset").SetValue(string.Format("{0}", ((lsSortedCR[i].m_lsTrans_Cam_Tc_list[2]) - (lsSortedCR[0].m_lsTrans_Cam_Tc_list[2])) * 10));
                         }
 
                         is_first = true;
@@ -261,7 +261,7 @@ namespace VPTool
                         {
                             // This uses the same offset rule as the first row: (Tz of this entry −
                             // Tz of sorted entry 0) × 10.
-                            newitem_figure_node.Attribute("EyePointOffset").SetValue(string.Format("{0}", ((lsSortedCR[i].m_lsTrans_Cam_Tc_list[2]) - (lsSortedCR[0].m_lsTrans_Cam_Tc_list[2])) * 10).ToString());
+                            newitem_figure_node.Attribute("EyePointOffset").SetValue(string.Format("{0}", ((lsSortedCR[i].m_lsTrans_Cam_Tc_list[2]) - (lsSortedCR[0].m_lsTrans_Cam_Tc_list[2])) * 10));
                         }
 
                         objXDoc.Elements("AximmetryCameraLensDesc").Elements("Items").FirstOrDefault().Add(new System.Xml.Linq.XElement(newitem_figure_node));
@@ -617,7 +617,7 @@ namespace VPTool
 
                 // The request is the integer 2 sent as its 4-byte BitConverter form, to the same
                 // port the client listens on.
-                Byte[] sendBytes = BitConverter.GetBytes((int)2);
+                Byte[] sendBytes = BitConverter.GetBytes(2);
                 m_udpClient.Send(sendBytes, sendBytes.Length, new System.Net.IPEndPoint(System.Net.IPAddress.Parse(m_sConnIP), m_nPort));
             }
             catch (Exception eC)

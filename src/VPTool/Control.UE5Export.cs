@@ -179,7 +179,7 @@ namespace VPTool
                 {
                     if (sMapping == "") continue;
 
-                    var mapping_val = m_lsMappingTbl.Find(x => x.m_lblInput.Text == sMapping.ToString());
+                    var mapping_val = m_lsMappingTbl.Find(x => x.m_lblInput.Text == sMapping);
                     // Find returns the default value when no row matches the input text, so a null
                     // m_lblMapping marks an unmatched focus entry, and that entry is skipped.
                     if (mapping_val.m_lblMapping == null) continue;
@@ -229,7 +229,7 @@ namespace VPTool
             }
             catch (Exception ex)
             {
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }
@@ -372,7 +372,7 @@ namespace VPTool
                 {
                     if (sMapping == "") continue;
 
-                    var mapping_val = m_lsMappingTbl.Find(x => x.m_lblInput.Text == sMapping.ToString());
+                    var mapping_val = m_lsMappingTbl.Find(x => x.m_lblInput.Text == sMapping);
                     if (mapping_val.m_lblMapping == null) continue;
 
                     string sData = (Convert.ToDouble(sMapping) * 100).ToString();
@@ -416,7 +416,7 @@ namespace VPTool
             }
             catch (Exception ex)
             {
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }

@@ -30,10 +30,10 @@ namespace VPTool
         {
             try
             {
-                String sLensFilePath = $"{m_sSavePath}\\{m_sLibLogFolder}";
+                String sLogFolder = $"{m_sSavePath}\\{m_sLibLogFolder}";
 
-                if (!Directory.Exists(sLensFilePath))
-                    Directory.CreateDirectory(sLensFilePath);
+                if (!Directory.Exists(sLogFolder))
+                    Directory.CreateDirectory(sLogFolder);
 
                 List<CalibrationResult> lsResult = new List<CalibrationResult>();
 
@@ -107,18 +107,16 @@ namespace VPTool
                     m_lsSensorSizeWH = new List<double>() { 1, 1 };
                 }
 
-                var Value2 = new JObject();
+                JObject sensorDimensions = new JObject();
                 // A width or height of zero is written as "1". All dimensions are written as JSON
                 // strings, not numbers.
-                Value2.Add("width", m_lsSensorSizeWH[0] != 0 ? m_lsSensorSizeWH[0].ToString() : "1");
-                Value2.Add("height", m_lsSensorSizeWH[1] != 0 ? m_lsSensorSizeWH[1].ToString() : "1");
-                Value2.Add("units", "Millimeters");
-                JObject sensorDimensions = Value2;
+                sensorDimensions.Add("width", m_lsSensorSizeWH[0] != 0 ? m_lsSensorSizeWH[0].ToString() : "1");
+                sensorDimensions.Add("height", m_lsSensorSizeWH[1] != 0 ? m_lsSensorSizeWH[1].ToString() : "1");
+                sensorDimensions.Add("units", "Millimeters");
 
-                var Value3 = new JObject();
-                Value3.Add("width", m_nCamResolutionW.ToString());
-                Value3.Add("height", m_nCamResolutionH.ToString());
-                JObject imageDimensions = Value3;
+                JObject imageDimensions = new JObject();
+                imageDimensions.Add("width", m_nCamResolutionW.ToString());
+                imageDimensions.Add("height", m_nCamResolutionH.ToString());
 
                 string sCameraFocalParameterTables = "";
                 string sCameraPrincipalParameterTables = "";
@@ -158,30 +156,26 @@ namespace VPTool
                 // nodal offset, distortion.
                 JArray cameraParameterTables = new JArray();
 
-                var Value4 = cameraParameterTables;
                 var Value5 = new JObject();
                 Value5.Add("parameterName", "FocalLengthTable");
                 Value5.Add("header", "FocusEncoder, ZoomEncoder, Fx, Fy");
                 Value5.Add("data", sCameraFocalParameterTables);
-                Value4.Add(Value5);
-                var Value6 = cameraParameterTables;
+                cameraParameterTables.Add(Value5);
                 var Value7 = new JObject();
                 Value7.Add("parameterName", "ImageCenterTable");
                 Value7.Add("header", "FocusEncoder, ZoomEncoder, Cx, Cy");
                 Value7.Add("data", sCameraPrincipalParameterTables);
-                Value6.Add(Value7);
-                var Value8 = cameraParameterTables;
+                cameraParameterTables.Add(Value7);
                 var Value9 = new JObject();
                 Value9.Add("parameterName", "NodalOffsetTable");
                 Value9.Add("header", "FocusEncoder, ZoomEncoder, Qx, Qy, Qz, Qw, Tx, Ty, Tz");
                 Value9.Add("data", sCameraNodalOffsetParameterTables);
-                Value8.Add(Value9);
-                var Value10 = cameraParameterTables;
+                cameraParameterTables.Add(Value9);
                 var Value11 = new JObject();
                 Value11.Add("parameterName", "DistortionTable");
                 Value11.Add("header", "FocusEncoder, ZoomEncoder, K1, K2, K3, P1, P2");
                 Value11.Add("data", sCameraDistortionTables);
-                Value10.Add(Value11);
+                cameraParameterTables.Add(Value11);
 
                 // Focus Mapping 
                 List<string> FocusMapping_list = m_sSelectedFocusMapping.Split(';').ToList();
@@ -191,7 +185,7 @@ namespace VPTool
                 {
                     if (item == "")
                         continue;
-                    var obj = m_lsMappingTbl.Find(x => x.m_lblInput.Text == item.ToString());
+                    var obj = m_lsMappingTbl.Find(x => x.m_lblInput.Text == item);
                     if (obj.m_lblMapping == null)
                         continue;
                     // The entry value is multiplied by 100 for the FocusCM column. For example,
@@ -203,20 +197,17 @@ namespace VPTool
                 }
 
                 JArray encoderTables = new JArray();
-                var Value12 = encoderTables;
                 var Value13 = new JObject();
                 Value13.Add("parameterName", "Focus");
                 Value13.Add("header", "FocusEncoder, FocusCM");
                 Value13.Add("data", str_FocusMapping);
-                Value12.Add(Value13);
-                var Value14 = encoderTables;
+                encoderTables.Add(Value13);
                 var Value15 = new JObject();
                 Value15.Add("parameterName", "Iris");
                 Value15.Add("header", "IrisEncoder, IrisFstop");
                 // The iris table is always written with empty data.
                 Value15.Add("data", "");
-                Value14.Add(Value15);
-                encoderTables = Value14;
+                encoderTables.Add(Value15);
 
                 //Save JSON
                 jsonResult.Add("metadata", metadata);
@@ -239,7 +230,7 @@ namespace VPTool
             {
                 // Any failure, including a missing index in a result's lists, is logged and
                 // reported as false. A partly written file may remain.
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }
@@ -254,10 +245,10 @@ namespace VPTool
             try
             {
                 // Makes sure the log folder under the save path exists.
-                String sLensFilePath = $"{m_sSavePath}\\{m_sLibLogFolder}";
+                String sLogFolder = $"{m_sSavePath}\\{m_sLibLogFolder}";
 
-                if (!Directory.Exists(sLensFilePath))
-                    Directory.CreateDirectory(sLensFilePath);
+                if (!Directory.Exists(sLogFolder))
+                    Directory.CreateDirectory(sLogFolder);
 
                 List<CalibrationResult> lsResult = new List<CalibrationResult>();
 
@@ -326,17 +317,15 @@ namespace VPTool
                     m_lsSensorSizeWH = new List<double>() { 1, 1 };
                 }
 
-                var Value2 = new JObject();
+                JObject sensorDimensions = new JObject();
                 // A zero width or height is written as "1". All dimensions are JSON strings.
-                Value2.Add("width", m_lsSensorSizeWH[0] != 0 ? m_lsSensorSizeWH[0].ToString() : "1");
-                Value2.Add("height", m_lsSensorSizeWH[1] != 0 ? m_lsSensorSizeWH[1].ToString() : "1");
-                Value2.Add("units", "Millimeters");
-                JObject sensorDimensions = Value2;
+                sensorDimensions.Add("width", m_lsSensorSizeWH[0] != 0 ? m_lsSensorSizeWH[0].ToString() : "1");
+                sensorDimensions.Add("height", m_lsSensorSizeWH[1] != 0 ? m_lsSensorSizeWH[1].ToString() : "1");
+                sensorDimensions.Add("units", "Millimeters");
 
-                var Value3 = new JObject();
-                Value3.Add("width", m_nCamResolutionW.ToString());
-                Value3.Add("height", m_nCamResolutionH.ToString());
-                JObject imageDimensions = Value3;
+                JObject imageDimensions = new JObject();
+                imageDimensions.Add("width", m_nCamResolutionW.ToString());
+                imageDimensions.Add("height", m_nCamResolutionH.ToString());
 
                 string sCameraFocalParameterTables = "";
                 string sCameraPrincipalParameterTables = "";
@@ -370,30 +359,26 @@ namespace VPTool
 
                 JArray cameraParameterTables = new JArray();
 
-                var Value4 = cameraParameterTables;
                 var Value5 = new JObject();
                 Value5.Add("parameterName", "FocalLengthTable");
                 Value5.Add("header", "FocusEncoder, ZoomEncoder, Fx, Fy");
                 Value5.Add("data", sCameraFocalParameterTables);
-                Value4.Add(Value5);
-                var Value6 = cameraParameterTables;
+                cameraParameterTables.Add(Value5);
                 var Value7 = new JObject();
                 Value7.Add("parameterName", "ImageCenterTable");
                 Value7.Add("header", "FocusEncoder, ZoomEncoder, Cx, Cy");
                 Value7.Add("data", sCameraPrincipalParameterTables);
-                Value6.Add(Value7);
-                var Value8 = cameraParameterTables;
+                cameraParameterTables.Add(Value7);
                 var Value9 = new JObject();
                 Value9.Add("parameterName", "NodalOffsetTable");
                 Value9.Add("header", "FocusEncoder, ZoomEncoder, Qx, Qy, Qz, Qw, Tx, Ty, Tz");
                 Value9.Add("data", sCameraNodalOffsetParameterTables);
-                Value8.Add(Value9);
-                var Value10 = cameraParameterTables;
+                cameraParameterTables.Add(Value9);
                 var Value11 = new JObject();
                 Value11.Add("parameterName", "DistortionTable");
                 Value11.Add("header", "FocusEncoder, ZoomEncoder, K1, K2, K3, P1, P2");
                 Value11.Add("data", sCameraDistortionTables);
-                Value10.Add(Value11);
+                cameraParameterTables.Add(Value11);
 
                 // Focus Mapping 
                 List<string> FocusMapping_list = m_sSelectedFocusMapping.Split(';').ToList();
@@ -403,7 +388,7 @@ namespace VPTool
                 {
                     if (item == "")
                         continue;
-                    var obj = m_lsMappingTbl.Find(x => x.m_lblInput.Text == item.ToString());
+                    var obj = m_lsMappingTbl.Find(x => x.m_lblInput.Text == item);
                     if (obj.m_lblMapping == null)
                         continue;
                     // The entry value is multiplied by 100, so "1.5" gives "150".
@@ -413,20 +398,17 @@ namespace VPTool
                 }
 
                 JArray encoderTables = new JArray();
-                var Value12 = encoderTables;
                 var Value13 = new JObject();
                 Value13.Add("parameterName", "Focus");
                 Value13.Add("header", "FocusEncoder, FocusCM");
                 Value13.Add("data", str_FocusMapping);
-                Value12.Add(Value13);
-                var Value14 = encoderTables;
+                encoderTables.Add(Value13);
                 var Value15 = new JObject();
                 Value15.Add("parameterName", "Iris");
                 Value15.Add("header", "IrisEncoder, IrisFstop");
                 // The iris table is always empty.
                 Value15.Add("data", "");
-                Value14.Add(Value15);
-                encoderTables = Value14;
+                encoderTables.Add(Value15);
 
                 //Save JSON
                 jsonResult.Add("metadata", metadata);
@@ -448,7 +430,7 @@ namespace VPTool
             {
                 // Errors are logged under the same tag as the other export method, and false is
                 // returned.
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }

@@ -154,7 +154,7 @@ namespace VPTool
                     // Find returns null when no mapping row has this input text, and the
                     // dereference of item below then throws, ending in the catch and a false
                     // return.
-                    var item = m_lsMappingTbl.Find(x => x.m_lblInput.Text == p.ToString());
+                    var item = m_lsMappingTbl.Find(x => x.m_lblInput.Text == p);
                     // The focus distance is scaled by 100 before export, e.g. an input of "1.5" is
                     // written as 150 in the FocusCM column.
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
@@ -197,7 +197,7 @@ namespace VPTool
             {
                 // Any exception, including a bad focus value or a missing mapping row, is logged
                 // and reported as a false return with no partial file guarantee.
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }
@@ -250,10 +250,10 @@ namespace VPTool
 
                 }
 
-                List<double> zoomEncoderList = lsCRTemp.Select(kvp => (double)kvp.m_dZoomEncoder).ToList();
-                List<double> xData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[0]).ToList();
-                List<double> yData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[1]).ToList();
-                List<double> zData = lsCRTemp.Select(kvp => (double)kvp.m_lsTrans_Cam_Tc_list[2]).ToList();
+                List<double> zoomEncoderList = lsCRTemp.Select(kvp => kvp.m_dZoomEncoder).ToList();
+                List<double> xData = lsCRTemp.Select(kvp => kvp.m_lsTrans_Cam_Tc_list[0]).ToList();
+                List<double> yData = lsCRTemp.Select(kvp => kvp.m_lsTrans_Cam_Tc_list[1]).ToList();
+                List<double> zData = lsCRTemp.Select(kvp => kvp.m_lsTrans_Cam_Tc_list[2]).ToList();
 
                 // Fits X, Y and Z separately against the zoom encoder; the returned lists are
                 // indexed like lsCRTemp, one value per exported result.
@@ -378,7 +378,7 @@ namespace VPTool
                 {
                     if (p == "")
                         continue;
-                    var item = m_lsMappingTbl.Find(m => m.m_lblInput.Text == p.ToString());
+                    var item = m_lsMappingTbl.Find(m => m.m_lblInput.Text == p);
                     string strMapping = (Convert.ToDouble(p) * 100.0).ToString();
                     strFocusTable += (selectTemp == 0 ? "" : ";") + item.m_lblMapping.Text + "," + strMapping;
                     selectTemp++;
@@ -415,7 +415,7 @@ namespace VPTool
             }
             catch (Exception ex)
             {
-                FormatLine("writeResultJsonUE5", ex.StackTrace.ToString() + "," + ex.ToString());
+                FormatLine("writeResultJsonUE5", ex.StackTrace + "," + ex.ToString());
                 return false;
             }
         }

@@ -39,7 +39,7 @@ namespace VPTool
         private DateTime m_dtStartChkStable;//for check time out
         private string m_sTAG = "CptChessBoardThread";
         private enErrorFailed m_enLastFailed = enErrorFailed.None;
-        private System.Windows.Forms.Control m_ptrParentForm = new System.Windows.Forms.Control();
+        private System.Windows.Forms.Control m_ptrParentForm;
         DateTime m_dtShowErrorHint;
         DateTime m_dtFqInitErrorHint;
         DateTime m_dtChkPoseUKF;

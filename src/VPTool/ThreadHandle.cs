@@ -429,17 +429,17 @@ namespace VPTool
             // converted to resized-image units, so the frame and the detected corners are compared
             // in the same coordinate space.
             System.Drawing.Point redFrmStartPt = new System.Drawing.Point((int)Program.m_ctrl.m_strZone.pfTopStart.X, (int)Program.m_ctrl.m_strZone.pfTopStart.Y);
-            System.Drawing.Point redFrmStart_IdxY = new System.Drawing.Point(redFrmStartPt.X, redFrmStartPt.Y + (int)ptRedFrameWH.Y);
-            System.Drawing.Point redFrmStart_IdxX = new System.Drawing.Point(redFrmStartPt.X + (int)ptRedFrameWH.X, redFrmStartPt.Y);
-            System.Drawing.Point redFrmEnd_IdxXY = new System.Drawing.Point(redFrmStartPt.X + (int)ptRedFrameWH.X, redFrmStartPt.Y + (int)ptRedFrameWH.Y);
+            System.Drawing.Point redFrmStart_IdxY = new System.Drawing.Point(redFrmStartPt.X, redFrmStartPt.Y + ptRedFrameWH.Y);
+            System.Drawing.Point redFrmStart_IdxX = new System.Drawing.Point(redFrmStartPt.X + ptRedFrameWH.X, redFrmStartPt.Y);
+            System.Drawing.Point redFrmEnd_IdxXY = new System.Drawing.Point(redFrmStartPt.X + ptRedFrameWH.X, redFrmStartPt.Y + ptRedFrameWH.Y);
 
             // Only four corners of the detected grid are used: index 0, index 8, Size-9 and
             // Size-1. Together they outline the board as a quadrilateral, assuming 9 corners per
             // row. vFP must hold at least 9 points, or this indexing throws.
-            System.Drawing.Point ptFP_Start = new System.Drawing.Point((int)vFP[0].X, (int)vFP[0].Y);
-            System.Drawing.Point ptFP_startidx_8 = new System.Drawing.Point((int)vFP[8].X, (int)vFP[8].Y);
-            System.Drawing.Point ptFP_endidx_9 = new System.Drawing.Point((int)vFP[Convert.ToInt32(vFP.Size) - 9].X, (int)vFP[Convert.ToInt32(vFP.Size) - 9].Y);
-            System.Drawing.Point ptFP_end_idx_1 = new System.Drawing.Point((int)vFP[Convert.ToInt32(vFP.Size) - 1].X, (int)vFP[Convert.ToInt32(vFP.Size) - 1].Y);
+            System.Drawing.Point ptFP_Start = new System.Drawing.Point(vFP[0].X, vFP[0].Y);
+            System.Drawing.Point ptFP_startidx_8 = new System.Drawing.Point(vFP[8].X, vFP[8].Y);
+            System.Drawing.Point ptFP_endidx_9 = new System.Drawing.Point(vFP[vFP.Size - 9].X, vFP[vFP.Size - 9].Y);
+            System.Drawing.Point ptFP_end_idx_1 = new System.Drawing.Point(vFP[vFP.Size - 1].X, vFP[vFP.Size - 1].Y);
 
             // 將紅框 WH 套入的座標值 再繪製一個等大的的Rect
             System.Drawing.Point[] redFramePts = { redFrmStartPt, redFrmStart_IdxY, redFrmEnd_IdxXY, redFrmStart_IdxX };
@@ -981,8 +981,8 @@ namespace VPTool
 
                 //for m_ctrl.m_nAryCpt45DegBoxSize
                 int padWSmall = Program.m_ctrl.m_nDisplayResolutionH / ((int)(Program.m_ctrl.m_nChessCol * 4.0));
-                padW = (int)(Program.m_ctrl.m_nChessRow * padWSmall);
-                padH = (int)(Program.m_ctrl.m_nChessCol * padWSmall);
+                padW = Program.m_ctrl.m_nChessRow * padWSmall;
+                padH = Program.m_ctrl.m_nChessCol * padWSmall;
                 if (Program.m_ctrl.m_nBoxWLen > padW || Program.m_ctrl.m_nBoxHLen > padH)
                 {
                     padW = Program.m_ctrl.m_nBoxWLen;
