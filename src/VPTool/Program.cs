@@ -190,7 +190,7 @@ namespace VPTool
 
             // Only user-defined messages are handled here, and wParam selects the action. Every
             // other message is passed on to the base handler.
-            if (m.Msg == (int)CsMod.ConstDef.nIdMsgUserDef)
+            if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)
             {
                 if (wParam == (int)CsMod.ConstDef.MSG_THREAD.MSG_THREAD_GRAPHIC_DRAW)
                 {
@@ -252,11 +252,11 @@ namespace VPTool
             {
                 // The pose file must already exist. If it is missing, the worker reports an abort
                 // without running the calibration.
-                string postFile = Program.m_ctrl.m_sSavePath + "//" + Program.m_ctrl.m_sPoseFileName;
-                if (File.Exists(postFile))
+                string sPoseFile = Program.m_ctrl.m_sSavePath + "//" + Program.m_ctrl.m_sPoseFileName;
+                if (File.Exists(sPoseFile))
                 {
                     // Actual calibration
-                    Program.m_ctrl.m_nCalibErr = Program.m_ctrl.DoCalibration_v13(postFile);
+                    Program.m_ctrl.m_nCalibErr = Program.m_ctrl.DoCalibration_v13(sPoseFile);
                     // Files are organised whether the calibration succeeds or fails, before the
                     // result is reported.
                     Program.m_ctrl.organizeFiles();

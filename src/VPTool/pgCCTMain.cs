@@ -141,9 +141,9 @@ namespace VPTool
                 // Subtracting the press offset keeps the grabbed point under the cursor, e.g.
                 // grabbed at (100,10) with the cursor at screen (600,300) gives a location of
                 // (500,290).
-                Point ptChagneLocation = new Point(ptNew.X - m_ptStartPoint.X, ptNew.Y - m_ptStartPoint.Y);
+                Point ptChangeLocation = new Point(ptNew.X - m_ptStartPoint.X, ptNew.Y - m_ptStartPoint.Y);
 
-                Location = ptChagneLocation;
+                Location = ptChangeLocation;
 
                 // The child pages keep their own copy of the form position, so it is refreshed on
                 // every drag step.
@@ -319,8 +319,7 @@ namespace VPTool
             // ignored.
             if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)
             {
-                Int64 e = nParam1;
-                switch (e)
+                switch (nParam1)
                 {
                     case 19:
                         if (nParam2 == 2)

@@ -148,8 +148,8 @@ namespace VPTool
                     var distance = Math.Sqrt(Math.Pow(System.Windows.Forms.Cursor.Position.X - m_ptSnsrSizeHint.X, 2) + Math.Pow(System.Windows.Forms.Cursor.Position.Y - m_ptSnsrSizeHint.Y, 2));
                     if(distance > nTorelance)
                     {
-                        this.m_toolTipSnerSize.Hide();
-                        this.m_toolTipSnerSize.SendToBack();
+                        this.m_toolTipSnsrSize.Hide();
+                        this.m_toolTipSnsrSize.SendToBack();
                         m_bSnsrSizeHintHover = false;
 
                         this.m_pbSnsrSizeHint.Image = VPTool.Properties.Resources.HintWhite;
@@ -824,28 +824,28 @@ namespace VPTool
 
             }
             // AJA
-            else if (m_lsAJAInputChannal.Find(x => x.Contains(lbl.Text.Trim())) != "None" && m_lsAJAInputChannal.Count != 0)
+            else if (m_lsAJAInputChannel.Find(x => x.Contains(lbl.Text.Trim())) != "None" && m_lsAJAInputChannel.Count != 0)
             {
-                m_sAjaInputChannel = m_lsAJAInputChannal.Find(x => x.Contains(lbl.Text.Trim()));
+                m_sAjaInputChannel = m_lsAJAInputChannel.Find(x => x.Contains(lbl.Text.Trim()));
                 // The channel number passed to the AJA calls is this 0-based list index plus 1.
-                m_nSelectedAJAInputChannal = m_lsAJAInputChannal.FindIndex(x => x.Contains(lbl.Text.Trim())) + 1;
+                m_nSelectedAJAInputChannel = m_lsAJAInputChannel.FindIndex(x => x.Contains(lbl.Text.Trim())) + 1;
 
                 // The resolution watcher is started before the previous AJA thread is stopped and
                 // the new one is started.
-                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeRemider());
+                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeReminder());
 
                 // stop AJA thread if it is open already.
                 StopAjaThread();
-                Program.m_ctrl.FormatLine("start AJA thread", lbl.Text + ", m_nSelectedAJAInputChannal:" + m_nSelectedAJAInputChannal + ", m_sAjaInputChannel:" + m_sAjaInputChannel);
-                setChannalIdx4K(m_nSelectedAJAInputChannal);
-                Aja4KOr1080(m_nSelectedAJAInputChannal);
+                Program.m_ctrl.FormatLine("start AJA thread", lbl.Text + ", m_nSelectedAJAInputChannel:" + m_nSelectedAJAInputChannel + ", m_sAjaInputChannel:" + m_sAjaInputChannel);
+                setChannalIdx4K(m_nSelectedAJAInputChannel);
+                Aja4KOr1080(m_nSelectedAJAInputChannel);
                 
                 m_nAjaCurFormatIndex = AJAGetVideoFormat4k();
                 // A format index below m_nAjaFormatIndex takes the 1080p capture path; anything
                 // else takes the 4K path.
                 if (m_nAjaCurFormatIndex < m_nAjaFormatIndex)
                 {
-                    setChannelIdx(m_nSelectedAJAInputChannal);
+                    setChannelIdx(m_nSelectedAJAInputChannel);
                     Program.m_ctrl.FormatLine("start AJA thread 1080p", "m_nAjaCurFormatIndex:" + m_nAjaCurFormatIndex);
                     m_threadDllGetAjaNewFrame = new Thread(AjaInitAndCapture);
                     m_threadDllGetAjaNewFrame.Start();
@@ -913,25 +913,25 @@ namespace VPTool
 
             }
             // AJA
-            else if (m_lsAJAInputChannal.Find(x => x.Contains(sVideo)) != "None" && m_lsAJAInputChannal.Count != 0)
+            else if (m_lsAJAInputChannel.Find(x => x.Contains(sVideo)) != "None" && m_lsAJAInputChannel.Count != 0)
             {
 
-                m_sAjaInputChannel = m_lsAJAInputChannal.Find(x => x.Contains(sVideo));
+                m_sAjaInputChannel = m_lsAJAInputChannel.Find(x => x.Contains(sVideo));
                 // Unlike the click handler, this index is not shifted by one.
-                m_nSelectedAJAInputChannal = m_lsAJAInputChannal.FindIndex(x => x.Contains(sVideo));
+                m_nSelectedAJAInputChannel = m_lsAJAInputChannel.FindIndex(x => x.Contains(sVideo));
 
-                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeRemider());
+                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeReminder());
 
                 // stop AJA thread if it is open already.
                 StopAjaThread();
-                Program.m_ctrl.FormatLine("start AJA thread", sVideo + ", m_nSelectedAJAInputChannal:" + m_nSelectedAJAInputChannal);
-                setChannalIdx4K(m_nSelectedAJAInputChannal);
-                Aja4KOr1080(m_nSelectedAJAInputChannal);
+                Program.m_ctrl.FormatLine("start AJA thread", sVideo + ", m_nSelectedAJAInputChannel:" + m_nSelectedAJAInputChannel);
+                setChannalIdx4K(m_nSelectedAJAInputChannel);
+                Aja4KOr1080(m_nSelectedAJAInputChannel);
                 
                 m_nAjaCurFormatIndex = AJAGetVideoFormat4k();
                 if (m_nAjaCurFormatIndex < m_nAjaFormatIndex)
                 {
-                    setChannelIdx(m_nSelectedAJAInputChannal);
+                    setChannelIdx(m_nSelectedAJAInputChannel);
                     Program.m_ctrl.FormatLine("start AJA thread 1080p", "m_nAjaCurFormatIndex:" + m_nAjaCurFormatIndex);
                     m_threadDllGetAjaNewFrame = new Thread(AjaInitAndCapture);
                     m_threadDllGetAjaNewFrame.Start();

@@ -67,7 +67,7 @@ namespace VPTool
             this.m_pbDivider3 = new System.Windows.Forms.PictureBox();
             this.m_pbUpdateLight = new System.Windows.Forms.PictureBox();
             this.m_pbScrollbar = new CustomPBScrollBar();
-            this.m_pbHistroy = new System.Windows.Forms.PictureBox();
+            this.m_pbHistory = new System.Windows.Forms.PictureBox();
             this.m_pbExportLog = new System.Windows.Forms.PictureBox();
             this.m_pbExportLogHint = new System.Windows.Forms.PictureBox();
             this.m_pbChkDefaultVal = new System.Windows.Forms.PictureBox();

@@ -22,14 +22,14 @@ namespace VPTool
 		{
 			m_bSnsrSizeHintHover = true;
 			m_pbSnsrSizeHint.Image = Properties.Resources.HintDark;
-			m_toolTipSnerSize.SContent = "Select your camera's sensor size or enter it manually. Your camera's sensor size should be listed in the product specifications.";
-			m_toolTipSnerSize.StartPosition = FormStartPosition.Manual;
+			m_toolTipSnsrSize.SContent = "Select your camera's sensor size or enter it manually. Your camera's sensor size should be listed in the product specifications.";
+			m_toolTipSnsrSize.StartPosition = FormStartPosition.Manual;
 			m_ptSnsrSizeHint = new Point(Cursor.Position.X, Cursor.Position.Y);
 
-			m_toolTipSnerSize.Location = new Point(m_lblSensorSize.Location.X + this.Left, m_lblDevice.Location.Y + (m_lblDevice.Height / 2) + m_pnlTitle.Height + this.Top+4 + m_tblCtrl.Location.Y);
+			m_toolTipSnsrSize.Location = new Point(m_lblSensorSize.Location.X + this.Left, m_lblDevice.Location.Y + (m_lblDevice.Height / 2) + m_pnlTitle.Height + this.Top+4 + m_tblCtrl.Location.Y);
 
-			m_toolTipSnerSize.BringToFront();
-			m_toolTipSnerSize.Show();
+			m_toolTipSnsrSize.BringToFront();
+			m_toolTipSnsrSize.Show();
 
 		}
 
@@ -410,7 +410,7 @@ namespace VPTool
 			// The hit areas are worked out from the screen cursor position minus the form's origin
 			// and the title height. The History, data-location and export-log rows each run from
 			// their label to the right edge of the icon next to them.
-			if (nCursorX > (this.Left + m_lblHistory.Location.X) && nCursorX < this.Left + m_pbHistroy.Location.X + m_pbHistroy.Width &&
+			if (nCursorX > (this.Left + m_lblHistory.Location.X) && nCursorX < this.Left + m_pbHistory.Location.X + m_pbHistory.Width &&
 				nCursorY > this.Top + m_pnlTitle.Height + m_lblHistory.Location.Y && nCursorY < this.Top + m_pnlTitle.Height + m_lblHistory.Location.Y + m_lblHistory.Height)
 			{
 				Cursor.Current = Cursors.Hand;
@@ -433,7 +433,7 @@ namespace VPTool
 
 		private void M_lblHistory_MouseClick(object sender, MouseEventArgs e)
 		{
-			M_pbHistroy_Click(sender, e);
+			M_pbHistory_Click(sender, e);
 		}
 
 		private void M_lblDataLocation_MouseClick(object sender, MouseEventArgs e)
@@ -448,10 +448,10 @@ namespace VPTool
 
 			// Unlike the hover test, the click areas end at the icon's left edge. Clicks on the
 			// icons themselves go to the icons' own handlers.
-			if (nCursorX > (this.Left + m_lblHistory.Location.X) && nCursorX < this.Left + m_pbHistroy.Location.X &&
+			if (nCursorX > (this.Left + m_lblHistory.Location.X) && nCursorX < this.Left + m_pbHistory.Location.X &&
 				nCursorY > this.Top + m_pnlTitle.Height + m_lblHistory.Location.Y && nCursorY < this.Top + m_pnlTitle.Height + m_lblHistory.Location.Y + m_lblHistory.Height)
 			{
-				M_pbHistroy_Click(sender, e);
+				M_pbHistory_Click(sender, e);
 			}
 			else if (nCursorX > (this.Left + m_lblDataLocation.Location.X) && nCursorX < this.Left + m_pbSelectFolder.Location.X &&
 				nCursorY > this.Top + m_pnlTitle.Height + m_lblDataLocation.Location.Y && nCursorY < this.Top + m_pnlTitle.Height + m_lblDataLocation.Location.Y + m_lblDataLocation.Height)
@@ -537,52 +537,52 @@ namespace VPTool
 			}
 		}
 
-		private void M_pbHistroy_MouseLeave(object sender, EventArgs e)
+		private void M_pbHistory_MouseLeave(object sender, EventArgs e)
 		{
 			Cursor.Current = Cursors.Default;
 			int nNewPosX = m_pbSelectFolder.Location.X;
 			int nNewPosY = m_lblHistory.Location.Y;
-			m_pbHistroy.Location = new Point(nNewPosX + 2, nNewPosY + 2);
-			m_pbHistroy.Size = new Size(18, 18);
+			m_pbHistory.Location = new Point(nNewPosX + 2, nNewPosY + 2);
+			m_pbHistory.Size = new Size(18, 18);
 			// A white label is taken to mean that history is available. Only then do the hover and
 			// press images apply.
 			if (m_lblHistory.ForeColor == System.Drawing.ColorTranslator.FromHtml("#FFFFFF"))
 			{
-				m_pbHistroy.Image = Properties.Resources.History;
+				m_pbHistory.Image = Properties.Resources.History;
 			}
 			else
 			{
-				m_pbHistroy.Image = Properties.Resources.History_disable;
+				m_pbHistory.Image = Properties.Resources.History_disable;
 			}
-			m_pbHistroy.Refresh();
+			m_pbHistory.Refresh();
 		}
 
-		private void M_pbHistroy_MouseHover(object sender, EventArgs e)
+		private void M_pbHistory_MouseHover(object sender, EventArgs e)
 		{
 			if (m_lblHistory.ForeColor == System.Drawing.ColorTranslator.FromHtml("#FFFFFF"))
 			{
-				m_pbHistroy.Size = new Size(36, 36);
+				m_pbHistory.Size = new Size(36, 36);
 				int nNewPosX = m_pbSelectFolder.Location.X;
 				int nNewPosY = m_lblHistory.Location.Y;
-				m_pbHistroy.Location = new Point(nNewPosX - 8, nNewPosY - 7);
-				m_pbHistroy.Image = Properties.Resources.History_hover;
-				m_pbHistroy.Refresh();
+				m_pbHistory.Location = new Point(nNewPosX - 8, nNewPosY - 7);
+				m_pbHistory.Image = Properties.Resources.History_hover;
+				m_pbHistory.Refresh();
 			}
 		}
 
-		private void M_pbHistroy_Click(object sender, EventArgs e)
+		private void M_pbHistory_Click(object sender, EventArgs e)
 		{
-			if (m_pbHistroy.Enabled)
+			if (m_pbHistory.Enabled)
 			{
 				showHistory();
 			}
 		}
 
-		private void M_pbHistroy_MouseDown(object sender, MouseEventArgs e)
+		private void M_pbHistory_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (m_lblHistory.ForeColor == System.Drawing.ColorTranslator.FromHtml("#FFFFFF"))
 			{
-				m_pbHistroy.Image = Properties.Resources.History_press;
+				m_pbHistory.Image = Properties.Resources.History_press;
 			}
 		}
 

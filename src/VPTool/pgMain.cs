@@ -120,7 +120,7 @@ namespace VPTool
         private PictureBox m_pbDivider3;
         private PictureBox m_pbUpdateLight;
         private CustomPBScrollBar m_pbScrollbar;
-        private PictureBox m_pbHistroy;
+        private PictureBox m_pbHistory;
         private PictureBox m_pbExportLog;
         private PictureBox m_pbExportLogHint;
         private PictureBox m_pbChkDefaultVal;
@@ -213,7 +213,7 @@ namespace VPTool
         CustomCptErrorHintIndicatorPnl m_pnlAimReminder = new CustomCptErrorHintIndicatorPnl();
         CustomSnsrErrorHintPnl m_pnlSnsrSizeHint = new CustomSnsrErrorHintPnl();
         CustomToolTip m_toolTipExpLog = new CustomToolTip(258, 106);
-        CustomToolTip m_toolTipSnerSize = new CustomToolTip(315, 70);
+        CustomToolTip m_toolTipSnsrSize = new CustomToolTip(315, 70);
         CustomToolTipPicEncoder m_toolTipFocusHint = new CustomToolTipPicEncoder(256, 126, Resources.RoverFocus, "focus");
         CustomToolTipPicEncoder m_toolTipZoomHint = new CustomToolTipPicEncoder(256, 126, Resources.RoverZoom, "zoom");
         SmallPicButton m_btnCmbVideo = new SmallPicButton();
@@ -247,8 +247,8 @@ namespace VPTool
 
         #region 16Bit Var
         string m_sAjaInputChannel = "None";
-        int m_nSelectedAJAInputChannal = 0;
-        List<String> m_lsAJAInputChannal = new List<String>();
+        int m_nSelectedAJAInputChannel = 0;
+        List<String> m_lsAJAInputChannel = new List<String>();
         /// <summary>
         /// The last reported status is kept so the display is only updated when a new reading
         /// differs from it.

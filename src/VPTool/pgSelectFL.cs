@@ -94,24 +94,24 @@ namespace VPTool
             // Exceptions are discarded, and pgMain still opens afterwards.
             if (m_bMultipleLens)
             {
-                Form overlapForm = new Form();
+                Form overlayForm = new Form();
                 try
                 {
                     using (DlgResetEncoder form = new DlgResetEncoder())
                     {
                         form.TopMost = true;
-                        overlapForm.StartPosition = FormStartPosition.Manual;
-                        overlapForm.FormBorderStyle = FormBorderStyle.None;
-                        overlapForm.Opacity = .7d;
-                        overlapForm.BackColor = Color.Black;
-                        overlapForm.WindowState = FormWindowState.Maximized;
-                        overlapForm.TopMost = false;
-                        overlapForm.Location = this.Location;
-                        overlapForm.ShowInTaskbar = false;
-                        overlapForm.Show();
+                        overlayForm.StartPosition = FormStartPosition.Manual;
+                        overlayForm.FormBorderStyle = FormBorderStyle.None;
+                        overlayForm.Opacity = .7d;
+                        overlayForm.BackColor = Color.Black;
+                        overlayForm.WindowState = FormWindowState.Maximized;
+                        overlayForm.TopMost = false;
+                        overlayForm.Location = this.Location;
+                        overlayForm.ShowInTaskbar = false;
+                        overlayForm.Show();
 
 
-                        form.Owner = overlapForm;
+                        form.Owner = overlayForm;
                         form.ShowDialog();
                     }
                 }
@@ -121,7 +121,7 @@ namespace VPTool
                 }
                 finally
                 {
-                    overlapForm.Dispose();
+                    overlayForm.Dispose();
                 }
             }
             

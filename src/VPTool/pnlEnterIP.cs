@@ -364,10 +364,8 @@ namespace VPTool
         /// </summary>
         private void checkIPPortEnableBtn()
         {
-            bool checkP = false;
-            bool checkI = false;
-            checkP = checkPort();
-            checkI = checkIP();
+            bool checkP = checkPort();
+            bool checkI = checkIP();
 
             if (checkP && checkI)
             {
@@ -751,7 +749,7 @@ namespace VPTool
             int xpos, ypos;
 
             Brush brush = new SolidBrush(ColorTranslator.FromHtml("#B6C3D6"));
-            Rectangle textRect = new Rectangle();
+            Rectangle textRect;
             StringFormat stringFormat = new StringFormat();
             stringFormat.FormatFlags = StringFormatFlags.NoWrap;
             stringFormat.Trimming = StringTrimming.EllipsisCharacter;
@@ -760,31 +758,31 @@ namespace VPTool
             //paint m_lblDescribe
             xpos = m_lblDescribe.Location.X + 4;
             ypos = m_lblDescribe.Location.Y;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (m_lblDescribe.Height / 3) + 4);
             string s = "The Camera Calibration Tool simplifies the workflow for camera calibration by generating all the calibration";
             char[] text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
             xpos = m_lblDescribe.Location.X + 4;
             ypos = m_lblDescribe.Location.Y + 24 + 1;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (m_lblDescribe.Height / 3) + 4);
             s = "data needed to calibrate your virtual camera. Start by entering your Mars IP and port number, and then follow";
             text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
             xpos = m_lblDescribe.Location.X + 4;
             ypos = m_lblDescribe.Location.Y + 48 + 2;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (m_lblDescribe.Height / 3) + 4);
             s = "the instructions to capture three sets of images at three different angles. The Camera Calibration Tool will use";
             text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
             xpos = m_lblDescribe.Location.X + 4;
             ypos = m_lblDescribe.Location.Y + 72 + 3;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (m_lblDescribe.Height / 3) + 4);
             s = "these images to generate calibration data that you can import into your virtual production software to";
             text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
             xpos = m_lblDescribe.Location.X + 4;
             ypos = m_lblDescribe.Location.Y + 100;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width, (m_lblDescribe.Height / 3) + 4);
             s = "calibrate your virtual camera.";
             text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
@@ -793,11 +791,11 @@ namespace VPTool
             ypos = m_lblDescribe.Location.Y + 124 + 2;
             textRect = new Rectangle(xpos, ypos, 16, 16);
             // The icon is drawn at 16x16, but the note's x offset uses the image's own width.
-            Image m_imgHover = VPTool.Properties.Resources.HintWhite;
-            e.Graphics.DrawImage(m_imgHover, textRect);
-            xpos = m_lblDescribe.Location.X + 8 + m_imgHover.Width + 4;
+            Image imgHint = VPTool.Properties.Resources.HintWhite;
+            e.Graphics.DrawImage(imgHint, textRect);
+            xpos = m_lblDescribe.Location.X + 8 + imgHint.Width + 4;
             ypos = m_lblDescribe.Location.Y + 124;
-            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width * 3, (int)((m_lblDescribe.Height / 3) + 4));
+            textRect = new Rectangle(xpos, ypos, m_lblDescribe.Width * 3, (m_lblDescribe.Height / 3) + 4);
             s = "Wireless trackers can't be used for camera calibration";
             text = s.ToCharArray();
             DistributedDrawString(e.Graphics, text, _font, brush, textRect);
@@ -876,7 +874,6 @@ namespace VPTool
                         if (((DateTime.Now - dtStartPres).TotalSeconds > 3 || Program.m_ctrl.m_sReceiveMsg.Contains("PortId")) ||
                         Program.m_ctrl.m_sReceiveMsg.Contains("PortId"))
                         {
-                            string[] s = Program.m_ctrl.m_sReceiveMsg.Split(',');
                             dtStartPres = DateTime.Now;
                             splitPose(Program.m_ctrl.m_sReceiveMsg);
                         }

@@ -77,8 +77,8 @@ namespace VPTool
                     if (Math.Sqrt((Math.Pow(Cursor.Position.X - m_ptSnsrSizeHint.X, 2)) +
                                 (Math.Pow(Cursor.Position.Y - m_ptSnsrSizeHint.Y, 2))) > 8)
                     {
-                        m_toolTipSnerSize.Hide();
-                        m_toolTipSnerSize.SendToBack();
+                        m_toolTipSnsrSize.Hide();
+                        m_toolTipSnsrSize.SendToBack();
                         m_bSnsrSizeHintHover = false;
                         m_pbSnsrSizeHint.Image = Resources.HintWhite;
                     }
@@ -189,16 +189,16 @@ namespace VPTool
             // The frame is cloned because the AForge buffer in e.Frame is reused after this
             // handler returns; the same clone is then shared by the preview queue and
             // m_bmpDWScale, while m_bmpSave gets its own copy.
-            Image bmp = (Bitmap)e.Frame.Clone();
+            Bitmap bmp = (Bitmap)e.Frame.Clone();
             try
             {
                 // Enqueue runs under the same lock ThrdDirectShow uses to dequeue, so the preview
                 // thread never takes a frame while it is being added.
                 lock (Program.m_ctrl.m_lockerBmpDwScale)
                 {
-                    m_queBmpSrc.Enqueue((Bitmap)bmp);
+                    m_queBmpSrc.Enqueue(bmp);
                 }
-                Program.m_ctrl.m_bmpDWScale = (Bitmap)bmp;
+                Program.m_ctrl.m_bmpDWScale = bmp;
 
                 lock (Program.m_ctrl.m_lockerBmpSave)
                 {
@@ -389,8 +389,8 @@ namespace VPTool
 
                 // Sensor size is stored as width then height; when either box fails to parse, both
                 // become 0.
-                if (Double.TryParse(m_txtSensorSizeH.Text, out double dC) && Double.TryParse(m_txtSensorSizeW.Text, out double dD))
-                    Program.m_ctrl.m_lsSensorSizeWH = new List<double> {dD, dC};
+                if (Double.TryParse(m_txtSensorSizeH.Text, out double dH) && Double.TryParse(m_txtSensorSizeW.Text, out double dW))
+                    Program.m_ctrl.m_lsSensorSizeWH = new List<double> {dW, dH};
                 else
                     Program.m_ctrl.m_lsSensorSizeWH = new List<double> { 0, 0 };
                
@@ -623,16 +623,16 @@ namespace VPTool
         private void m_txtSensorSizeH_TextChanged(object sender, EventArgs e)
         {
             string sH = m_txtSensorSizeH.Text;
-            bool bSucess = Double.TryParse(sH, out double dT);
+            bool bSuccess = Double.TryParse(sH, out double dT);
 
             // Text that is not a number is cleared. Setting Text raises this handler again with an
             // empty string, which changes nothing, so the last valid size stays in
             // m_lsSensorSizeWH.
-            if(!bSucess && sH != "")
+            if(!bSuccess && sH != "")
             {
                 m_txtSensorSizeH.Text = "";
             }
-            else if(bSucess && sH != "")
+            else if(bSuccess && sH != "")
             {
                 // Index 1 is height; m_lsSensorSizeWH has to hold two entries before the user
                 // types, or this throws.
@@ -643,12 +643,12 @@ namespace VPTool
         private void m_txtSensorSizeW_TextChanged(object sender, EventArgs e)
         {
             string sW = m_txtSensorSizeW.Text;
-            bool bSucess = Double.TryParse(sW, out double dT);
-            if (!bSucess && sW != "")
+            bool bSuccess = Double.TryParse(sW, out double dT);
+            if (!bSuccess && sW != "")
             {
                 m_txtSensorSizeW.Text = "";
             }
-            else if (bSucess && sW != "")
+            else if (bSuccess && sW != "")
             {
                 // Index 0 is width in the width-then-height list.
                 Program.m_ctrl.m_lsSensorSizeWH[0] = dT;
@@ -712,19 +712,19 @@ namespace VPTool
                     VisibleStateControls(true);
                 }
             }
-            else if (m_lsAJAInputChannal.Find(x => x.Contains(lbl.Text.Trim())) != null && m_lsAJAInputChannal.Count != 0)
+            else if (m_lsAJAInputChannel.Find(x => x.Contains(lbl.Text.Trim())) != null && m_lsAJAInputChannel.Count != 0)
             {
-                m_sAjaInputChannel = m_lsAJAInputChannal.Find(x => x.Contains(lbl.Text.Trim()));
+                m_sAjaInputChannel = m_lsAJAInputChannel.Find(x => x.Contains(lbl.Text.Trim()));
                 // AJA channels are numbered from 1, so the list index is shifted by one.
-                m_nSelectedAJAInputChannal = m_lsAJAInputChannal.FindIndex(x => x.Contains(lbl.Text.Trim())) + 1;//choose interface channel
-                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeRemider());
+                m_nSelectedAJAInputChannel = m_lsAJAInputChannel.FindIndex(x => x.Contains(lbl.Text.Trim())) + 1;//choose interface channel
+                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeReminder());
                 // The old AJA thread is stopped before the format is read and the new capture
                 // threads are created, so two readers never share the card.
                 StopAjaThread();
-                Program.m_ctrl.FormatLine("start AJA thread", lbl.Text + ", m_nSelectedAJAInputChannal:" + m_nSelectedAJAInputChannal.ToString() + ", m_sAjaInputChannel:" + m_sAjaInputChannel);
+                Program.m_ctrl.FormatLine("start AJA thread", lbl.Text + ", m_nSelectedAJAInputChannel:" + m_nSelectedAJAInputChannel.ToString() + ", m_sAjaInputChannel:" + m_sAjaInputChannel);
 
-                setChannalIdx4K(m_nSelectedAJAInputChannal);
-                Aja4KOr1080(m_nSelectedAJAInputChannal);//1080 or 4k
+                setChannalIdx4K(m_nSelectedAJAInputChannel);
+                Aja4KOr1080(m_nSelectedAJAInputChannel);//1080 or 4k
   
 
                 m_nAjaCurFormatIndex = AJAGetVideoFormat4k();
@@ -786,17 +786,17 @@ namespace VPTool
                     VisibleStateControls(true);
                 }
             }
-            else if (m_lsAJAInputChannal.Find(x => x.Contains(sVideo)) != null && m_lsAJAInputChannal.Count != 0)
+            else if (m_lsAJAInputChannel.Find(x => x.Contains(sVideo)) != null && m_lsAJAInputChannel.Count != 0)
             {
-                m_sAjaInputChannel = m_lsAJAInputChannal.Find(x => x.Contains(sVideo));
-                m_nSelectedAJAInputChannal = m_lsAJAInputChannal.FindIndex(x => x.Contains(sVideo)) + 1;//choose interface channel
-                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeRemider());
+                m_sAjaInputChannel = m_lsAJAInputChannel.Find(x => x.Contains(sVideo));
+                m_nSelectedAJAInputChannel = m_lsAJAInputChannel.FindIndex(x => x.Contains(sVideo)) + 1;//choose interface channel
+                m_taskCheckAjaResolution = Task.Factory.StartNew(() => threadResolutionChangeReminder());
                 StopAjaThread();
-                Program.m_ctrl.FormatLine("start AJA thread", sVideo + ", m_nSelectedAJAInputChannal:" + m_nSelectedAJAInputChannal.ToString() );
+                Program.m_ctrl.FormatLine("start AJA thread", sVideo + ", m_nSelectedAJAInputChannel:" + m_nSelectedAJAInputChannel.ToString() );
 
 
-                setChannalIdx4K(m_nSelectedAJAInputChannal);
-                Aja4KOr1080(m_nSelectedAJAInputChannal);//1080 or 4k
+                setChannalIdx4K(m_nSelectedAJAInputChannel);
+                Aja4KOr1080(m_nSelectedAJAInputChannel);//1080 or 4k
 
 
                 m_nAjaCurFormatIndex = AJAGetVideoFormat4k();

@@ -45,14 +45,14 @@ namespace VPTool
         {
             m_bSnsrSizeHintHover = true;
             m_pbSnsrSizeHint.Image = Properties.Resources.HintDark;
-            m_toolTipSnerSize.SContent = "Select your camera's sensor size or enter it manually. Your camera's sensor size should be listed in the product specifications.";
+            m_toolTipSnsrSize.SContent = "Select your camera's sensor size or enter it manually. Your camera's sensor size should be listed in the product specifications.";
 
-            m_toolTipSnerSize.StartPosition = FormStartPosition.Manual;
+            m_toolTipSnsrSize.StartPosition = FormStartPosition.Manual;
             m_ptSnsrSizeHint = new Point(Cursor.Position.X, Cursor.Position.Y);
 
-            m_toolTipSnerSize.Location = new Point(m_lblSensorSize.Location.X + this.Left + m_ptThisPgLocation.X, m_lblDevice.Location.Y + m_lblDevice.Height / 2 + this.Top + 4 + m_tblCtrl.Location.Y + m_ptThisPgLocation.Y);
-            m_toolTipSnerSize.BringToFront();
-            m_toolTipSnerSize.Show();
+            m_toolTipSnsrSize.Location = new Point(m_lblSensorSize.Location.X + this.Left + m_ptThisPgLocation.X, m_lblDevice.Location.Y + m_lblDevice.Height / 2 + this.Top + 4 + m_tblCtrl.Location.Y + m_ptThisPgLocation.Y);
+            m_toolTipSnsrSize.BringToFront();
+            m_toolTipSnsrSize.Show();
 
         }
 
@@ -421,7 +421,7 @@ namespace VPTool
         }
         private void M_lblHistory_MouseClick(object sender, MouseEventArgs e)
         {
-            M_pbHistroy_Click(sender, e);
+            M_pbHistory_Click(sender, e);
         }
         private void M_lblDataLocation_MouseClick(object sender, MouseEventArgs e)
         {
@@ -438,9 +438,9 @@ namespace VPTool
            int nAbsX = this.Left + e.X;
             int nAbsY = this.Top + e.Y;
 
-            if (nAbsX > this.Left + m_lblHistory.Location.X && nAbsX < this.Left + m_pbHistroy.Location.X && nAbsY > this.Top + m_lblHistory.Location.Y && nAbsY < this.Top  + m_lblHistory.Location.Y + m_lblHistory.Height)
+            if (nAbsX > this.Left + m_lblHistory.Location.X && nAbsX < this.Left + m_pbHistory.Location.X && nAbsY > this.Top + m_lblHistory.Location.Y && nAbsY < this.Top  + m_lblHistory.Location.Y + m_lblHistory.Height)
             {
-                M_pbHistroy_Click(sender, e);
+                M_pbHistory_Click(sender, e);
             }
             else if (nAbsX > this.Left + m_lblDataLocation.Location.X && nAbsX < this.Left + m_pbSelectFolder.Location.X && nAbsY > this.Top + m_lblDataLocation.Location.Y && nAbsY < this.Top  + m_lblDataLocation.Location.Y + m_lblDataLocation.Height)
             {
@@ -537,50 +537,50 @@ namespace VPTool
         /// The history row's enabled state is read from the label colour: white means enabled. The
         /// hover and press images are used only then, so a disabled row keeps its greyed icon.
         /// </summary>
-        private void M_pbHistroy_MouseLeave(object sender, EventArgs e)
+        private void M_pbHistory_MouseLeave(object sender, EventArgs e)
         {
             Cursor.Current = Cursors.Default;
             int iX = m_pbSelectFolder.Location.X;
             int iY = m_lblHistory.Location.Y;
-            m_pbHistroy.Location = new Point(iX + 2, iY + 2);
-            m_pbHistroy.Size = new Size(18, 18);
+            m_pbHistory.Location = new Point(iX + 2, iY + 2);
+            m_pbHistory.Size = new Size(18, 18);
             if(m_lblHistory.ForeColor == ColorTranslator.FromHtml("#FFFFFF"))
             {
-                m_pbHistroy.Image = Properties.Resources.History;
+                m_pbHistory.Image = Properties.Resources.History;
             }
             else
             {
-                m_pbHistroy.Image = Properties.Resources.History_disable;
+                m_pbHistory.Image = Properties.Resources.History_disable;
             }
 
 
-            m_pbHistroy.Refresh();
+            m_pbHistory.Refresh();
         }
-        private void M_pbHistroy_MouseHover(object sender, EventArgs e)
+        private void M_pbHistory_MouseHover(object sender, EventArgs e)
         {
             if (m_lblHistory.ForeColor == ColorTranslator.FromHtml("#FFFFFF"))
             {
-                m_pbHistroy.Size = new Size(36, 36);
+                m_pbHistory.Size = new Size(36, 36);
                 int iX = m_pbSelectFolder.Location.X;
                 int iY = m_lblHistory.Location.Y;
-                m_pbHistroy.Location = new Point(iX - 8, iY - 7);
-                m_pbHistroy.Image = Properties.Resources.History_hover;
-                m_pbHistroy.Refresh();
+                m_pbHistory.Location = new Point(iX - 8, iY - 7);
+                m_pbHistory.Image = Properties.Resources.History_hover;
+                m_pbHistory.Refresh();
             }
 
         }
-        private void M_pbHistroy_Click(object sender, EventArgs e)
+        private void M_pbHistory_Click(object sender, EventArgs e)
         {
-            if (m_pbHistroy.Enabled)
+            if (m_pbHistory.Enabled)
             {
                 showHistory();
             }
         }
-        private void M_pbHistroy_MouseDown(object sender, MouseEventArgs e)
+        private void M_pbHistory_MouseDown(object sender, MouseEventArgs e)
         {
             if (m_lblHistory.ForeColor == ColorTranslator.FromHtml("#FFFFFF"))
             {
-                m_pbHistroy.Image = Properties.Resources.History_press;
+                m_pbHistory.Image = Properties.Resources.History_press;
             }
         }
         #endregion
@@ -599,7 +599,7 @@ namespace VPTool
             // indexed directly.
             Font pvtFont = new Font(PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
             Brush brush = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
-            Rectangle r = new Rectangle();
+            Rectangle r;
             StringFormat sf = new StringFormat();
             sf.FormatFlags = StringFormatFlags.NoWrap;
             sf.Trimming = StringTrimming.EllipsisCharacter;
@@ -694,7 +694,6 @@ namespace VPTool
         {
             if (m_bDrag == true)
             {
-                Point ptDragEnd = new Point(e.X, e.Y);
 
                 ScrollPanel(m_ptStartPoint.Y, e.Y);
             }

@@ -141,11 +141,9 @@ namespace VPTool
                                 // logs it.
                                 case 4:
                                     {
-                                        DateTime dtS01 = DateTime.Now;
                                         try
                                         {
 
-                                            DateTime dtS = DateTime.Now;
 
                                             // m_bDrawing is set to true here and reset only after
                                             // drawing finishes. An exception or an empty queue
@@ -184,7 +182,6 @@ namespace VPTool
                                                     , Program.m_ctrl.m_nSwitch + 1 <= Program.m_ctrl.m_nAryCptDivided[Program.m_ctrl.m_nCurStep - 1] ? Program.m_ctrl.m_nSwitch + 1 : Program.m_ctrl.m_nSwitch);
 
 
-                                                DateTime dtE = DateTime.Now;
                                                 Pen pen;
                                                 // The cyan pen is used only when there is no error
                                                 // and the port is NotSpecified, Port02 or Port12.
@@ -203,7 +200,6 @@ namespace VPTool
                                                     pen = new Pen(ColorTranslator.FromHtml("#F53232"), 2 * (Program.m_ctrl.m_nCamResolutionW / 500));
                                                 }
 
-                                                DateTime dtS2 = DateTime.Now;
                                                 drawRedBox(g, pen);
 
                                                 // Command (1, 14) tells the capture thread that
@@ -315,7 +311,7 @@ namespace VPTool
                                         pgCalibFailed frmRslt = new pgCalibFailed();
                                         frmRslt.StartPosition = FormStartPosition.CenterParent;
                                         frmRslt.TopMost = true;
-                                        DialogResult dlgRslt = frmRslt.ShowDialog();
+                                        frmRslt.ShowDialog();
                                     }
                                     break;
                                 #endregion
@@ -384,9 +380,9 @@ namespace VPTool
                                             if (frmRotHint.ShowDialog() == DialogResult.Cancel)
                                             {
                                                 frmBlank.Dispose();
-                                                String sUseLess1 = "Stop calibration?";
-                                                String sUseLess2 = "If you stop the calibration process now, you'll have to start over from the beginning. Stop now?";
-                                                DialogResult dlgRslt = CustomMessageBox.ShowMessage(sUseLess2, MessageBoxButtons.OKCancel, sUseLess1, "Cancel", "Stop");
+                                                String sTitle = "Stop calibration?";
+                                                String sMsg = "If you stop the calibration process now, you'll have to start over from the beginning. Stop now?";
+                                                DialogResult dlgRslt = CustomMessageBox.ShowMessage(sMsg, MessageBoxButtons.OKCancel, sTitle, "Cancel", "Stop");
                                                 if (dlgRslt == DialogResult.OK)
                                                 {
                                                     M_IcobtnStart_MouseClick(null, null);

@@ -95,7 +95,7 @@ namespace VPTool
                 m_pbDivider2.Location = new Point(iX, iY);
             }
             // Divider2 is final at this point, and the lower sections are stacked from there.
-            setDivid3Area();
+            setDivider3Area();
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace VPTool
                 m_pbDivider2.Location = new Point(iX, iY);
             }
 
-            setDivid3Area();
+            setDivider3Area();
         }
         #endregion
 
@@ -289,7 +289,7 @@ namespace VPTool
         /// The save-location controls are laid out first. Divider3, the version rows and the update
         /// button are then stacked below m_lblExportLog.
         /// </summary>
-        private void setDivid3Area()
+        private void setDivider3Area()
         {
             //Save Location lable
             setSaveLocationUI();
@@ -564,18 +564,18 @@ namespace VPTool
             string sAllChannel = Marshal.PtrToStringAnsi(allChannelName);
             Program.m_ctrl.FormatLine("UpdateAjaInput - sAllChannel:",sAllChannel);
             string[] arraychannel = sAllChannel.Split(';');
-            m_lsAJAInputChannal = arraychannel.ToList();
-            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
+            m_lsAJAInputChannel = arraychannel.ToList();
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannel size:", m_lsAJAInputChannel.Count.ToString());
             // A leading, trailing or doubled ';' leaves empty entries, and these are dropped here.
             // The two logs show the count before and after.
-            m_lsAJAInputChannal.RemoveAll(item => item == "");
-            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
-            if (m_lsAJAInputChannal.Count < 0)
+            m_lsAJAInputChannel.RemoveAll(item => item == "");
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannel size:", m_lsAJAInputChannel.Count.ToString());
+            if (m_lsAJAInputChannel.Count < 0)
                 return false;
 
-            for (int i = 0; i < m_lsAJAInputChannal.Count; i++)
+            for (int i = 0; i < m_lsAJAInputChannel.Count; i++)
             {
-                AddPnlCmbList(m_lsAJAInputChannal[i]);
+                AddPnlCmbList(m_lsAJAInputChannel[i]);
                 m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
                 m_pnlVideoCmbList.Region = Region.FromHrgn(CreateRoundRectRgn(-1, -1, m_pnlVideoCmbList.MaximumSize.Width + 1, m_pnlVideoCmbList.MaximumSize.Height + 1, 5, 5));
             }
@@ -710,8 +710,8 @@ namespace VPTool
 
             iY = m_lblDirectory.Location.Y + m_lblDirectory.Height + 16;
             m_lblHistory.Location = new Point(iX, iY);
-            m_pbHistroy.Location = new Point(m_pbSelectFolder.Location.X + 2, iY + 2);
-            m_pbHistroy.Size = new Size(18, 18);
+            m_pbHistory.Location = new Point(m_pbSelectFolder.Location.X + 2, iY + 2);
+            m_pbHistory.Size = new Size(18, 18);
 
             iY = m_lblHistory.Location.Y + m_lblHistory.Height + 24;
             m_lblExportLog.Location = new Point(iX, iY);
@@ -730,8 +730,8 @@ namespace VPTool
             bool bHasRecord = Directory.Exists(sOriginData) && Directory.GetFiles(sOriginData).Length > 0;
 
             m_lblHistory.ForeColor = ColorTranslator.FromHtml(bHasRecord ? m_sFontColor : m_sFontDarkColor);
-            m_pbHistroy.Image = bHasRecord ? Properties.Resources.History : Properties.Resources.History_disable;
-            m_pbHistroy.Refresh();
+            m_pbHistory.Image = bHasRecord ? Properties.Resources.History : Properties.Resources.History_disable;
+            m_pbHistory.Refresh();
         }
 
         /// <summary>
@@ -779,7 +779,7 @@ namespace VPTool
             m_pbRadioBtnMFL.Enabled = bEnable;
             m_pbChkDefaultVal.Enabled = bEnable;
             m_pbSelectFolder.Enabled = bEnable;
-            m_pbHistroy.Enabled = bEnable;
+            m_pbHistory.Enabled = bEnable;
             m_pbExportLog.Enabled = bEnable;
             m_btnChkUpdate.Enabled = bEnable;
             enableSnsrSizeDropDown(bEnable && !Program.m_ctrl.m_bUseDefaultVal);
@@ -976,7 +976,7 @@ namespace VPTool
                     g.DrawLine(pBlue, new Point(iP3x, iP3y), new Point(iP4x, iP4y));
                     g.DrawLine(pBlue, new Point(iP1x, iP1y), new Point(iP3x, iP3y));
 
-                    Pen pread = new Pen(ColorTranslator.FromHtml("#F53232"), 2 * (Program.m_ctrl.m_nCamResolutionW / 500));
+                    Pen pRed = new Pen(ColorTranslator.FromHtml("#F53232"), 2 * (Program.m_ctrl.m_nCamResolutionW / 500));
                     // The red box's height is always about H / 3.5, and its width follows the
                     // chessboard's row to column ratio. With H 1080, 6 columns and 9 rows: ratio
                     // 1080 / 21 ≈ 51.43, box 462 x 308.
@@ -992,10 +992,10 @@ namespace VPTool
                     iP3y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
                     iP4x = (Program.m_ctrl.m_nCamResolutionW / 2) + (iMarginW / 2);
                     iP4y = (Program.m_ctrl.m_nCamResolutionH / 2) + (iMarginH / 2);
-                    g.DrawLine(pread, new Point(iP1x, iP1y), new Point(iP2x, iP2y));
-                    g.DrawLine(pread, new Point(iP2x, iP2y), new Point(iP4x, iP4y));
-                    g.DrawLine(pread, new Point(iP3x, iP3y), new Point(iP4x, iP4y));
-                    g.DrawLine(pread, new Point(iP1x, iP1y), new Point(iP3x, iP3y));
+                    g.DrawLine(pRed, new Point(iP1x, iP1y), new Point(iP2x, iP2y));
+                    g.DrawLine(pRed, new Point(iP2x, iP2y), new Point(iP4x, iP4y));
+                    g.DrawLine(pRed, new Point(iP3x, iP3y), new Point(iP4x, iP4y));
+                    g.DrawLine(pRed, new Point(iP1x, iP1y), new Point(iP3x, iP3y));
                 }
             }
             catch (Exception ex)

@@ -274,13 +274,13 @@ namespace VPTool {
             m_lblHistory.MouseClick += new MouseEventHandler(M_lblHistory_MouseClick);
             m_tblCtrl.Controls.Add(m_lblHistory);
 
-            m_pbHistroy.Image = Resources.History;
-            m_pbHistroy.SizeMode = PictureBoxSizeMode.Zoom;
-            m_pbHistroy.Click += new EventHandler(M_pbHistroy_Click);
-            m_pbHistroy.MouseHover += new EventHandler(M_pbHistroy_MouseHover);
-            m_pbHistroy.MouseLeave += new EventHandler(M_pbHistroy_MouseLeave);
-            m_pbHistroy.MouseDown += new MouseEventHandler(M_pbHistroy_MouseDown);
-            m_tblCtrl.Controls.Add(m_pbHistroy);
+            m_pbHistory.Image = Resources.History;
+            m_pbHistory.SizeMode = PictureBoxSizeMode.Zoom;
+            m_pbHistory.Click += new EventHandler(M_pbHistory_Click);
+            m_pbHistory.MouseHover += new EventHandler(M_pbHistory_MouseHover);
+            m_pbHistory.MouseLeave += new EventHandler(M_pbHistory_MouseLeave);
+            m_pbHistory.MouseDown += new MouseEventHandler(M_pbHistory_MouseDown);
+            m_tblCtrl.Controls.Add(m_pbHistory);
 
             m_lblExportLog.Text = "Export log";
             m_lblExportLog.Font = new Font(CsFont.PrivateFont.pfc.Families[2], 18, GraphicsUnit.Pixel);

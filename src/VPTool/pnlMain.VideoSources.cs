@@ -70,7 +70,7 @@ namespace VPTool
             int resizeW;
             int resizeH;
             int skipY;
-            int skimx;
+            int skipX;
             DateTime t1 = DateTime.Now;
 
             // Frames wider than 3000 pixels are shrunk by a whole factor. For example, 3840x2160
@@ -87,7 +87,7 @@ namespace VPTool
                 // otherwise every row and every second column, which covers one 4-byte group per
                 // two pixels.
                 skipY = 2;
-                skimx = 4;
+                skipX = 4;
             }
             else
             {
@@ -96,7 +96,7 @@ namespace VPTool
                 Program.m_ctrl.m_nDisplayResolutionW = width;
                 Program.m_ctrl.m_nDisplayResolutionH = height;
                 skipY = 1;
-                skimx = 2;
+                skipX = 2;
             }
 
             bmp = new System.Drawing.Bitmap(resizeW, resizeH, PixelFormat.Format24bppRgb);
@@ -105,7 +105,7 @@ namespace VPTool
             ptr = bmpData.Scan0;
             for (int ix = 0; ix < height; ix += skipY)
             {
-                for (int iy = 0; iy < width; iy += skimx)
+                for (int iy = 0; iy < width; iy += skipX)
                 {
                     // Each 4-byte group holds the two pixels' shared chroma around two luma bytes.
                     // Bytes 1 and 3 are luma for the left and right pixel, and bytes 0 and 2 are
@@ -115,7 +115,7 @@ namespace VPTool
                     YUV1 = *(((byte*)InBuffer) + 1 + rTIndex + ix * width * (skipY - 1));
                     YUV2 = *(((byte*)InBuffer) + rTIndex + ix * width * (skipY - 1));
                     YUV3 = *(((byte*)InBuffer) + 3 + rTIndex + ix * width * (skipY - 1));
-                    rTIndex += skimx * 2;
+                    rTIndex += skipX * 2;
                     // The coefficients are the usual limited-range conversion. Luma is shifted by
                     // 16 and scaled by 1.164, and chroma is centred on 128. For example, Y=235
                     // with U=V=128 gives 1.164*219, about 255, so white.
@@ -128,22 +128,22 @@ namespace VPTool
                     Y1UVG = 0.813F * (float)(YUV0 - 128) + 0.391F * (float)(YUV2 - 128);
                     Y1UVB = 2.018F * (float)(YUV2 - 128);
 
-                    float nR1 = Y0 + Y0UVR;
-                    float nG1 = Y0 - Y0UVG;
-                    float nB1 = Y0 + Y0UVB;;
-                    float nR2 = Y1 + Y1UVR;
-                    float nG2 = Y1 - Y1UVG;
-                    float nB2 = Y1 + Y1UVB;
+                    float fR1 = Y0 + Y0UVR;
+                    float fG1 = Y0 - Y0UVG;
+                    float fB1 = Y0 + Y0UVB;;
+                    float fR2 = Y1 + Y1UVR;
+                    float fG2 = Y1 - Y1UVG;
+                    float fB2 = Y1 + Y1UVB;
 
                     // Each group of two pixels writes six output bytes, three per pixel, one after
                     // another from the start of the locked bitmap, in its memory order B, G, R.
                     byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                    bTextPtr[0] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
-                    bTextPtr[1] = (byte)(nG1 < 0 ? -nG1 : nG1 > 255 ? 255 : nG1);
-                    bTextPtr[2] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
-                    bTextPtr[3] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
-                    bTextPtr[4] = (byte)(nG2 < 0 ? -nG2 : nG2 > 255 ? 255 : nG2);
-                    bTextPtr[5] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
+                    bTextPtr[0] = (byte)(fB1 < 0 ? -fB1 : fB1 > 255 ? 255 : fB1);
+                    bTextPtr[1] = (byte)(fG1 < 0 ? -fG1 : fG1 > 255 ? 255 : fG1);
+                    bTextPtr[2] = (byte)(fR1 < 0 ? -fR1 : fR1 > 255 ? 255 : fR1);
+                    bTextPtr[3] = (byte)(fB2 < 0 ? -fB2 : fB2 > 255 ? 255 : fB2);
+                    bTextPtr[4] = (byte)(fG2 < 0 ? -fG2 : fG2 > 255 ? 255 : fG2);
+                    bTextPtr[5] = (byte)(fR2 < 0 ? -fR2 : fR2 > 255 ? 255 : fR2);
                     wTIndex += 6;
                 }
             }
@@ -240,21 +240,21 @@ namespace VPTool
                         Y1UVG = 0.813F * (float)(YUV0 - 128) + 0.391F * (float)(YUV2 - 128);
                         Y1UVB = 2.018F * (float)(YUV2 - 128);
 
-                        float nR1 = Y0 + Y0UVR;
-                        float nG1 = Y0 - Y0UVG;
-                        float nB1 = Y0 + Y0UVB;;
-                        float nR2 = Y1 + Y1UVR;
-                        float nG2 = Y1 - Y1UVG;
-                        float nB2 = Y1 + Y1UVB;
+                        float fR1 = Y0 + Y0UVR;
+                        float fG1 = Y0 - Y0UVG;
+                        float fB1 = Y0 + Y0UVB;;
+                        float fR2 = Y1 + Y1UVR;
+                        float fG2 = Y1 - Y1UVG;
+                        float fB2 = Y1 + Y1UVB;
 
                         // the bitmap's memory order is B, G, R
                         byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                        bTextPtr[0] = (byte)(nB1 < 0 ? -nB1 : nB1 > 255 ? 255 : nB1);
-                        bTextPtr[1] = (byte)(nG1 < 0 ? -nG1 : nG1 > 255 ? 255 : nG1);
-                        bTextPtr[2] = (byte)(nR1 < 0 ? -nR1 : nR1 > 255 ? 255 : nR1);
-                        bTextPtr[3] = (byte)(nB2 < 0 ? -nB2 : nB2 > 255 ? 255 : nB2);
-                        bTextPtr[4] = (byte)(nG2 < 0 ? -nG2 : nG2 > 255 ? 255 : nG2);
-                        bTextPtr[5] = (byte)(nR2 < 0 ? -nR2 : nR2 > 255 ? 255 : nR2);
+                        bTextPtr[0] = (byte)(fB1 < 0 ? -fB1 : fB1 > 255 ? 255 : fB1);
+                        bTextPtr[1] = (byte)(fG1 < 0 ? -fG1 : fG1 > 255 ? 255 : fG1);
+                        bTextPtr[2] = (byte)(fR1 < 0 ? -fR1 : fR1 > 255 ? 255 : fR1);
+                        bTextPtr[3] = (byte)(fB2 < 0 ? -fB2 : fB2 > 255 ? 255 : fB2);
+                        bTextPtr[4] = (byte)(fG2 < 0 ? -fG2 : fG2 > 255 ? 255 : fG2);
+                        bTextPtr[5] = (byte)(fR2 < 0 ? -fR2 : fR2 > 255 ? 255 : fR2);
                         wTIndex += 6;
                     }
                 }
@@ -291,20 +291,20 @@ namespace VPTool
             string sAllChannel = Marshal.PtrToStringAnsi(x);
             Program.m_ctrl.FormatLine("sAllChannel:", sAllChannel);
             string[] sDevices = sAllChannel.Split(';');
-            m_lsAJAInputChannal = sDevices.ToList();
-            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
+            m_lsAJAInputChannel = sDevices.ToList();
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannel size:", m_lsAJAInputChannel.Count.ToString());
             // Empty entries are removed, for example the one left after a trailing ';', so no
             // blank label is added.
-            m_lsAJAInputChannal.RemoveAll(item => item == "");
-            Program.m_ctrl.FormatLine("m_lsAJAInputChannal size:", m_lsAJAInputChannal.Count.ToString());
+            m_lsAJAInputChannel.RemoveAll(item => item == "");
+            Program.m_ctrl.FormatLine("m_lsAJAInputChannel size:", m_lsAJAInputChannel.Count.ToString());
 
 
-            if (m_lsAJAInputChannal.Count < 0)
+            if (m_lsAJAInputChannel.Count < 0)
                 return false;
             
-            for (int iIndex = 0; iIndex < m_lsAJAInputChannal.Count; ++iIndex)
+            for (int iIndex = 0; iIndex < m_lsAJAInputChannel.Count; ++iIndex)
             {
-                AddPnlCmbList(m_lsAJAInputChannal[iIndex]);
+                AddPnlCmbList(m_lsAJAInputChannel[iIndex]);
                 // The list panel's maximum height follows the running label offset, and the region
                 // is reset with 5-pixel rounded corners each time it grows.
                 m_pnlVideoCmbList.MaximumSize = new Size(m_nLabelW - 1, m_nPnlVideoCmbList_nT);
@@ -362,7 +362,7 @@ namespace VPTool
             {
                 // The selected channel is set to 4K or 1080 mode before the format is read, so the
                 // reading applies to that channel.
-                Aja4KOr1080(m_nSelectedAJAInputChannal);
+                Aja4KOr1080(m_nSelectedAJAInputChannel);
 
                 int curFormatIndex = AJAGetVideoFormat4k();
 
@@ -467,7 +467,7 @@ namespace VPTool
         /// frame thread runs. On a change AjaCheckResolution has already stopped the native capture,
         /// so the source is released and the user is asked to pick it again.
         /// </summary>
-        private void threadResolutionChangeRemider()
+        private void threadResolutionChangeReminder()
         {
             do
             {
@@ -490,7 +490,7 @@ namespace VPTool
             }
             catch (Exception ex)
             {
-                Program.m_ctrl.FormatLine("threadResolutionChangeRemider", ex.ToString());
+                Program.m_ctrl.FormatLine("threadResolutionChangeReminder", ex.ToString());
             }
         }
 
@@ -1030,10 +1030,10 @@ namespace VPTool
                             // The bitmap wraps the frame's own pixel memory without copying. The
                             // pixels are copied into the ring buffer before the wrapper is
                             // disposed, and the frame is not used after that.
-                            using (Bitmap xyz = new Bitmap(DataFrame.GetWidth(), DataFrame.GetHeight(), DataFrame.GetRowBytes(), PixelFormat.Format32bppArgb, outBytes))
+                            using (Bitmap bmpFrame = new Bitmap(DataFrame.GetWidth(), DataFrame.GetHeight(), DataFrame.GetRowBytes(), PixelFormat.Format32bppArgb, outBytes))
                             {
-                                FastBitmap.CopyPixels(xyz, CamFrameBuffer[m_CamFrameBufferIndex]);
-                                xyz.Dispose();
+                                FastBitmap.CopyPixels(bmpFrame, CamFrameBuffer[m_CamFrameBufferIndex]);
+                                bmpFrame.Dispose();
                                 lock (Program.m_ctrl.m_lockerBmpDwScale)
                                 {
                                     m_queBmpSrc.Enqueue(CamFrameBuffer[m_CamFrameBufferIndex]);

@@ -146,7 +146,7 @@ namespace VPTool
         private CustomCptErrorHintIndicatorPnl m_pnlAimReminder = new CustomCptErrorHintIndicatorPnl();
         private CustomSnsrErrorHintPnl m_pnlSnsrSizeHint = new CustomSnsrErrorHintPnl();
         private CustomToolTip m_toolTipExpLog = new CustomToolTip(258, 106);
-        private CustomToolTip m_toolTipSnerSize = new CustomToolTip(315, 70);
+        private CustomToolTip m_toolTipSnsrSize = new CustomToolTip(315, 70);
         private CustomToolTipPicEncoder m_toolTipFocusHint = new CustomToolTipPicEncoder(256, 126, Properties.Resources.RoverFocus, "focus");
         private CustomToolTipPicEncoder m_toolTipZoomHint = new CustomToolTipPicEncoder(256, 126, Properties.Resources.RoverZoom, "zoom");
         private SmallPicButton m_btnCmbVideo = new SmallPicButton();
@@ -231,7 +231,7 @@ namespace VPTool
         PictureBox m_pbDivider3;
         PictureBox m_pbUpdateLight;
         CustomPBScrollBar m_pbScrollbar;
-        PictureBox m_pbHistroy;
+        PictureBox m_pbHistory;
         PictureBox m_pbExportLog;
         PictureBox m_pbExportLogHint;
         PictureBox m_pbChkDefaultVal;
@@ -367,9 +367,9 @@ namespace VPTool
         /// AJA input channel names, with the selected index and name kept alongside. The name is
         /// "None" until a channel is chosen.
         /// </summary>
-        List<string> m_lsAJAInputChannal = new List<string>();
+        List<string> m_lsAJAInputChannel = new List<string>();
         string m_sAjaInputChannel = "None";
-        int m_nSelectedAJAInputChannal = 0;
+        int m_nSelectedAJAInputChannel = 0;
         /// <summary>
         /// This stays IntPtr.Zero until a native object is attached, so a zero check tells whether
         /// one exists.

@@ -82,24 +82,24 @@ namespace VPTool
                 // A maximized, 70% opaque black form dims the screen behind the encoder dialog.
                 // Owning the dialog keeps it above the overlay, and the finally block disposes the
                 // overlay even if the dialog throws.
-                Form overlapForm = new Form();
+                Form overlayForm = new Form();
                 try
                 {
                     using (DlgResetEncoder form = new DlgResetEncoder())
                     {
                         form.TopMost = true;
-                        overlapForm.StartPosition = FormStartPosition.Manual;
-                        overlapForm.FormBorderStyle = FormBorderStyle.None;
-                        overlapForm.Opacity = .7d;
-                        overlapForm.BackColor = Color.Black;
-                        overlapForm.WindowState = FormWindowState.Maximized;
-                        overlapForm.TopMost = false;
-                        overlapForm.Location = this.Location;
-                        overlapForm.ShowInTaskbar = false;
-                        overlapForm.Show();
+                        overlayForm.StartPosition = FormStartPosition.Manual;
+                        overlayForm.FormBorderStyle = FormBorderStyle.None;
+                        overlayForm.Opacity = .7d;
+                        overlayForm.BackColor = Color.Black;
+                        overlayForm.WindowState = FormWindowState.Maximized;
+                        overlayForm.TopMost = false;
+                        overlayForm.Location = this.Location;
+                        overlayForm.ShowInTaskbar = false;
+                        overlayForm.Show();
 
 
-                        form.Owner = overlapForm;
+                        form.Owner = overlayForm;
                         form.ShowDialog();
                     }
                 }
@@ -109,7 +109,7 @@ namespace VPTool
                 }
                 finally
                 {
-                    overlapForm.Dispose();
+                    overlayForm.Dispose();
                 }
             }
 

@@ -250,7 +250,7 @@ namespace VPTool.Tests
             }
 
             pnlMain pg = openMainPage(true);
-            hoverOn(field<PictureBox>(pg, "m_pbSnsrSizeHint"), field<CustomToolTip>(pg, "m_toolTipSnerSize"), "Select your camera's sensor size");
+            hoverOn(field<PictureBox>(pg, "m_pbSnsrSizeHint"), field<CustomToolTip>(pg, "m_toolTipSnsrSize"), "Select your camera's sensor size");
             hoverOn(field<PictureBox>(pg, "m_pbFocusHint"), field<CustomToolTip>(pg, "m_toolTipFocusHint"), "Connect focus to this port");
 
             // the sensor size hint panel: a source picked without a sensor size
