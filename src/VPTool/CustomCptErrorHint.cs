@@ -403,7 +403,7 @@ namespace VPTool
             {
                 // MeasureString pads its result, and that padding supplies the visible gap between
                 // words, since no space character is drawn.
-                drawWordSize[i] = g.MeasureString(text[i].ToString(), font);
+                drawWordSize[i] = g.MeasureString(text[i], font);
             }
 
             // This is added after every word. With words measuring 30 and 40 px from X = 12, they
@@ -414,7 +414,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x0, layoutRect.Y);
+                g.DrawString(text[i], font, brush, x0, layoutRect.Y);
                 x0 += drawWordSize[i].Width + nRowSpace;
             }
         }

@@ -139,7 +139,7 @@ namespace VPTool
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
 
             for (int i = 0; i < text.Length; i++)
-                widths[i] = g.MeasureString(text[i].ToString(), font);
+                widths[i] = g.MeasureString(text[i], font);
 
             float space = -1.0f;
 
@@ -147,7 +147,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush,
+                g.DrawString(text[i], font, brush,
                     x, layoutRect.Y,
                     m_drawFormat);
 

@@ -479,7 +479,7 @@ namespace VPTool
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
 
             for (int i = 0; i < text.Length; i++)
-                widths[i] = g.MeasureString(text[i].ToString(), font);
+                widths[i] = g.MeasureString(text[i], font);
 
             // The gap between words comes from the padding MeasureString adds around each word,
             // tightened here by one pixel per word.
@@ -489,7 +489,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush,
+                g.DrawString(text[i], font, brush,
                     x, layoutRect.Y,
                     m_drawFormat);
 

@@ -42,8 +42,8 @@ namespace VPTool
         private int m_nPbW;
         private bool m_bDrag = false;
 
-        private int m_nScorllPnlMovement;
-        private int m_nScorllbarMovement;
+        private int m_nScrollPnlMovement;
+        private int m_nScrollbarMovement;
         private bool m_bIsFocus = false;
         private string m_sColorSelected = "#2A3649";
         private string m_sColorBackground = "#212A39";
@@ -179,7 +179,7 @@ namespace VPTool
 
             // One wheel notch is 120, so wheel up gives 1 (toward the top) and wheel down gives
             // -1. A delta under one notch becomes 0 and scrolls nothing.
-            int nDir = (int)(e.Delta / 120);
+            int nDir = e.Delta / 120;
             ScrollPanel(nDir, 0);
 
             m_bIsFocus = false;
@@ -203,16 +203,16 @@ namespace VPTool
             // returns before moving anything.
             if (dbTotalRatio < 1.0)
             {
-                m_nScorllPnlMovement = 0;
-                m_nScorllbarMovement = 0;
+                m_nScrollPnlMovement = 0;
+                m_nScrollbarMovement = 0;
             }
             else
             {
-                m_nScorllbarMovement = (int)Math.Ceiling(dbTotalRatio);
+                m_nScrollbarMovement = (int)Math.Ceiling(dbTotalRatio);
                 // Worked numbers: a 500-pixel panel in a 200-pixel control gives a ratio of 2.5,
                 // so the bar moves 3 pixels per step and the panel moves 500 / 3 = 166 pixels per
                 // step. ScrollItem clamps the panel at -300.
-                m_nScorllPnlMovement = (int)(m_pnlDataBass.Height / m_nScorllbarMovement);
+                m_nScrollPnlMovement = m_pnlDataBass.Height / m_nScrollbarMovement;
             }
         }
         private void initContent()
@@ -268,9 +268,9 @@ namespace VPTool
         /// </summary>
         private void ScrollPanel(int nStartY, int nTargetY)
         {
-            if (m_nScorllPnlMovement == 0 )
+            if (m_nScrollPnlMovement == 0 )
                 return;
-            if( m_nScorllbarMovement == 0 )
+            if( m_nScrollbarMovement == 0 )
                 return;
 
             // The tests run in order: step up, snap to the bottom once the bar is within 8 pixels
@@ -279,15 +279,15 @@ namespace VPTool
             // -m_nExtraArea rather than stepping past it.
             if (nStartY > nTargetY && m_pbScrollbar.Location.Y > 1 && m_pnlDataBass.Location.Y <= 0)
             {
-                m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, m_pbScrollbar.Location.Y - m_nScorllbarMovement);
-                ScrollItem(m_nScorllPnlMovement);
+                m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, m_pbScrollbar.Location.Y - m_nScrollbarMovement);
+                ScrollItem(m_nScrollPnlMovement);
             }
             else if (nStartY < nTargetY && m_pbScrollbar.Location.Y > this.Height - 8 - m_pbScrollbar.Height  )
                 m_pnlDataBass.Location = new Point(0, -m_nExtraArea);
             else if(nStartY < nTargetY && m_pbScrollbar.Location.Y < this.Height - 4 - m_pbScrollbar.Height && m_pnlDataBass.Location.Y > -m_nExtraArea)
             {
-                m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, m_pbScrollbar.Location.Y + m_nScorllbarMovement);
-                ScrollItem(-m_nScorllPnlMovement);               
+                m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, m_pbScrollbar.Location.Y + m_nScrollbarMovement);
+                ScrollItem(-m_nScrollPnlMovement);               
             }
             else if (nStartY > nTargetY && m_pbScrollbar.Location.Y < 4)
             {
@@ -330,7 +330,6 @@ namespace VPTool
             Label item = (Label)m_objSelected;
             nX = item.Location.X;
             nY = item.Location.Y;
-            string nSize = item.Text;
 
             // Any status other than Hover or Press draws in the background colour.
             switch (m_enLblStatus)
@@ -402,7 +401,6 @@ namespace VPTool
             Label item = (Label)m_objSelected;
             nX = item.Location.X;
             nY = item.Location.Y;
-            string nSize = item.Text;
 
             switch (m_enLblStatus)
             {
@@ -469,7 +467,7 @@ namespace VPTool
         public void setScrollbarLocation(int nOffsetY)
         {
             initScroll();
-            if (m_nExtraArea <= 0 || m_nScorllPnlMovement == 0)
+            if (m_nExtraArea <= 0 || m_nScrollPnlMovement == 0)
             {
                 m_pnlDataBass.Location = new Point(0, 0);
                 m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, 0);
@@ -478,7 +476,7 @@ namespace VPTool
             nOffsetY = Math.Max(0, Math.Min(nOffsetY, m_nExtraArea));
             m_pnlDataBass.Location = new Point(0, -nOffsetY);
 
-            int nBarY = nOffsetY / m_nScorllPnlMovement * m_nScorllbarMovement;
+            int nBarY = nOffsetY / m_nScrollPnlMovement * m_nScrollbarMovement;
             m_pbScrollbar.Location = new Point(m_pbScrollbar.Location.X, Math.Min(nBarY, this.Height - m_pbScrollbar.Height));
             m_pbFade.BringToFront();
         }

@@ -176,7 +176,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                drawWordSize[i] = g.MeasureString(text[i].ToString(), font);
+                drawWordSize[i] = g.MeasureString(text[i], font);
             }
 
             // This pulls each word 1 px left into MeasureString's padding. Words measuring 50 and
@@ -187,7 +187,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x0, layoutRect.Y, m_drawFormat);
+                g.DrawString(text[i], font, brush, x0, layoutRect.Y, m_drawFormat);
                 x0 += drawWordSize[i].Width + nRowSpace;
             }
         }

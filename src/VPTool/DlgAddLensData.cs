@@ -155,7 +155,7 @@ namespace VPTool
             m_drawFormat.FormatFlags = StringFormatFlags.NoClip;
             for (int i = 0; i < text.Length; i++)
             {
-                sizeArry[i] = g.MeasureString(text[i].ToString(), font);
+                sizeArry[i] = g.MeasureString(text[i], font);
             }
 
             // The gap is -1 pixel, to offset the padding MeasureString adds to each word.
@@ -163,7 +163,7 @@ namespace VPTool
             float x = layoutRect.X;
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x, layoutRect.Y, m_drawFormat);
+                g.DrawString(text[i], font, brush, x, layoutRect.Y, m_drawFormat);
                 x = x + sizeArry[i].Width + fWordSpace;
             }
         }

@@ -198,7 +198,7 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                sizes[i] = g.MeasureString(text[i].ToString(), font);
+                sizes[i] = g.MeasureString(text[i], font);
             }
             // A negative step tightens each gap by 1 px; raising it spreads the words further
             // apart.
@@ -206,7 +206,7 @@ namespace VPTool
             float x = layoutRect.X;
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x, layoutRect.Y, m_drawFormat);
+                g.DrawString(text[i], font, brush, x, layoutRect.Y, m_drawFormat);
                 x += sizes[i].Width + width;
             }
         }

@@ -197,13 +197,13 @@ namespace VPTool
 
             for (int i = 0; i < text.Length; i++)
             {
-                sizes[i] = g.MeasureString(text[i].ToString(), font);
+                sizes[i] = g.MeasureString(text[i], font);
             }
             var width = (float)(-1);
             float x = layoutRect.X;
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x, layoutRect.Y, m_drawFormat);
+                g.DrawString(text[i], font, brush, x, layoutRect.Y, m_drawFormat);
                 x += sizes[i].Width + width;
             }
         }

@@ -56,20 +56,19 @@ namespace VPTool
         //bind win32 message
         protected override void DefWndProc(ref System.Windows.Forms.Message m)
         {
-            Int64 IParam = (Int64)m.WParam;
-            Int64 LParam = (Int64)m.LParam;
+            Int64 wParam = (Int64)m.WParam;
             if (m.Msg == ConstDef.nIdMsgUserDef)
             {
                 // In this dialog, 0 closes with OK, 26 closes with Cancel and 29 is ignored.
-                if (IParam == 29) { }
-                else if (IParam == 0)
+                if (wParam == 29) { }
+                else if (wParam == 0)
                 {
                     m_tmProcTm.Stop();
                     Program.m_ctrl.abortThreadExportLog();
                     DialogResult = DialogResult.OK;
                     Close();
                 }
-                else if (IParam == 26)
+                else if (wParam == 26)
                 {
                     m_tmProcTm.Stop();
                     Program.m_ctrl.abortThreadExportLog();

@@ -33,21 +33,20 @@ namespace VPTool
         //bind win32 message
         protected override void DefWndProc(ref System.Windows.Forms.Message m)
         {
-            Int64 IParam = (Int64)m.WParam;
-            Int64 LParam = (Int64)m.LParam;
+            Int64 wParam = (Int64)m.WParam;
             if (m.Msg == ConstDef.nIdMsgUserDef)
             {
-                if (IParam == 29)
+                if (wParam == 29)
                 {
                     Invalidate();
                 }
-                else if (IParam == 0)
+                else if (wParam == 0)
                 {
                     DialogResult = DialogResult.OK;
 
                 }
-                else if (IParam == 2) { }
-                else if (IParam == 26)
+                else if (wParam == 2) { }
+                else if (wParam == 26)
                 {
                     CustomMessageBox.ShowMessage("Save failed" + Environment.NewLine + Program.m_ctrl.m_sErrMsg, MessageBoxButtons.OK, "", "", "");
                 }

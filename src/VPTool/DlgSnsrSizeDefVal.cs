@@ -170,7 +170,7 @@ namespace VPTool
             {
                 // MeasureString includes trailing padding, so the -1 px step narrows the gap
                 // between words slightly.
-                MeasureSizes[i] = g.MeasureString(text[i].ToString(), font);
+                MeasureSizes[i] = g.MeasureString(text[i], font);
             }
 
             float Enlarged, Start;
@@ -181,7 +181,7 @@ namespace VPTool
             //Draw each strings
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, Start, layoutRect.Y, m_drawFormat);
+                g.DrawString(text[i], font, brush, Start, layoutRect.Y, m_drawFormat);
                 Start = Start + MeasureSizes[i].Width + Enlarged;
             }
         }

@@ -61,12 +61,6 @@ namespace VPTool
             int xx_pos, yy_pos, W2, W3, H;
             Rectangle rc;
 
-            Color col = Color.White;
-            if (CsMod.ConstDef.nColorBkgnd == 0) col = Color.White;
-            else col = Color.Black;
-
-            SolidBrush myBrush = new SolidBrush(col);
-
             H = 50;
             int nPrgH = 6;
             // The 6 px bar is centred vertically in the control. For the 20 px height set by the
@@ -346,15 +340,9 @@ namespace VPTool
             {
                 int xx_pos, yy_pos;
 
-                Color col;
-                if (CsMod.ConstDef.nColorBkgnd == 0) col = Color.White;
-                else col = Color.Black;
-
-                SolidBrush myBrush = new SolidBrush(col);
-
                 e.Graphics.Clear(Color.FromArgb(255, System.Drawing.ColorTranslator.FromHtml("#212A39")));
 
-                myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#FFFFFF"));
+                SolidBrush myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#FFFFFF"));
                 e.Graphics.DrawString(m_objTitle.m_sVal, new Font(CsFont.PrivateFont.pfc.Families[2], 18, GraphicsUnit.Pixel), myBrush, m_objTitle.m_rect, m_fmtC);
 
                 // The frame index can go past the number of loaded frames when some files were
@@ -396,15 +384,9 @@ namespace VPTool
                 m_prog.Size = new System.Drawing.Size(420, 20);
                 m_prog.Visible = true;
 
-                Color col;
-                if (CsMod.ConstDef.nColorBkgnd == 0) col = Color.White;
-                else col = Color.Black;
-
-                SolidBrush myBrush = new SolidBrush(col);
-
                 e.Graphics.Clear(Color.FromArgb(255, System.Drawing.ColorTranslator.FromHtml("#212A39")));
 
-                myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
+                SolidBrush myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
                 e.Graphics.DrawString( m_objMsg.m_sVal, new Font(CsFont.PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel), myBrush, m_objMsg.m_rect, m_fmtL);
 
                 myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#FFFFFF"));
@@ -674,16 +656,9 @@ namespace VPTool
             m_prog.Size = new System.Drawing.Size(460, 20);
             m_prog.Visible = true;
 
-            Color col;
-            if (CsMod.ConstDef.nColorBkgnd == 0) col = Color.White;
-            else col = Color.Black;
-
-            SolidBrush myBrush = new SolidBrush(col);
-
-
             e.Graphics.Clear(Color.FromArgb(255, System.Drawing.ColorTranslator.FromHtml("#212A39")));
 
-            myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
+            SolidBrush myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
             e.Graphics.DrawString(m_objMsg.m_sVal, new Font(CsFont.PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel), myBrush, m_objMsg.m_rect, m_fmtL);
 
             myBrush = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#FFFFFF"));

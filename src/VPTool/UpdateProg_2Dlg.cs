@@ -86,23 +86,23 @@ namespace VPTool
         //bind win32 message
         protected override void DefWndProc(ref System.Windows.Forms.Message m)
         {
-            Int64 IParam = (Int64)m.WParam;
+            Int64 wParam = (Int64)m.WParam;
             Int64 LParam = (Int64)m.LParam;
             // WParam selects the action: 32 sets progress from LParam, capped at 100; 29 resets
             // the message; 0 ends the worker and closes with OK.
             if (m.Msg == ConstDef.nIdMsgUserDef)
             {
-                if (IParam == 32)
+                if (wParam == 32)
                 {
                     m_prog.m_nProg = Math.Min(100, (int)LParam);
                     m_prog.Invalidate();
                 }
-                else if (IParam == 29)
+                else if (wParam == 29)
                 {
                     m_objMsg.m_sVal = m_dicLang["Please wait."];
                     Invalidate();
                 }
-                else if (IParam == 0)
+                else if (wParam == 0)
                 {
                     abortThread();
                     DialogResult = DialogResult.OK;
@@ -161,12 +161,8 @@ namespace VPTool
         //override paint
         protected override void OnPaint(PaintEventArgs e)
         {
-            Color bc;
-            if (ConstDef.nColorBkgnd == 0) bc = Color.White;
-            else bc = Color.Black;
-            SolidBrush bgnd = new SolidBrush(bc);
             e.Graphics.Clear(Color.FromArgb(255, ColorTranslator.FromHtml("#212A39")));
-            bgnd = new SolidBrush(ColorTranslator.FromHtml("#FFFFFF"));
+            SolidBrush bgnd = new SolidBrush(ColorTranslator.FromHtml("#FFFFFF"));
             e.Graphics.DrawString(m_objTitle.m_sVal, new Font(PrivateFont.pfc.Families[2], 18f, GraphicsUnit.Pixel), bgnd, m_objTitle.m_rect, m_fmtC);
             // The index wraps at m_nCntIco but the list can be shorter, so an out-of-range index
             // keeps the previous frame.

@@ -249,7 +249,6 @@ namespace VPTool
                     e.Graphics.DrawString(str, f, b, area, format);
 
                     iY += 28;
-                    area = new Rectangle(iX, iY, 48, 16);
                     area = new Rectangle(iX, iY, this.Width, 16);
                     str = "(OBRIREX logo) is parallel to the camera lens.";
                     e.Graphics.DrawString(str, f, b, area, format);
@@ -263,7 +262,6 @@ namespace VPTool
                 case 4:
                     iX = 32;
                     iY = m_lblTitle.Bottom + 8;
-                    area = new Rectangle(iX, iY, 48, 16);
                     area = new Rectangle(iX, iY, this.Width, 16);
                     str = "Please make sure the calibration board is clear enough and all the grids";
                     e.Graphics.DrawString(str, f, b, area, format);
@@ -582,14 +580,14 @@ namespace VPTool
             float offset;
 
             for (int i = 0; i < text.Length; i++)
-                sizes[i] = g.MeasureString(text[i].ToString(), font);
+                sizes[i] = g.MeasureString(text[i], font);
 
             space = 0.5f;
 
             offset = layoutRect.X;
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, offset, layoutRect.Y);
+                g.DrawString(text[i], font, brush, offset, layoutRect.Y);
                 offset += sizes[i].Width + space;
             }
         }

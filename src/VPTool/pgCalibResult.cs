@@ -499,7 +499,7 @@ namespace VPTool
                 if (Math.Abs((Cursor.Position.X - iLeft) - (m_ptHover.X + (m_lblValRX.Width / 2))) > 80 ||
                     Math.Abs((Cursor.Position.Y - iTop) - (m_ptHover.Y + (m_lblValRX.Height / 2))) > 20)
                 {
-                    restTextBoxColor();
+                    resetTextBoxColor();
                     m_bHover = false;
                     ControlCopyImg(false);
                 }
@@ -517,7 +517,7 @@ namespace VPTool
         //******************************
         //* テキストボックスの色の復帰
         //******************************
-        private void restTextBoxColor()
+        private void resetTextBoxColor()
         {
             m_lblValX.BackColor = System.Drawing.ColorTranslator.FromHtml(m_sColorBackground);
             m_lblValY.BackColor = System.Drawing.ColorTranslator.FromHtml(m_sColorBackground);
@@ -611,7 +611,7 @@ namespace VPTool
 
             // Clears the previous label's highlight first, because moving straight between labels
             // may not leave the old one reset.
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValX.Location.X, m_lblValX.Location.Y);
             ControlCopyImg(true, m_lblValX.Location.X + m_lblValX.Width, m_lblValX.Location.Y);
@@ -628,7 +628,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValY.Location.X, m_lblValY.Location.Y);
             ControlCopyImg(true, m_lblValY.Location.X + m_lblValY.Width, m_lblValY.Location.Y);
@@ -645,7 +645,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValZ.Location.X, m_lblValZ.Location.Y);
             ControlCopyImg(true, m_lblValZ.Location.X + m_lblValZ.Width, m_lblValZ.Location.Y);
@@ -662,7 +662,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValRX.Location.X, m_lblValRX.Location.Y);
             ControlCopyImg(true, m_lblValRX.Location.X + m_lblValRX.Width, m_lblValRX.Location.Y);
@@ -679,7 +679,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValRY.Location.X, m_lblValRY.Location.Y);
             ControlCopyImg(true, m_lblValRY.Location.X + m_lblValRY.Width, m_lblValRY.Location.Y);
@@ -696,7 +696,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValRZ.Location.X, m_lblValRZ.Location.Y);
             ControlCopyImg(true, m_lblValRZ.Location.X + m_lblValRZ.Width, m_lblValRZ.Location.Y);
@@ -713,7 +713,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValFx.Location.X, m_lblValFx.Location.Y);
             ControlCopyImg(true, m_lblValFx.Location.X + m_lblValFx.Width, m_lblValFx.Location.Y);
@@ -730,7 +730,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValFy.Location.X, m_lblValFy.Location.Y);
             ControlCopyImg(true, m_lblValFy.Location.X + m_lblValFy.Width, m_lblValFy.Location.Y);
@@ -747,7 +747,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValCx.Location.X, m_lblValCx.Location.Y);
             ControlCopyImg(true, m_lblValCx.Location.X + m_lblValCx.Width, m_lblValCx.Location.Y);
@@ -764,7 +764,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValCy.Location.X, m_lblValCy.Location.Y);
             ControlCopyImg(true, m_lblValCy.Location.X + m_lblValCy.Width, m_lblValCy.Location.Y);
@@ -781,7 +781,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValK1.Location.X, m_lblValK1.Location.Y);
             ControlCopyImg(true, m_lblValK1.Location.X + m_lblValK1.Width, m_lblValK1.Location.Y);
@@ -798,7 +798,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValK2.Location.X, m_lblValK2.Location.Y);
             ControlCopyImg(true, m_lblValK2.Location.X + m_lblValK2.Width, m_lblValK2.Location.Y);
@@ -815,7 +815,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValK3.Location.X, m_lblValK3.Location.Y);
             ControlCopyImg(true, m_lblValK3.Location.X + m_lblValK3.Width, m_lblValK3.Location.Y);
@@ -832,7 +832,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValP1.Location.X, m_lblValP1.Location.Y);
             ControlCopyImg(true, m_lblValP1.Location.X + m_lblValP1.Width, m_lblValP1.Location.Y);
@@ -849,7 +849,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValP2.Location.X, m_lblValP2.Location.Y);
             ControlCopyImg(true, m_lblValP2.Location.X + m_lblValP2.Width, m_lblValP2.Location.Y);
@@ -866,7 +866,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValFovH.Location.X, m_lblValFovH.Location.Y);
             ControlCopyImg(true, m_lblValFovH.Location.X + m_lblValFovH.Width, m_lblValFovH.Location.Y);
@@ -883,7 +883,7 @@ namespace VPTool
             m_enLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_ptHover = new Point(m_lblValFovV.Location.X, m_lblValFovV.Location.Y);
             ControlCopyImg(true, m_lblValFovV.Location.X + m_lblValFovV.Width, m_lblValFovV.Location.Y);

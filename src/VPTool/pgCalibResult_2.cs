@@ -273,7 +273,7 @@ namespace VPTool
 			// initScroll reads m_CtrlBase.Height, so the base must be sized first.
 			initPnl(568, 492);
 			initScroll();
-			m_pnlExact.MouseWheel += M_pnlBass_MouseWheel;
+			m_pnlExact.MouseWheel += M_pnlExact_MouseWheel;
 			SendToBack();
 		}
 
@@ -566,7 +566,7 @@ namespace VPTool
 			// Invalidate only queues a repaint, so the paint sees m_objSelected and m_enLblStatus
 			// as this handler leaves them. The other value hover handlers follow the same steps.
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			// m_ptHover is the label's position in m_pnlExact, which the timer uses to tell when
 			// the pointer has left.
 			Point location = m_ptHover = new Point(m_lblValFmm.Location.X, m_lblValFmm.Location.Y);
@@ -599,7 +599,7 @@ namespace VPTool
 			// 357, so the hover clears outside 277 to 437. Vertically it clears beyond 20 px.
 			if (m_bHover && (Math.Abs(Cursor.Position.X - left - (m_ptHover.X + m_lblValRX.Width / 2) - m_CtrlBase.Location.X) > 80 || Math.Abs(Cursor.Position.Y - top - (m_ptHover.Y + m_lblValRX.Height / 2) - m_CtrlBase.Location.Y - m_pnlExact.Location.Y) > 20))
 			{
-				restTextBoxColor();
+				resetTextBoxColor();
 				m_bHover = false;
 				ControlCopyImg(bShow: false);
 			}
@@ -614,7 +614,7 @@ namespace VPTool
 		/// <summary>
 		/// Clears every value label first so at most one is highlighted.
 		/// </summary>
-		private void restTextBoxColor()
+		private void resetTextBoxColor()
 		{
 			m_lblValX.BackColor = ColorTranslator.FromHtml(m_sColorBackground);
 			m_lblValY.BackColor = ColorTranslator.FromHtml(m_sColorBackground);
@@ -713,7 +713,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValX.Location.X, m_lblValX.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValX.Location.X + m_lblValX.Width, m_lblValX.Location.Y);
 			m_sCopyData = m_lblValX.Text;
@@ -727,7 +727,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValY.Location.X, m_lblValY.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValY.Location.X + m_lblValY.Width, m_lblValY.Location.Y);
 			m_sCopyData = m_lblValY.Text;
@@ -741,7 +741,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValZ.Location.X, m_lblValZ.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValZ.Location.X + m_lblValZ.Width, m_lblValZ.Location.Y);
 			m_sCopyData = m_lblValZ.Text;
@@ -755,7 +755,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValRX.Location.X, m_lblValRX.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValRX.Location.X + m_lblValRX.Width, m_lblValRX.Location.Y);
 			m_sCopyData = m_lblValRX.Text;
@@ -769,7 +769,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValRY.Location.X, m_lblValRY.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValRY.Location.X + m_lblValRY.Width, m_lblValRY.Location.Y);
 			m_sCopyData = m_lblValRY.Text;
@@ -783,7 +783,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValRZ.Location.X, m_lblValRZ.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValRZ.Location.X + m_lblValRZ.Width, m_lblValRZ.Location.Y);
 			m_sCopyData = m_lblValRZ.Text;
@@ -797,7 +797,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValFx.Location.X, m_lblValFx.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValFx.Location.X + m_lblValFx.Width, m_lblValFx.Location.Y);
 			m_sCopyData = m_lblValFx.Text;
@@ -811,7 +811,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValFy.Location.X, m_lblValFy.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValFy.Location.X + m_lblValFy.Width, m_lblValFy.Location.Y);
 			m_sCopyData = m_lblValFy.Text;
@@ -825,7 +825,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValCx.Location.X, m_lblValCx.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValCx.Location.X + m_lblValCx.Width, m_lblValCx.Location.Y);
 			m_sCopyData = m_lblValCx.Text;
@@ -839,7 +839,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValCy.Location.X, m_lblValCy.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValCy.Location.X + m_lblValCy.Width, m_lblValCy.Location.Y);
 			m_sCopyData = m_lblValCy.Text;
@@ -853,7 +853,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValK1.Location.X, m_lblValK1.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValK1.Location.X + m_lblValK1.Width, m_lblValK1.Location.Y);
 			m_sCopyData = m_lblValK1.Text;
@@ -867,7 +867,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValK2.Location.X, m_lblValK2.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValK2.Location.X + m_lblValK2.Width, m_lblValK2.Location.Y);
 			m_sCopyData = m_lblValK2.Text;
@@ -881,7 +881,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValK3.Location.X, m_lblValK3.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValK3.Location.X + m_lblValK3.Width, m_lblValK3.Location.Y);
 			m_sCopyData = m_lblValK3.Text;
@@ -895,7 +895,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValP1.Location.X, m_lblValP1.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValP1.Location.X + m_lblValP1.Width, m_lblValP1.Location.Y);
 			m_sCopyData = m_lblValP1.Text;
@@ -909,7 +909,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValP2.Location.X, m_lblValP2.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValP2.Location.X + m_lblValP2.Width, m_lblValP2.Location.Y);
 			m_sCopyData = m_lblValP2.Text;
@@ -923,7 +923,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValFovH.Location.X, m_lblValFovH.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValFovH.Location.X + m_lblValFovH.Width, m_lblValFovH.Location.Y);
 			m_sCopyData = m_lblValFovH.Text;
@@ -937,7 +937,7 @@ namespace VPTool
 		{
 			m_enLblStatus = EnComponetStatus.Hover;
 			Invalidate();
-			restTextBoxColor();
+			resetTextBoxColor();
 			Point location = m_ptHover = new Point(m_lblValFovV.Location.X, m_lblValFovV.Location.Y);
 			ControlCopyImg(bShow: true, m_lblValFovV.Location.X + m_lblValFovV.Width, m_lblValFovV.Location.Y);
 			m_sCopyData = m_lblValFovV.Text;
@@ -1379,11 +1379,10 @@ namespace VPTool
 		/// </summary>
 		protected override void DefWndProc(ref Message m)
 		{
-			long num = m.WParam.ToInt64();
-			m.LParam.ToInt64();
+			long wParam = m.WParam.ToInt64();
 			if (m.Msg == ConstDef.nIdMsgUserDef)
 			{
-				if (num == 29)
+				if (wParam == 29)
 				{
 					Show();
 				}
@@ -1432,7 +1431,7 @@ namespace VPTool
 			m_pbScrollbar.BringToFront();
 		}
 
-		private void M_pnlBass_MouseWheel(object sender, MouseEventArgs e)
+		private void M_pnlExact_MouseWheel(object sender, MouseEventArgs e)
 		{
 			m_bIsFocus = true;
 			m_pnlExact.Focus();

@@ -16,7 +16,7 @@ namespace VPTool
         /// <summary>
         /// result data
         /// </summary>
-        private void restTextBoxColor()
+        private void resetTextBoxColor()
         {
             // Only the label set for the active view is reset to its background colour. Labels in
             // the other view keep whatever colour they had.
@@ -72,11 +72,11 @@ namespace VPTool
         /// This resets every file label to the normal background. An empty list leaves nothing to
         /// do.
         /// </summary>
-        private void restLfLblColor()
+        private void resetLfLblColor()
         {
-            for (int i = 0; i < m_lsLablFiles.Count; i++)
+            for (int i = 0; i < m_lsLblFiles.Count; i++)
             {
-                m_lsLablFiles[i].BackColor = ColorTranslator.FromHtml(m_sLfColorBackground);
+                m_lsLblFiles[i].BackColor = ColorTranslator.FromHtml(m_sLfColorBackground);
             }
         }
 
@@ -210,7 +210,7 @@ namespace VPTool
             // All labels are reset before the hovered one is coloured, so at most one value is
             // highlighted at a time. Doing this in the other order would wipe out the new
             // highlight.
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -252,7 +252,7 @@ namespace VPTool
             // The whole form is invalidated first, so anything drawn for the previous hover is
             // redrawn.
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -286,7 +286,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -319,7 +319,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -352,7 +352,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -385,7 +385,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -419,7 +419,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -452,7 +452,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -484,7 +484,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -517,7 +517,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -549,7 +549,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -582,7 +582,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -614,7 +614,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -646,7 +646,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -678,7 +678,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 
@@ -710,7 +710,7 @@ namespace VPTool
         {
             m_enRhLblStatus = EnComponetStatus.Hover;
             this.Invalidate();
-            restTextBoxColor();
+            resetTextBoxColor();
             m_bRhHover = true;
             m_objSelected = sender;
 

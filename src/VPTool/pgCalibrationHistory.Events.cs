@@ -23,7 +23,7 @@ namespace VPTool
         /// </summary>
         private void lsLblFiles_MouseLeave(object sender, EventArgs e)
         {
-            restLfLblColor();
+            resetLfLblColor();
             Label lblTemp = (Label)sender;
             lblTemp.BackColor = ColorTranslator.FromHtml("#2A3649");
 
@@ -35,7 +35,7 @@ namespace VPTool
         /// </summary>
         private void lsLblFiles_MouseHover(object sender, EventArgs e)
         {
-            restLfLblColor();
+            resetLfLblColor();
             Label lblTemp = (Label)sender;
             lblTemp.BackColor = ColorTranslator.FromHtml(m_sLfColorHover);
             lblTemp.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
@@ -434,7 +434,7 @@ namespace VPTool
 
             // Clears the highlight of any previously hovered value before this one is painted, so
             // only one value looks active at a time.
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_bRhHover = true;
             // Remembered for the leave, down, up and tick handlers, which all cast it to Label.
@@ -478,7 +478,7 @@ namespace VPTool
             m_enRhLblStatus = EnComponetStatus.Hover;
             Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_bRhHover = true;
             m_objSelected = sender;
@@ -504,7 +504,7 @@ namespace VPTool
             m_enRhLblStatus = EnComponetStatus.Hover;
             Invalidate();
 
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_bRhHover = true;
             m_objSelected = sender;
@@ -582,7 +582,7 @@ namespace VPTool
                 // the icon reachable but makes the highlight linger.
                 if (var_left > 80 || var_top > 20)
                 {
-                    restTextBoxColor();
+                    resetTextBoxColor();
                     m_bRhHover = false;
                     ControlCopyImg(false, 0, 0);
                 }

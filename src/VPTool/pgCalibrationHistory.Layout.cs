@@ -17,7 +17,7 @@ namespace VPTool
 
             // This runs before the new highlight is applied, so nothing it resets can override
             // this label's hover colour.
-            restTextBoxColor();
+            resetTextBoxColor();
 
             m_bRhHover = true;
             // The panel Paint handler reads this to place the rounded highlight, and it casts the
@@ -219,13 +219,13 @@ namespace VPTool
         /// </summary>
         private void setCtrlBass()
         {
-            int nLocationY = 0, nLocationX = 0, nWidth = 174, nSiInt = 15;
+            int nLocationY = 0, nLocationX = 0, nWidth = 174, nIconSize = 15;
 
             if (m_bReviewMulti)
             {
                 nLocationY = this.m_lblContent.Location.Y + this.m_lblContent.Height + 24;
-                // In multi mode the x position is 174 − 10 = 164. In single mode (line 189) it is
-                // 174 − 15 = 159.
+                // In multi mode the x position is 174 − 10 = 164. In single mode (the else branch
+                // below) it is 174 − 15 = 159.
                 nLocationX = nWidth - 10;
 
                 // The multi box is 590×444 and the single box is 595×492. The next row starts 20
@@ -248,8 +248,8 @@ namespace VPTool
             }
 
             nLocationX = this.m_lblContent.Location.X;
-            // nSiInt makes the export icon a 15 px square.
-            m_pbExport.Size = new Size(nSiInt, nSiInt);
+            // nIconSize makes the export icon a 15 px square.
+            m_pbExport.Size = new Size(nIconSize, nIconSize);
             m_pbExport.Location = new Point(nLocationX, nLocationY);
 
             // The link starts 8 px past the icon. With the icon at X 40, the link is at 40 + 15 +

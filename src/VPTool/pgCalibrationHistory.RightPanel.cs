@@ -259,7 +259,7 @@ namespace VPTool
         private void loadRightPnlMultiLens(string sFilename)
         {
             // Left inset of the list buttons. The add-lens panel below uses the same 10.
-            int sliftR = 10;
+            int nLeftInset = 10;
 
 
             try
@@ -272,7 +272,7 @@ namespace VPTool
                     btnFileNameFoMp.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
                     btnFileNameFoMp.Font = new System.Drawing.Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
                     btnFileNameFoMp.Size = new Size(m_nFileNameBtnW, 48);
-                    btnFileNameFoMp.Location = new Point(sliftR, m_nPnlCmbList_nT);
+                    btnFileNameFoMp.Location = new Point(nLeftInset, m_nPnlCmbList_nT);
                     // Clips the button to a rounded rectangle with 5 pixel corners.
                     btnFileNameFoMp.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, btnFileNameFoMp.Width, btnFileNameFoMp.Height, 5, 5));
                     btnFileNameFoMp.TextAlign = ContentAlignment.MiddleLeft;
@@ -306,7 +306,7 @@ namespace VPTool
                 List<string> chkRe = new List<string>();
                 foreach (var pair in Program.m_ctrl.m_dicCR)
                 {
-                    chkRe.Add(pair.Key.ToString());
+                    chkRe.Add(pair.Key);
                     String s = pair.Key.Substring(Program.m_ctrl.m_sOriginResultTitle.Length);
                     // Each key must be the result title followed by a stamp in exactly this
                     // format, or ParseExact throws and the catch below stops the whole list build,
@@ -332,7 +332,7 @@ namespace VPTool
                     btnFileName.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
                     btnFileName.Font = new System.Drawing.Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
                     btnFileName.Size = new Size(m_nFileNameBtnW, 48);
-                    btnFileName.Location = new Point(sliftR, m_nPnlCmbList_nT);
+                    btnFileName.Location = new Point(nLeftInset, m_nPnlCmbList_nT);
                     btnFileName.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, btnFileName.Width, btnFileName.Height, 5, 5));
                     btnFileName.TextAlign = ContentAlignment.MiddleLeft;
                     btnFileName.AutoSize = false;
@@ -513,20 +513,20 @@ namespace VPTool
 
         private void lsBtnFocusMapping_MouseClick(object sender, MouseEventArgs e)
         {
-            SmallPicButton pnlsende = (SmallPicButton)sender;
+            SmallPicButton btnSender = (SmallPicButton)sender;
 
             // Expands only from fully collapsed and collapses only from fully expanded. A click
             // while the height is in between changes nothing but still invalidates. Mono keeps a
             // shown panel of height 0 one pixel high, so that counts as collapsed too.
             if (m_pnlFocusMapping.Size.Height <= m_pnlFocusMapping.MinimumSize.Height + 1)
             {
-                pnlsende.Image = Resources.selectUp;
+                btnSender.Image = Resources.selectUp;
                 m_bCollapsedFocus = true;
                 m_bPauseThrdFocus = false;
             }
             else if (m_pnlFocusMapping.Size.Height == m_pnlFocusMapping.MaximumSize.Height)
             {
-                pnlsende.Image = Resources.selectDown;
+                btnSender.Image = Resources.selectDown;
                 m_bCollapsedFocus = false;
                 m_bPauseThrdFocus = false;
             }
@@ -628,7 +628,7 @@ namespace VPTool
 
         private void lsBtnFile_MouseClick(object sender, MouseEventArgs e)
         {
-            SmallPicButton pnlsende = (SmallPicButton)sender;
+            SmallPicButton btnSender = (SmallPicButton)sender;
 
             int nLeft = m_lsBtnFileName[0].Location.X;
             int nTop = m_lsBtnFileName[0].Location.Y;
@@ -637,7 +637,7 @@ namespace VPTool
             bool bCheckZoomY = false;
 
             //Check which Line is Pressed
-            var isBottom = m_lsBtnFileName.IndexOf(pnlsende);
+            var nClickedIdx = m_lsBtnFileName.IndexOf(btnSender);
             int nbassHeight = 0;
             bool bCheck = false;
 
@@ -645,16 +645,16 @@ namespace VPTool
             // on the already open entry, or a call with null event args, goes to the collapse
             // branch.
             if ((m_sRightPnlBtnSelected == ""
-                || (pnlsende.Text != m_sRightPnlBtnSelected && m_sRightPnlBtnSelected != ""))
+                || (btnSender.Text != m_sRightPnlBtnSelected && m_sRightPnlBtnSelected != ""))
                 && e != null)
             {
-                if (m_sRightPnlBtnSelected != "" && pnlsende.Text != m_sRightPnlBtnSelected)
+                if (m_sRightPnlBtnSelected != "" && btnSender.Text != m_sRightPnlBtnSelected)
                 {
                     // Only one entry may be open at a time, so the arrow on the previously open
                     // button is reset. The open entry is tracked by its display text, which
                     // therefore has to be unique among the buttons.
-                    SmallPicButton pnlsenTemp = m_lsBtnFileName.Find(x => x.Text == m_sRightPnlBtnSelected);
-                    pnlsenTemp.Image = Resources.selectDown;
+                    SmallPicButton btnPrevOpen = m_lsBtnFileName.Find(x => x.Text == m_sRightPnlBtnSelected);
+                    btnPrevOpen.Image = Resources.selectDown;
                 }
                 // Lays every button out again from the first one's position and leaves a gap under
                 // the clicked button for the result panel. Every button gets an 8 pixel gap after
@@ -663,7 +663,7 @@ namespace VPTool
                 {
                     m_lsBtnFileName[i].Location = new Point(nLeft, nTop);
                     nTop += m_lsBtnFileName[i].Height;
-                    if (i == isBottom)
+                    if (i == nClickedIdx)
                     {
                         m_pnlResultDataMulti.Location = new Point(nLeft, nTop - 3);
                         nTop += m_lblZM.Location.Y + m_lblZM.Height + 16;
@@ -674,37 +674,37 @@ namespace VPTool
                 m_pnlAddLensData.Location = new Point(10, nTop);
 
                 //Right data panel
-                pnlsende.Image = Resources.selectUp;
-                m_sRightPnlBtnSelected = pnlsende.Text;
+                btnSender.Image = Resources.selectUp;
+                m_sRightPnlBtnSelected = btnSender.Text;
                 m_bCollapsedZoom = true;
                 m_bPauseThrdZoom = false;
 
                 // The conversion runs on the stored entry before the labels read it, so the panel
                 // shows the converted values.
-                Program.m_ctrl.ConverToUE4(pnlsende.Name);
-                loadRightPnlData(pnlsende.Name);
+                Program.m_ctrl.ConverToUE4(btnSender.Name);
+                loadRightPnlData(btnSender.Name);
                 // Height of the scrollable area with one result panel open. For example, 3 buttons
                 // of height 48 give 3 * 56 = 168, plus the panel body and the add-lens panel with
                 // a 16 pixel margin.
-                nbassHeight = m_lsBtnFileName.Count * (m_lsBtnFileName[isBottom].Height + 8) + m_lblZM.Location.Y + m_lblZM.Height + 16 + m_pnlAddLensData.Height + 16;
+                nbassHeight = m_lsBtnFileName.Count * (m_lsBtnFileName[nClickedIdx].Height + 8) + m_lblZM.Location.Y + m_lblZM.Height + 16 + m_pnlAddLensData.Height + 16;
                 m_pnlResultDataMulti.Size = new Size(m_pnlResultDataMulti.Width, m_lblZM.Location.Y + m_lblZM.Height + 16);
 
                 m_pnlResultDataMulti.Invalidate();
                 // Scrolls the content up so the clicked button sits at the top of the view. The
                 // result panel starts 3 pixels above that button's bottom edge, so its Y minus the
                 // button height is roughly the button's top.
-                m_CtrlBass.PnlDataBass.Location = new Point(0, -(m_pnlResultDataMulti.Location.Y - m_lsBtnFileName[isBottom].Height));
+                m_CtrlBass.PnlDataBass.Location = new Point(0, -(m_pnlResultDataMulti.Location.Y - m_lsBtnFileName[nClickedIdx].Height));
                 bCheck = true;
             }
             else
             {
                 // Collapse only shifts the buttons below the clicked one up into the freed space,
                 // since those above it do not move.
-                nTop = m_lsBtnFileName[isBottom].Location.Y + m_lsBtnFileName[isBottom].Height + 8;
-                for (int i = isBottom + 1; i < m_lsBtnFileName.Count; i++)
+                nTop = m_lsBtnFileName[nClickedIdx].Location.Y + m_lsBtnFileName[nClickedIdx].Height + 8;
+                for (int i = nClickedIdx + 1; i < m_lsBtnFileName.Count; i++)
                 {
                     m_lsBtnFileName[i].Location = new Point(nLeft, nTop);
-                    nTop += m_lsBtnFileName[isBottom].Height + 8;
+                    nTop += m_lsBtnFileName[nClickedIdx].Height + 8;
                 }
                 m_pnlAddLensData.Location = new Point(10, nTop);
 
@@ -714,10 +714,10 @@ namespace VPTool
                 m_bCollapsedZoom = false;
                 m_bPauseThrdZoom = false;
 
-                pnlsende.Image = Resources.selectDown;
+                btnSender.Image = Resources.selectDown;
                 m_CtrlBass.Invalidate();
 
-                nbassHeight = m_lsBtnFileName.Count * (m_lsBtnFileName[isBottom].Height + 8) + m_pnlAddLensData.Height + 16;
+                nbassHeight = m_lsBtnFileName.Count * (m_lsBtnFileName[nClickedIdx].Height + 8) + m_pnlAddLensData.Height + 16;
 
                 // After a panel closes the content gets shorter, so an offset past the new end is
                 // clamped. When the content now fits in the view, it goes back to the top.
@@ -741,21 +741,21 @@ namespace VPTool
             m_pnlAddLensData.Invalidate();
 
             if (bCheck)
-                m_CtrlBass.setScrollbarLocation(m_pnlResultDataMulti.Location.Y - m_lsBtnFileName[isBottom].Height);
+                m_CtrlBass.setScrollbarLocation(m_pnlResultDataMulti.Location.Y - m_lsBtnFileName[nClickedIdx].Height);
         }
 
         private void lsBtnFile_MouseLeave(object sender, EventArgs e)
         {
-            SmallPicButton pnlsende = (SmallPicButton)sender;
-            pnlsende.BackColor = ColorTranslator.FromHtml("#364356");
-            pnlsende.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
+            SmallPicButton btnSender = (SmallPicButton)sender;
+            btnSender.BackColor = ColorTranslator.FromHtml("#364356");
+            btnSender.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
         }
 
         private void lsBtnFile_MouseHover(object sender, EventArgs e)
         {
-            SmallPicButton pnlsende = (SmallPicButton)sender;
-            pnlsende.BackColor = ColorTranslator.FromHtml("#596677");
-            pnlsende.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
+            SmallPicButton btnSender = (SmallPicButton)sender;
+            btnSender.BackColor = ColorTranslator.FromHtml("#596677");
+            btnSender.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
         }
 
         private void lsLblFiles_MouseClick(object sender, MouseEventArgs e)

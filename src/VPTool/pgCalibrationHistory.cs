@@ -68,7 +68,7 @@ namespace VPTool
         private string m_sMultiLensContent = "calibrations have been performed. Expand an item to view calibration details.";
 
         private string[] m_lsFileEntries;
-        private List<Label> m_lsLablFiles = new List<Label>();
+        private List<Label> m_lsLblFiles = new List<Label>();
 
         private Panel m_pnlAddLensData = new Panel();
 
@@ -526,7 +526,7 @@ namespace VPTool
             // embedded in each file name.
             Array.Reverse(m_lsFileEntries);
 
-            m_lsLablFiles = new List<Label>();
+            m_lsLblFiles = new List<Label>();
             int ind_x = 8, ind_y = 8;
             string state = "AM";
             string strData = Program.m_ctrl.m_sOriginResultTitle;
@@ -594,7 +594,7 @@ namespace VPTool
                         m_pnlLeftFiles.Controls.Add(label);            // add label in to panel
                         last_day = this_day;
 
-                        m_lsLablFiles.Add(label);
+                        m_lsLblFiles.Add(label);
                     }
 
                     // The 24-hour value is converted to a 12-hour display. For example, 14 becomes
@@ -635,24 +635,24 @@ namespace VPTool
                     ind_y += label.Height;
                     m_pnlLeftFiles.Size = new Size(134, ind_y);
                     m_pnlLeftFiles.Controls.Add(label);            // add label in to panel
-                    m_lsLablFiles.Add(label);
+                    m_lsLblFiles.Add(label);
                 }
             }
             // Index 0 is always the first day header, so index 1 is the newest time entry. It is
             // loaded into the right panel and highlighted as the initial selection.
-            if (m_lsLablFiles.Count > 1)
+            if (m_lsLblFiles.Count > 1)
             {
-                loadRightPnl(m_lsLablFiles[1].Name);
-                m_lsLablFiles[1].ForeColor = ColorTranslator.FromHtml("#FFFFFF");
-                m_lblSelectedItem = m_lsLablFiles[1];
+                loadRightPnl(m_lsLblFiles[1].Name);
+                m_lsLblFiles[1].ForeColor = ColorTranslator.FromHtml("#FFFFFF");
+                m_lblSelectedItem = m_lsLblFiles[1];
             }
 
             m_lblSelectedBlueBar.Size = new Size(4, 22);
             m_lblSelectedBlueBar.BackColor = ColorTranslator.FromHtml("#00B3E3");
             // The blue bar sits 4 px inside the selected entry. It is only placed when an entry
             // exists; otherwise it stays at its default location.
-            if (m_lsLablFiles.Count > 1)
-                m_lblSelectedBlueBar.Location = new Point(m_lsLablFiles[1].Location.X + 4, m_lsLablFiles[1].Location.Y + 4);
+            if (m_lsLblFiles.Count > 1)
+                m_lblSelectedBlueBar.Location = new Point(m_lsLblFiles[1].Location.X + 4, m_lsLblFiles[1].Location.Y + 4);
             m_pnlLeftFiles.Controls.Add(m_lblSelectedBlueBar);
 
             m_pnlLeftFiles.BackColor = ColorTranslator.FromHtml(m_sLfColorBackground);       // set background color

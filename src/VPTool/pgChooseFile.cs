@@ -223,34 +223,34 @@ namespace VPTool
         /// </summary>
         private void PbRadio_MouseLeave(object sender, EventArgs e)
         {
-            CsView.CheckedPictureBox CsPBBackup = (CsView.CheckedPictureBox)sender;
-            if (!CsPBBackup.Checked)
-                CsPBBackup.Image = Properties.Resources.RadioNormal;
+            CsView.CheckedPictureBox pbRadio = (CsView.CheckedPictureBox)sender;
+            if (!pbRadio.Checked)
+                pbRadio.Image = Properties.Resources.RadioNormal;
         }
         private void PbRadio_MouseHover(object sender, EventArgs e)
         {
-            CsView.CheckedPictureBox CsPBBackup = (CsView.CheckedPictureBox)sender;
-            if (!CsPBBackup.Checked)
-                CsPBBackup.Image = Properties.Resources.RadioHighlight;
+            CsView.CheckedPictureBox pbRadio = (CsView.CheckedPictureBox)sender;
+            if (!pbRadio.Checked)
+                pbRadio.Image = Properties.Resources.RadioHighlight;
         }
         private void PbRadio_MouseClick(object sender, MouseEventArgs e)
         {
-            CsView.CheckedPictureBox CsPBBackup = (CsView.CheckedPictureBox)sender;
-            if (CsPBBackup.Checked)
+            CsView.CheckedPictureBox pbRadio = (CsView.CheckedPictureBox)sender;
+            if (pbRadio.Checked)
             {
                 // Clicking a checked box unchecks it, which leaves its group without a pick, so
                 // export is turned off.
-                CsPBBackup.Checked = false;
-                CsPBBackup.Image = Properties.Resources.RadioHighlight;
+                pbRadio.Checked = false;
+                pbRadio.Image = Properties.Resources.RadioHighlight;
                 m_btnExport.Enabled = false;
             }
             else
             {
                 // This runs before Checked is set so that the clicked box is not cleared along
                 // with the others in its group.
-                if (checkSameGroupAndExportBtn(CsPBBackup.GroupName, CsPBBackup.Name)) m_btnExport.Enabled = true;
-                CsPBBackup.Checked = true;
-                CsPBBackup.Image = Properties.Resources.RadioActive;
+                if (checkSameGroupAndExportBtn(pbRadio.GroupName, pbRadio.Name)) m_btnExport.Enabled = true;
+                pbRadio.Checked = true;
+                pbRadio.Image = Properties.Resources.RadioActive;
             }
         }
 
@@ -450,12 +450,10 @@ namespace VPTool
             nY = 102;
             tmpRectangle = new Rectangle(nX, nY, 568, 24);
             string tmpString = "The following calibration files you selected contain matching lens encoder values.";
-            char[] tmpChar = tmpString.ToCharArray();
             e.Graphics.DrawString(tmpString, font, bshFont, tmpRectangle,TextFormat);
             nY = 126;
             tmpRectangle = new Rectangle(nX, nY, 568, 24);
             tmpString = " Choose the one you want to export.";
-            tmpChar = tmpString.ToCharArray();
             e.Graphics.DrawString(tmpString, font, bshFont, tmpRectangle, TextFormat);
         }
         #endregion

@@ -112,10 +112,10 @@ namespace VPTool
 		void M_tmrStatus_Tick(object sender, EventArgs e)
 		{
 			int nMainWindowLocationY = this.Top;
-			int nMainWindownLocationX = this.Left;
+			int nMainWindowLocationX = this.Left;
 			// Screen coordinates of the 20 × 20 select-all box, drawn 8 px in from the header's
 			// top-left corner. These must stay in step with isInFrontPic.
-			int nCheckedAllFocusLocationX = nMainWindownLocationX + m_CtrlBass.Location.X + m_CtrlBass.PnlDataBass.Location.X + m_spBtnFData.Location.X + 8;
+			int nCheckedAllFocusLocationX = nMainWindowLocationX + m_CtrlBass.Location.X + m_CtrlBass.PnlDataBass.Location.X + m_spBtnFData.Location.X + 8;
 			int nCheckedAllFocusLocationY = nMainWindowLocationY + m_CtrlBass.Location.Y + m_CtrlBass.PnlDataBass.Location.Y + m_spBtnFData.Location.Y + 8;
 
 			// When focus table non-empty and not clicked, mouse hovered at the picture, change to highlight picture
@@ -137,7 +137,7 @@ namespace VPTool
 		private void initZoomPnlData()
 		{
 			List<DateTime> tlsTime = new List<DateTime>();
-			bool bExcutedWarning = false;
+			bool bExecutedWarning = false;
 
 			try
 			{
@@ -284,7 +284,7 @@ namespace VPTool
 					{
 						strLensFile c = m_lsStrLensFile[j];
 						c.pbWarning.Visible = true;
-						bExcutedWarning = true;
+						bExecutedWarning = true;
 
 						m_lsStrLensFile[j] = c;
 					}
@@ -296,7 +296,7 @@ namespace VPTool
 				nLocationY = 8 + 48 * m_lsStrLensFile.Count + 24 + m_spBtnFData.Height + 32;
 
 				// When executed warning, change size of m_CtrlBass, m_pnlData
-				if (bExcutedWarning)
+				if (bExecutedWarning)
 				{
 					m_CtrlBass.ThisSize = new Size(568, 440);
 					m_pbWarning.Visible = true;
@@ -313,10 +313,10 @@ namespace VPTool
 				m_CtrlBass.PnlDataBassSize = new Size(m_CtrlBass.Width - 4, nLocationY);
 
 				// The table length that doesn't execute warning
-				int tTempNum = 8 + 48 * (Program.m_ctrl.m_dicCR.Count - 1) + 40;
+				int nRegionH = 8 + 48 * (Program.m_ctrl.m_dicCR.Count - 1) + 40;
 
 				// m_pnlZoomData round rect region  
-				m_pnlZoomData.Region = Region.FromHrgn(CreateRoundRectRgn(0, -10, m_pnlZoomData.Width, tTempNum, 5, 5));
+				m_pnlZoomData.Region = Region.FromHrgn(CreateRoundRectRgn(0, -10, m_pnlZoomData.Width, nRegionH, 5, 5));
 
 				// warning picture and label
 				nLocationX = 33;
@@ -356,7 +356,7 @@ namespace VPTool
 
 					// The title labels must be placed first, because the first row's Y is computed
 					// from m_lblInputF.
-					initFocusTitelLocation();
+					initFocusTitleLocation();
 					nFstLocY = m_lblInputF.Location.Y + m_lblInputF.Height + 16;
 
 					// Descending sort ( FOV large -> small )
@@ -435,7 +435,7 @@ namespace VPTool
 						nFstLocY += c.pbCheckbox.Size.Height + 16;
 					}
 
-					// MaximumSize is the fully expanded height. CollapsFocusDataTbl stops
+					// MaximumSize is the fully expanded height. CollapseFocusDataTbl stops
 					// expanding when Height reaches it.
 					m_pnlFocusData.MaximumSize = new Size(m_CtrlBass.Width - 4, nFstLocY);
 					m_pnlFocusData.Invalidate();
@@ -447,7 +447,7 @@ namespace VPTool
 		}
 
         // Init locations of divider and labels
-        private void initFocusTitelLocation()
+        private void initFocusTitleLocation()
 		{
 			int nLocationX = 0;
 			int nLocationY = 0;
@@ -607,7 +607,7 @@ namespace VPTool
 				{
 					if (!m_bPauseThrd)
 					{
-						DelUpdateFocusLs c = CollapsFocusDataTbl;
+						DelUpdateFocusLs c = CollapseFocusDataTbl;
 						this.Invoke(c);
 					}
 					else
@@ -623,7 +623,7 @@ namespace VPTool
 		}
 
 		// Focus Panel Collapse and Expansion
-		private void CollapsFocusDataTbl()
+		private void CollapseFocusDataTbl()
 		{
 			// Expansion
 			if (m_bCollapsed)
@@ -669,8 +669,8 @@ namespace VPTool
         private bool isInFrontPic()
 		{
 			int nMainWindowLocationY = this.Top;
-			int nMainWindownLocationX = this.Left;
-			double fspBtnFDataFrontLocationX = Math.Abs(Cursor.Position.X - nMainWindownLocationX - m_CtrlBass.Location.X - m_CtrlBass.PnlDataBass.Location.X  - m_spBtnFData.Location.X);
+			int nMainWindowLocationX = this.Left;
+			double fspBtnFDataFrontLocationX = Math.Abs(Cursor.Position.X - nMainWindowLocationX - m_CtrlBass.Location.X - m_CtrlBass.PnlDataBass.Location.X  - m_spBtnFData.Location.X);
 			double fspBtnFDataFrontLocationY = Math.Abs(Cursor.Position.Y - nMainWindowLocationY - m_CtrlBass.Location.Y - m_CtrlBass.PnlDataBass.Location.Y - m_spBtnFData.Location.Y);
 
 			// The select-all box covers offsets 8 to 28 px from the header's top-left corner on
@@ -1163,10 +1163,9 @@ namespace VPTool
 			m_pbFade.Location = new Point(nLocationX, nLocationY);
 
 			// Focus label and divider location
-			initFocusTitelLocation();
+			initFocusTitleLocation();
 
 			TopMost = false;
-			int tTests = m_pnlZoomData.Height;
 			this.BringToFront();
 		}
 
@@ -1177,7 +1176,6 @@ namespace VPTool
 			int nLocationY;
 			Font fontLabel = new Font(CsFont.PrivateFont.pfc.Families[0], 14f, GraphicsUnit.Pixel);
 			string tText;
-			char[] tChars;
 			Brush brushWhite = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
 			Rectangle rectSr = new Rectangle();	// Source rectangle
 			StringFormat strFormat = new StringFormat();
@@ -1194,14 +1192,12 @@ namespace VPTool
 				tText = "You've calibrated " + Program.m_ctrl.m_dicCR.Count.ToString() + " focal length.";
 			else
 				tText = "You've calibrated " + Program.m_ctrl.m_dicCR.Count.ToString() + " focal lengths.";
-			tChars = tText.ToCharArray();
 			e.Graphics.DrawString(tText, fontLabel, brushWhite, rectSr, strFormat);
 
 			// Lable of select file
 			nLocationY += 24;
 			rectSr = new Rectangle(nLocationX, nLocationY, 568, 24);
 			tText = "Select files for export or calibrate another focal length";
-			tChars = tText.ToCharArray();
 			e.Graphics.DrawString(tText, fontLabel, brushWhite, rectSr, strFormat);
 		}
 
@@ -1212,7 +1208,6 @@ namespace VPTool
 			int nLocationY;
 			Font fontLabel = new Font(CsFont.PrivateFont.pfc.Families[0], 16f, GraphicsUnit.Pixel);
 			string tText;
-			char[] tChars;
 			Brush brushWhite = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
 			Rectangle rectSr = new Rectangle();	// Source rectangle
 			StringFormat strFormat = new StringFormat();
@@ -1240,7 +1235,6 @@ namespace VPTool
 				// "NEW" equal to new extracted file
 				if (Program.m_ctrl.m_lssAddExtractLensCR.Find(x => x == m_lsStrLensFile[i].sDicKey) != null)
 				{
-					int nNewLocX = m_lsStrLensFile[i].sFileName.Length;
 
 					nLocationX2 += 185;
 					rectSr = new Rectangle(nLocationX2, nLocationY, 45, 24);
@@ -1276,7 +1270,6 @@ namespace VPTool
 			// Messages with nIdMsgUserDef never reach the base handler, whatever wParam they
 			// carry. Only wParam 29 has an effect here.
 			long lWParam = m.WParam.ToInt64();
-			long lLParam = m.LParam.ToInt64();
 
 			// Receive msg from Kernel
 			if (m.Msg == CsMod.ConstDef.nIdMsgUserDef)

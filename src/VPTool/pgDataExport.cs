@@ -297,7 +297,7 @@ namespace VPTool
                 return true;
         }
         /// <summary>
-        /// Same open and close stepping as setCamCmbox, but in 15 px steps and with no pausing.
+        /// Same open and close stepping as setFormatList, but in 15 px steps and with no pausing.
         /// </summary>
         private void M_tmrCmb_Tick(object sender, EventArgs e)
         {
@@ -523,7 +523,6 @@ namespace VPTool
         {
             // Notifies the calibration page window before closing.
             ConstDef.SendMessage(Program.m_ctrl.m_handleCalibPg, ConstDef.nIdMsgUserDef, 29, -1);
-            DialogResult dr = System.Windows.Forms.DialogResult.Cancel;
             Close();
         }
         /// <summary>
@@ -614,7 +613,7 @@ namespace VPTool
         }
         /// <summary>
         /// Loops for as long as it runs. While paused it sleeps 1 ms per pass. While unpaused it
-        /// calls setCamCmbox on the UI thread every pass; Invoke blocks until that call returns.
+        /// calls setFormatList on the UI thread every pass; Invoke blocks until that call returns.
         /// Exceptions are logged and the loop continues.
         /// </summary>
         private void threadUpdateFormat()
@@ -625,7 +624,7 @@ namespace VPTool
                 {
                     if (!m_bPauseThrd)
                     {
-                        DelUpdateCmb del = new DelUpdateCmb(setCamCmbox);
+                        DelUpdateCmb del = new DelUpdateCmb(setFormatList);
                         this.Invoke(del);
                     }
                     else
@@ -645,7 +644,7 @@ namespace VPTool
         /// Example: with three 40 px labels the maximum is 148, so opening goes 50, 100, 148 and
         /// closing goes 98, 48, 0. Reaching either end pauses the loop again.
         /// </summary>
-        private void setCamCmbox()
+        private void setFormatList()
         {
             if (m_bCollapsed)
             {

@@ -38,7 +38,7 @@ namespace VPTool
         private int m_nRecordPnlY = 0;
         /// <summary>
         /// While true the background loop only sleeps. A header click sets it false, and the
-        /// animation runs until CollapsFocusDataTbl sets it back.
+        /// animation runs until CollapseFocusDataTbl sets it back.
         /// </summary>
         private Boolean m_bPauseThrd = true;
 
@@ -80,25 +80,25 @@ namespace VPTool
             //Select All 초기화
             m_pbAllChk.Image = Properties.Resources.Checkbox;
             m_pbAllChk.Checked = false;
-            m_pbAllChk.Size = new Size((int)(24), (int)(24));
+            m_pbAllChk.Size = new Size(24, 24);
 
             //LabelResultList
-            m_lblResultLs.Size = new System.Drawing.Size((int)(445), (int)(24));
+            m_lblResultLs.Size = new System.Drawing.Size(445, 24);
 
             //구분선
-            m_pbDividZoom.Size = new System.Drawing.Size((int)(568), (int)(1));
-            m_pbFade.Size = new System.Drawing.Size((int)(568), (int)(48));
+            m_pbDividZoom.Size = new System.Drawing.Size(568, 1);
+            m_pbFade.Size = new System.Drawing.Size(568, 48);
 
             m_spBtnFData.Text = "Focus data (" + Program.m_ctrl.m_lsMappingTbl.Count.ToString() + ")";
             //Size
-            m_spBtnFData.Size = new System.Drawing.Size((int)(540), (int)(48));
+            m_spBtnFData.Size = new System.Drawing.Size(540, 48);
             // Regions are built from the current size, so they must be rebuilt whenever the size
             // changes. 5 is the corner ellipse width and height.
             m_spBtnFData.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, m_spBtnFData.Width, m_spBtnFData.Height, 5, 5));
             m_pnlFocusData.Size = new Size(m_spBtnFData.Width - 1, 0);
 
 
-            m_pnlZoomDataTitle.Size = new Size((int)(540), (int)(52));
+            m_pnlZoomDataTitle.Size = new Size(540, 52);
             m_pnlZoomDataTitle.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, m_pnlZoomDataTitle.Width, m_pnlZoomDataTitle.Height, 5, 5));
 
             //Data Label
@@ -107,9 +107,9 @@ namespace VPTool
                         
             // Both init methods have run at this point, so the scroll area holds the focus and
             // result panels together. This replaces the height set inside initZoomPnlData.
-            m_CtrlBass.PnlDataBassSize = new Size((int)(m_CtrlBass.Width - 4), (int)(m_pnlZoomData.Height + m_pnlFocusData.Height));
+            m_CtrlBass.PnlDataBassSize = new Size(m_CtrlBass.Width - 4, m_pnlZoomData.Height + m_pnlFocusData.Height);
             //////////////////////////////////////////////////////////////////////////
-            this.Size = new Size((int)(600), (int)(680));
+            this.Size = new Size(600, 680);
             // Set after the size so the rounded region covers the whole 600 x 680 window.
             this.Region = Region.FromHrgn(CreateRoundRectRgn(0, 0, this.Width, this.Height, 5, 5));
 
@@ -171,7 +171,7 @@ namespace VPTool
                 // order.
                 lsTimeStamp.ForEach(item => { m_lsStrLensFile.Add(new strLensFile()); });
 
-                int nSpacing = 16, nLocY = 24;
+                int nLocX = 16, nLocY = 24;
                 foreach (var v in Program.m_ctrl.m_dicCR)
                 {
                     // nIndex is the entry's rank in ascending time order, 0 for the oldest stamp.
@@ -185,7 +185,7 @@ namespace VPTool
                     // 48 * 2 = 104 and the newest (nIndex 2) at 8.
                     nLocY = (8) + (48 * (Program.m_ctrl.m_dicCR.Count - nIndex - 1));
 
-                    nSpacing = 16;                                                                          //초기화
+                    nLocX = 16;                                                                          //초기화
 
                     // Display name built from the stamp and the encoder values, e.g.
                     // "0312_1405_Focus1.5_Zoom2".
@@ -194,7 +194,7 @@ namespace VPTool
                     strLensFile strLens = new strLensFile();
 
                     strLens.pbCheckbox = new PictureBox();
-                    strLens.pbCheckbox.Size = new Size((int)(24), (int)(24));
+                    strLens.pbCheckbox.Size = new Size(24, 24);
                     strLens.pbCheckbox.Image = Properties.Resources.Checkbox;
                     strLens.pbCheckbox.SizeMode = PictureBoxSizeMode.StretchImage;
                     strLens.bChecked = false;
@@ -204,7 +204,7 @@ namespace VPTool
                     // The row handlers find this row by comparing pb.Name with sFileName, so both
                     // must hold the same string.
                     strLens.pbCheckbox.Name = sFullFileName;
-                    strLens.pbCheckbox.Location = new Point(nSpacing, nLocY);
+                    strLens.pbCheckbox.Location = new Point(nLocX, nLocY);
                     strLens.sFileName = sFullFileName;
 
                     // 1-based number shown in the row; the oldest entry is 1.
@@ -217,18 +217,18 @@ namespace VPTool
                     strLens.dZoomVal = dZoom;
                     //////////////////////////////////////////////////////////////////////////
 
-                    nSpacing = nSpacing + 32;
+                    nLocX = nLocX + 32;
 
                     //index 표시
                     strLens.lblIndex = new Label();
                     strLens.lblIndex.Text = strLens.nNum.ToString();
                     strLens.lblIndex.Font = new Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
                     strLens.lblIndex.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
-                    strLens.lblIndex.Size = new Size((int)(25), (int)(24));
+                    strLens.lblIndex.Size = new Size(25, 24);
                     strLens.lblIndex.TextAlign = ContentAlignment.MiddleRight;
-                    strLens.lblIndex.Location = new Point(nSpacing, nLocY);
+                    strLens.lblIndex.Location = new Point(nLocX, nLocY);
 
-                    nSpacing = nSpacing + 33;
+                    nLocX = nLocX + 33;
 
                     //Full File Name 표시
                     strLens.lblFileName = new Label();
@@ -236,9 +236,9 @@ namespace VPTool
                     strLens.lblFileName.Font = new Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
                     strLens.lblFileName.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
                     strLens.lblFileName.AutoSize = true;
-                    strLens.lblFileName.Location = new Point(nSpacing, nLocY);
+                    strLens.lblFileName.Location = new Point(nLocX, nLocY);
 
-                    nSpacing = strLens.lblFileName.Location.X + ((strLens.lblFileName.Width) * 2) + 50;
+                    nLocX = strLens.lblFileName.Location.X + ((strLens.lblFileName.Width) * 2) + 50;
 
                     // The original dictionary key is kept so Delete removes that exact entry
                     // rather than one matched by display name.
@@ -257,7 +257,7 @@ namespace VPTool
                 // and the 48-pixel button: 8 + 144 + 24 + 48 + 32 = 256.
                 nLocY = (8) + (48 * (m_lsStrLensFile.Count)) + 24 + m_spBtnFData.Height + 32;
                 m_pnlZoomData.Size = new System.Drawing.Size(m_pnlZoomDataTitle.Width, nLocY);
-                m_CtrlBass.PnlDataBassSize = new Size((int)(m_CtrlBass.Width - 4), (int)(nLocY));
+                m_CtrlBass.PnlDataBassSize = new Size(m_CtrlBass.Width - 4, nLocY);
 
                 // Region height ends just below the last row, so 3 rows give 8 + 96 + 40 = 144.
                 // The region starts at -10, which puts its top rounded corners above the panel and
@@ -275,9 +275,9 @@ namespace VPTool
         {
             try
             {
-                int nSpacing = 16, nLocY = 0;
+                int nLocX = 16, nLocY = 0;
 
-                initFocusTitelLocation();
+                initFocusTitleLocation();
 
                 // With an empty table the header shows an unchecked box, and M_pbFront_MouseClick
                 // ignores clicks on it.
@@ -293,12 +293,12 @@ namespace VPTool
                 for (int i = 0; i < Program.m_ctrl.m_lsMappingTbl.Count; i++)
                 {
                     strLensFile strLensF = new strLensFile();
-                    // Every row starts at the left margin; the previous row left nSpacing at the
+                    // Every row starts at the left margin; the previous row left nLocX at the
                     // mapping column.
-                    nSpacing = 16;
+                    nLocX = 16;
 
                     strLensF.pbCheckbox = new PictureBox();
-                    strLensF.pbCheckbox.Size = new Size((int)(24), (int)(24));
+                    strLensF.pbCheckbox.Size = new Size(24, 24);
                     strLensF.pbCheckbox.SizeMode = PictureBoxSizeMode.StretchImage;
                     strLensF.pbCheckbox.Image = Properties.Resources.Checkbox;
                     strLensF.bChecked = false;
@@ -307,10 +307,10 @@ namespace VPTool
                     strLensF.pbCheckbox.MouseLeave += new EventHandler(M_pbChkF_MouseLeave);
                     //
                     strLensF.pbCheckbox.Name = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text;
-                    strLensF.pbCheckbox.Location = new Point(nSpacing, nLocY);
+                    strLensF.pbCheckbox.Location = new Point(nLocX, nLocY);
                     strLensF.dFocusVal = Convert.ToDouble(Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text);
 
-                    nSpacing = strLensF.pbCheckbox.Location.X + strLensF.pbCheckbox.Width + 16;
+                    nLocX = strLensF.pbCheckbox.Location.X + strLensF.pbCheckbox.Width + 16;
 
                     // The labels are the shared mapping table's own controls. Adding them to
                     // m_pnlFocusData below moves them out of any parent that held them, and the
@@ -319,15 +319,15 @@ namespace VPTool
                     strLensF.lblInputFocus.Font = new Font(PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
                     strLensF.lblInputFocus.TextAlign = ContentAlignment.MiddleLeft;
                     strLensF.lblInputFocus.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
-                    strLensF.lblInputFocus.Location = new Point(nSpacing, nLocY);
+                    strLensF.lblInputFocus.Location = new Point(nLocX, nLocY);
 
-                    nSpacing = m_lblMappingF.Location.X;
+                    nLocX = m_lblMappingF.Location.X;
 
                     strLensF.lblFocusMapping = Program.m_ctrl.m_lsMappingTbl[i].m_lblMapping;
                     strLensF.lblFocusMapping.Font = new Font(PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
                     strLensF.lblFocusMapping.TextAlign = ContentAlignment.MiddleLeft;
                     strLensF.lblFocusMapping.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
-                    strLensF.lblFocusMapping.Location = new Point(nSpacing, nLocY);
+                    strLensF.lblFocusMapping.Location = new Point(nLocX, nLocY);
 
                     m_lsStrFocusMapping.Add(strLensF);
 
@@ -353,20 +353,20 @@ namespace VPTool
             }
         }
 
-        private void initFocusTitelLocation()
+        private void initFocusTitleLocation()
         {
-            int nSpacing = 0, nLocY = 0;
+            int nLocX = 0, nLocY = 0;
 
-            m_pbDividFocus.Location = new Point(nSpacing, nLocY);
+            m_pbDividFocus.Location = new Point(nLocX, nLocY);
             m_pbDividFocus.Size = new System.Drawing.Size(m_spBtnFData.Width, 1);
 
-            nSpacing = 56;
+            nLocX = 56;
             nLocY = m_pbDividFocus.Location.Y + m_pbDividFocus.Height + 6;
-            m_lblInputF.Location = new Point(nSpacing, nLocY);
+            m_lblInputF.Location = new Point(nLocX, nLocY);
             m_lblInputF.Size = new System.Drawing.Size(190, 20);
 
-            nSpacing = m_lblInputF.Location.X + m_lblInputF.Width + 16;
-            m_lblMappingF.Location = new Point(nSpacing, nLocY);
+            nLocX = m_lblInputF.Location.X + m_lblInputF.Width + 16;
+            m_lblMappingF.Location = new Point(nLocX, nLocY);
             m_lblMappingF.Size = new System.Drawing.Size(150, 20);
         }
 
@@ -500,7 +500,7 @@ namespace VPTool
                 {
                     if (m_bPauseThrd == false)
                     {
-                        DelUpdateFocusLs method = new DelUpdateFocusLs(CollapsFocusDataTbl);
+                        DelUpdateFocusLs method = new DelUpdateFocusLs(CollapseFocusDataTbl);
                         this.Invoke(method);
                     }
                     else
@@ -527,7 +527,7 @@ namespace VPTool
         /// One 50-pixel animation step in the direction given by m_bCollapsed. The step that
         /// reaches the limit pauses the loop and flips the flag.
         /// </summary>
-        private void CollapsFocusDataTbl()
+        private void CollapseFocusDataTbl()
         {
             if (m_bCollapsed == true) //확장
             {
@@ -542,7 +542,7 @@ namespace VPTool
                 }
                 // While growing, the scroll content height follows both panels. While shrinking,
                 // only the zoom panel height is used.
-                m_CtrlBass.PnlDataBassSize = new Size((int)(m_CtrlBass.Width - 4), (int)(m_pnlZoomData.Height + m_pnlFocusData.Height));
+                m_CtrlBass.PnlDataBassSize = new Size(m_CtrlBass.Width - 4, m_pnlZoomData.Height + m_pnlFocusData.Height);
             }
             else //접기
             {
@@ -554,7 +554,7 @@ namespace VPTool
 
                     m_bCollapsed = true;
                 }
-                m_CtrlBass.PnlDataBassSize = new Size((int)(m_CtrlBass.Width - 4), (int)(m_pnlZoomData.Height));
+                m_CtrlBass.PnlDataBassSize = new Size(m_CtrlBass.Width - 4, m_pnlZoomData.Height);
             }
             // Re-runs the layout so the result title and list below follow the focus panel's new
             // height.
@@ -852,59 +852,59 @@ namespace VPTool
         protected override void OnResize(EventArgs e)
         {
             //Title
-            int nSpacing = (32), nLocY = (24);
-            m_lblTitle.Size = new Size((int)(this.Width - 64), (int)(32));
-            m_lblTitle.Location = new Point(nSpacing, nLocY);
+            int nLocX = (32), nLocY = (24);
+            m_lblTitle.Size = new Size(this.Width - 64, 32);
+            m_lblTitle.Location = new Point(nLocX, nLocY);
 
             //m_CtrlBass
-            nSpacing = (32);
+            nLocX = (32);
             nLocY = (106);
-            m_CtrlBass.Location = new Point(nSpacing, nLocY);
+            m_CtrlBass.Location = new Point(nLocX, nLocY);
 
-            nSpacing = 0;
+            nLocX = 0;
 
             //m_spBtnFData
             nLocY = (0);
-            m_spBtnFData.Location = new Point(nSpacing, nLocY);
+            m_spBtnFData.Location = new Point(nLocX, nLocY);
 
             //m_pnlFocusData
             nLocY = m_spBtnFData.Location.Y + m_spBtnFData.Height - 2;
             // The focus panel overlaps the header button by 2 pixels.
-            m_pnlFocusData.Location = new Point(nSpacing, nLocY);
+            m_pnlFocusData.Location = new Point(nLocX, nLocY);
 
             //m_pnlZoomDataTitle
             nLocY = m_pnlFocusData.Location.Y + m_pnlFocusData.Height + 8;
-            m_pnlZoomDataTitle.Location = new Point(nSpacing, nLocY);
+            m_pnlZoomDataTitle.Location = new Point(nLocX, nLocY);
 
             //m_pbAllChk
-            nSpacing = 16;
+            nLocX = 16;
             nLocY = 12;
-            m_pbAllChk.Location = new Point(nSpacing, nLocY);
+            m_pbAllChk.Location = new Point(nLocX, nLocY);
 
             //m_lblResultLs
-            nSpacing = m_pbAllChk.Location.X + m_pbAllChk.Width + 16;
+            nLocX = m_pbAllChk.Location.X + m_pbAllChk.Width + 16;
             nLocY = m_pbAllChk.Location.Y;
-            m_lblResultLs.Location = new Point(nSpacing, nLocY);
+            m_lblResultLs.Location = new Point(nLocX, nLocY);
 
             //divid zoom
-            nSpacing = 0;
+            nLocX = 0;
             nLocY = m_lblResultLs.Location.Y + m_lblResultLs.Height + 12;
-            m_pbDividZoom.Location = new Point(nSpacing, nLocY);
+            m_pbDividZoom.Location = new Point(nLocX, nLocY);
 
             //m_pnlZoomData
             nLocY = m_pnlZoomDataTitle.Location.Y + m_pnlZoomDataTitle.Height - 2;
             // The result list overlaps its title panel by 2 pixels.
-            m_pnlZoomData.Location = new Point(nSpacing, nLocY);
+            m_pnlZoomData.Location = new Point(nLocX, nLocY);
 
             //m_btnCancel
-            nSpacing = (this.Width / 2) - m_btnCancel.Width - 8;
+            nLocX = (this.Width / 2) - m_btnCancel.Width - 8;
             nLocY = this.Height - 24 - m_btnCancel.Height;
-            m_btnCancel.Location = new Point(nSpacing, nLocY);
+            m_btnCancel.Location = new Point(nLocX, nLocY);
 
             //m_btnDelete
-            nSpacing = (this.Width / 2) + 8;
+            nLocX = (this.Width / 2) + 8;
             nLocY = m_btnCancel.Location.Y;
-            m_btnDelete.Location = new Point(nSpacing, nLocY);
+            m_btnDelete.Location = new Point(nLocX, nLocY);
             //////////////////////////////////////////////////////////////////////////
             //Gradient Fade Out
             m_pbFade.Location = new Point(32, 64);
@@ -912,7 +912,7 @@ namespace VPTool
             m_pbFade.Location = new Point(32, (m_CtrlBass.Height - m_pbFade.Height));
 
             //Focus
-            initFocusTitelLocation();
+            initFocusTitleLocation();
         }
 
         private void M_pnlFocusData_Paint(object sender, PaintEventArgs e)
@@ -924,14 +924,13 @@ namespace VPTool
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void PgCombineLens_Paint(object sender, PaintEventArgs e)
+        private void PgDeleteLens_Paint(object sender, PaintEventArgs e)
         {
-            int nSpacing, nLocY;
+            int nLocX, nLocY;
 
             Font font = new Font(PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
 
             String sString;
-            char[] chArray;
 
             Brush drawBrush = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
             Rectangle rcFrame = new Rectangle();
@@ -941,10 +940,9 @@ namespace VPTool
             sf.Trimming = StringTrimming.EllipsisCharacter;
             sf.LineAlignment = StringAlignment.Center; 
 
-            nSpacing = 32; nLocY = 64;
-            rcFrame = new Rectangle(nSpacing, nLocY, (int)(568), (int)(24));
+            nLocX = 32; nLocY = 64;
+            rcFrame = new Rectangle(nLocX, nLocY, 568, 24);
             sString = "Select the items you want to delete.";
-            chArray = sString.ToCharArray();
             e.Graphics.DrawString(sString, font, drawBrush, rcFrame, sf);
         }
 
@@ -955,12 +953,11 @@ namespace VPTool
         /// <param name="e"></param>
         private void M_pnlData_Paint(object sender, PaintEventArgs e)
         {
-            int nSpacing, nLocY, nNum;
+            int nLocX, nLocY, nNum;
 
             Font font = new Font(PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
 
             String sString;
-            char[] chArray;
 
             Brush drawBrush = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
             Rectangle rcFrame = new Rectangle();
@@ -970,7 +967,7 @@ namespace VPTool
             sf.Trimming = StringTrimming.EllipsisCharacter;
             sf.LineAlignment = StringAlignment.Center;
 
-            nSpacing = 40; nLocY = 73;
+            nLocX = 40; nLocY = 73;
             nNum = 8;
 
             for (int i = m_lsStrLensFile.Count - 1; i >= 0; i--)
@@ -979,12 +976,12 @@ namespace VPTool
 
                 sString = strLens.nNum.ToString();
                 if (m_lsStrLensFile[i].nNum > 9)
-                    rcFrame = new Rectangle(nSpacing, nNum, (int)(27), (int)(24));
+                    rcFrame = new Rectangle(nLocX, nNum, 27, 24);
                 else
-                    rcFrame = new Rectangle(nSpacing + 5, nNum, (int)(27), (int)(24));
+                    rcFrame = new Rectangle(nLocX + 5, nNum, 27, 24);
                 e.Graphics.DrawString(sString, font, drawBrush, rcFrame, sf);
 
-                rcFrame = new Rectangle(nLocY, nNum, (int)(450), (int)(24));
+                rcFrame = new Rectangle(nLocY, nNum, 450, 24);
                 sString = m_lsStrLensFile[i].sFileName;
                 e.Graphics.DrawString(sString, font, drawBrush, rcFrame, sf);
 
@@ -995,12 +992,12 @@ namespace VPTool
         protected override void OnShown(EventArgs e)
         {
             // Centers on the primary screen whatever monitor the owner is on.
-            int nScreenCnt = Screen.PrimaryScreen.Bounds.Width;
-            int nScreenCntH = Screen.PrimaryScreen.Bounds.Height;
+            int nScreenW = Screen.PrimaryScreen.Bounds.Width;
+            int nScreenH = Screen.PrimaryScreen.Bounds.Height;
 
             StartPosition = FormStartPosition.Manual;
             //////////////////////////////////////////////////////////////////////////                        
-            Location = new System.Drawing.Point((nScreenCnt - this.Width) / 2, (nScreenCntH - this.Height) / 2);
+            Location = new System.Drawing.Point((nScreenW - this.Width) / 2, (nScreenH - this.Height) / 2);
         }
 
         //////////////////////////////////////////////////////////////////////////
@@ -1084,24 +1081,24 @@ namespace VPTool
             this.m_lblMappingF.Text = "Encoder mapping";
             this.m_lblMappingF.Font = new Font(PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
             this.m_lblMappingF.ForeColor = ColorTranslator.FromHtml("#B6C3D6");
-            this.m_lblMappingF.Location = new System.Drawing.Point((int)(91), (int)(78));
+            this.m_lblMappingF.Location = new System.Drawing.Point(91, 78);
             this.m_lblMappingF.Name = "m_lblMappingF";
-            this.m_lblMappingF.Size = new System.Drawing.Size((int)(701), (int)(51));
+            this.m_lblMappingF.Size = new System.Drawing.Size(701, 51);
             this.m_lblMappingF.TabIndex = 5;
             //
             this.m_lblInputF.Text = "Input focus (m)";
             this.m_lblInputF.Font = new Font(PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
             this.m_lblInputF.ForeColor = ColorTranslator.FromHtml("#B6C3D6");
-            this.m_lblInputF.Location = new System.Drawing.Point((int)(91), (int)(78));
+            this.m_lblInputF.Location = new System.Drawing.Point(91, 78);
             this.m_lblInputF.Name = "m_lblInputF";
-            this.m_lblInputF.Size = new System.Drawing.Size((int)(701), (int)(51));
+            this.m_lblInputF.Size = new System.Drawing.Size(701, 51);
             this.m_lblInputF.TabIndex = 5;
             //
             this.m_pnlFocusData.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.m_pnlFocusData.Dock = System.Windows.Forms.DockStyle.None;
-            this.m_pnlFocusData.Location = new System.Drawing.Point((int)(15), (int)(9));
+            this.m_pnlFocusData.Location = new System.Drawing.Point(15, 9);
             this.m_pnlFocusData.Name = "m_pnlFocusData";
-            this.m_pnlFocusData.Size = new System.Drawing.Size((int)(155), (int)(15));
+            this.m_pnlFocusData.Size = new System.Drawing.Size(155, 15);
             this.m_pnlFocusData.TabIndex = 0;
             this.m_pnlFocusData.BackColor = ColorTranslator.FromHtml("#364356");
             this.m_pnlFocusData.AutoScroll = false;
@@ -1137,9 +1134,9 @@ namespace VPTool
             this.m_lblResultLs.Text = "Calibration results";
             this.m_lblResultLs.Font = new Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
             this.m_lblResultLs.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
-            this.m_lblResultLs.Location = new System.Drawing.Point((int)(91), (int)(78));
+            this.m_lblResultLs.Location = new System.Drawing.Point(91, 78);
             this.m_lblResultLs.Name = "m_lblResultLs";
-            this.m_lblResultLs.Size = new System.Drawing.Size((int)(701), (int)(51));
+            this.m_lblResultLs.Size = new System.Drawing.Size(701, 51);
             this.m_lblResultLs.TabIndex = 5;
 
             this.m_pbAllChk.SizeMode = PictureBoxSizeMode.StretchImage;
@@ -1154,7 +1151,7 @@ namespace VPTool
             this.m_btnCancel.UseVisualStyleBackColor = true;
             this.m_btnCancel.ForeColor = ColorTranslator.FromHtml("#212A39");
             this.m_btnCancel.MouseClick += new MouseEventHandler(this.M_btnCancel_MouseClick);
-            this.m_btnCancel.Size = new System.Drawing.Size((int)(108), (int)(36));
+            this.m_btnCancel.Size = new System.Drawing.Size(108, 36);
             this.m_btnCancel.m_font = new Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
             this.m_btnCancel.TabIndex = 3;
             //m_btnDelete
@@ -1163,7 +1160,7 @@ namespace VPTool
             this.m_btnDelete.UseVisualStyleBackColor = true;
             this.m_btnDelete.ForeColor = ColorTranslator.FromHtml("#212A39");
             this.m_btnDelete.MouseClick += new MouseEventHandler(this.M_btnDelete_MouseClick);
-            this.m_btnDelete.Size = new System.Drawing.Size((int)(108), (int)(36));
+            this.m_btnDelete.Size = new System.Drawing.Size(108, 36);
             this.m_btnDelete.m_font = new Font(PrivateFont.pfc.Families[2], 16, GraphicsUnit.Pixel);
             this.m_btnDelete.TabIndex = 2;
             m_btnDelete.Enabled = false;
@@ -1172,26 +1169,26 @@ namespace VPTool
             this.m_lblTitle.TextAlign = ContentAlignment.MiddleCenter;
             this.m_lblTitle.Font = new Font(PrivateFont.pfc.Families[2], 18, GraphicsUnit.Pixel);
             this.m_lblTitle.ForeColor = ColorTranslator.FromHtml("#FFFFFF");
-            this.m_lblTitle.Location = new System.Drawing.Point((int)(91), (int)(78));
+            this.m_lblTitle.Location = new System.Drawing.Point(91, 78);
             this.m_lblTitle.Name = "m_lblTitle";
-            this.m_lblTitle.Size = new System.Drawing.Size((int)(701), (int)(51));
+            this.m_lblTitle.Size = new System.Drawing.Size(701, 51);
             this.m_lblTitle.TabIndex = 1;
 
             // m_pnlZoomDataTitle
             this.m_pnlZoomDataTitle.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.m_pnlZoomDataTitle.Dock = System.Windows.Forms.DockStyle.None;
-            this.m_pnlZoomDataTitle.Location = new System.Drawing.Point((int)(15), (int)(9));
+            this.m_pnlZoomDataTitle.Location = new System.Drawing.Point(15, 9);
             this.m_pnlZoomDataTitle.Name = "m_pnlZoomDataTitle";
-            this.m_pnlZoomDataTitle.Size = new System.Drawing.Size((int)(155), (int)(15));
+            this.m_pnlZoomDataTitle.Size = new System.Drawing.Size(155, 15);
             this.m_pnlZoomDataTitle.TabIndex = 0;
             this.m_pnlZoomDataTitle.BackColor = ColorTranslator.FromHtml("#364356");
             this.m_pnlZoomDataTitle.AutoScroll = false;
             // m_pnlZoomData
             this.m_pnlZoomData.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.m_pnlZoomData.Dock = System.Windows.Forms.DockStyle.None;
-            this.m_pnlZoomData.Location = new System.Drawing.Point((int)(15), (int)(9));
+            this.m_pnlZoomData.Location = new System.Drawing.Point(15, 9);
             this.m_pnlZoomData.Name = "m_pnlZoomData";
-            this.m_pnlZoomData.Size = new System.Drawing.Size((int)(155), (int)(15));
+            this.m_pnlZoomData.Size = new System.Drawing.Size(155, 15);
             this.m_pnlZoomData.TabIndex = 0;
             this.m_pnlZoomData.BackColor = ColorTranslator.FromHtml("#364356");
             this.m_pnlZoomData.AutoScroll = false;
@@ -1211,11 +1208,11 @@ namespace VPTool
             this.Controls.Add(this.m_CtrlBass);
             this.Controls.Add(this.m_lblTitle);            
             FormBorderStyle = FormBorderStyle.None;
-            this.Paint += new PaintEventHandler(this.PgCombineLens_Paint);
+            this.Paint += new PaintEventHandler(this.PgDeleteLens_Paint);
             this.BackColor = ColorTranslator.FromHtml("#212A39");
             components = new System.ComponentModel.Container();
             AutoScaleMode = AutoScaleMode.Font;            
-            ClientSize = new System.Drawing.Size((int)(800), (int)(450));
+            ClientSize = new System.Drawing.Size(800, 450);
             this.Text = "pgDeleteLens";
             ((System.ComponentModel.ISupportInitialize)(this.m_pbAllChk)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_pbDividZoom)).EndInit();

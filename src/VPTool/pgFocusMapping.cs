@@ -108,10 +108,10 @@ namespace VPTool
         private void TextBox1_GotFocus(object sender, EventArgs e)
         {
             int nCaretWidth = 2;
-            int nCareHeight = 18;
+            int nCaretHeight = 18;
             // The edit control sets up its own caret each time it gains focus, so the 2x18 caret
             // has to be created again on every GotFocus.
-            CreateCaret(m_txtInputFocus.textBox1.Handle, IntPtr.Zero, nCaretWidth, nCareHeight);
+            CreateCaret(m_txtInputFocus.textBox1.Handle, IntPtr.Zero, nCaretWidth, nCaretHeight);
             ShowCaret(m_txtInputFocus.textBox1.Handle);
         }
 
@@ -125,7 +125,7 @@ namespace VPTool
                 strEncoderMappingTbl temp = new strEncoderMappingTbl();
                 string name = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text.Replace('.', '_');
                 temp.m_lblInput = new Label();
-                temp.m_lblInput.Text = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text.ToString();
+                temp.m_lblInput.Text = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text;
                 temp.m_lblInput.Name = "lblInput" + name;
                 temp.m_lblInput.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
                 temp.m_lblInput.TextAlign = ContentAlignment.MiddleLeft;
@@ -134,7 +134,7 @@ namespace VPTool
                 this.m_pnlData.Controls.Add(temp.m_lblInput);
 
                 temp.m_lblMapping = new Label();
-                temp.m_lblMapping.Text = Program.m_ctrl.m_lsMappingTbl[i].m_lblMapping.Text.ToString();
+                temp.m_lblMapping.Text = Program.m_ctrl.m_lsMappingTbl[i].m_lblMapping.Text;
                 temp.m_lblMapping.Name = "lblMapping" + name;
                 temp.m_lblMapping.Font = new Font(CsFont.PrivateFont.pfc.Families[0], 16, GraphicsUnit.Pixel);
                 temp.m_lblMapping.TextAlign = ContentAlignment.MiddleLeft;
@@ -245,8 +245,7 @@ namespace VPTool
                 this.m_pnlData.Controls.Add(m_pbHint);
                 for (int i = 0; i < Program.m_ctrl.m_lsMappingTbl.Count; i++)
                 {
-                    strEncoderMappingTbl temp = new strEncoderMappingTbl();
-                    temp = Program.m_ctrl.m_lsMappingTbl[i];
+                    strEncoderMappingTbl temp = Program.m_ctrl.m_lsMappingTbl[i];
                     // When a search key is given, rows sorted before the matching row are not
                     // re-added to the cleared panel. Only the match and the rows after it are
                     // shown.

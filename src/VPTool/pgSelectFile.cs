@@ -316,8 +316,8 @@ namespace VPTool
                 // The clip height reaches the bottom of the last row plus 40 px: 3 results give 8
                 // + 96 + 40 = 144. Starting at -10 pushes the top rounded corners out of view, so
                 // the panel joins the title bar above with square corners.
-                int nComtrollSize = 8 + 48 * (Program.m_ctrl.m_dicCR.Count - 1) + 40;
-                m_pnlZoomData.Region = Region.FromHrgn(CreateRoundRectRgn(0, -10, m_pnlZoomData.Width, nComtrollSize, 5, 5));
+                int nRegionH = 8 + 48 * (Program.m_ctrl.m_dicCR.Count - 1) + 40;
+                m_pnlZoomData.Region = Region.FromHrgn(CreateRoundRectRgn(0, -10, m_pnlZoomData.Width, nRegionH, 5, 5));
 
                 nX = 33;
                 nY = 580;
@@ -355,7 +355,7 @@ namespace VPTool
                 {
                     m_CtrlBass.PnlDataBass.Controls.Add(m_spBtnFData);
                     // intialize focus title 
-                    initFocusTitelLocation();
+                    initFocusTitleLocation();
                     int nX = 16;
                     int nW = 0;
                     int nY = 0;
@@ -431,7 +431,7 @@ namespace VPTool
         /// <summary>
         /// Places the header row of the focus panel. Both initFocusPnlData and OnResize call it.
         /// </summary>
-        private void initFocusTitelLocation()
+        private void initFocusTitleLocation()
         {
             // line
             int nX = 0;
@@ -583,7 +583,7 @@ namespace VPTool
                 {
                     if (!m_bPauseThrd)
                     {
-                        DelUpdateFocusLs invoke = new DelUpdateFocusLs(CollapsFocusDataTbl);
+                        DelUpdateFocusLs invoke = new DelUpdateFocusLs(CollapseFocusDataTbl);
                         // Invoke runs the step on the UI thread and waits for it, so steps never
                         // overlap.
                         Invoke(invoke);
@@ -603,7 +603,7 @@ namespace VPTool
         /// True means the next animation expands the panel.
         /// </summary>
         bool m_bCollapsed = true;
-        private void CollapsFocusDataTbl()
+        private void CollapseFocusDataTbl()
         {
             if (m_bCollapsed)
             {
@@ -678,11 +678,11 @@ namespace VPTool
             int wTop = Top;
             int wLeft = Left;
             // 8 pixel is picturebox image loaction to picturebox location
-            double nGX = Math.Abs(Cursor.Position.X - wLeft - m_CtrlBass.Location.X - m_CtrlBass.PnlDataBass.Location.X - m_spBtnFData.Location.X);
+            double dOffsetX = Math.Abs(Cursor.Position.X - wLeft - m_CtrlBass.Location.X - m_CtrlBass.PnlDataBass.Location.X - m_spBtnFData.Location.X);
             //global Y
-            double nGY = Math.Abs(Cursor.Position.Y - wTop - m_CtrlBass.Location.Y - m_CtrlBass.PnlDataBass.Location.Y - m_spBtnFData.Location.Y);
+            double dOffsetY = Math.Abs(Cursor.Position.Y - wTop - m_CtrlBass.Location.Y - m_CtrlBass.PnlDataBass.Location.Y - m_spBtnFData.Location.Y);
 
-            if (nGX >= 8 && nGX <= 28 && nGY >= 8 && nGY <= 28)
+            if (dOffsetX >= 8 && dOffsetX <= 28 && dOffsetY >= 8 && dOffsetY <= 28)
             {
                return true;
             }
@@ -1083,7 +1083,7 @@ namespace VPTool
             m_pbFade.Location = new Point(32, 64);
             m_pbFade.Location = new Point(32, m_CtrlBass.Height - m_pbFade.Height);
             // focus ttitle
-            initFocusTitelLocation();
+            initFocusTitleLocation();
 
             BringToFront();
         }
@@ -1091,7 +1091,7 @@ namespace VPTool
         {
 
         }
-        private void PgCombineLens_Paint(object sender, PaintEventArgs e)
+        private void PgSelectFile_Paint(object sender, PaintEventArgs e)
         {
             Font font = new Font(CsFont.PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
             Brush brush = new SolidBrush(ColorTranslator.FromHtml("#D5E2F2"));
@@ -1104,7 +1104,6 @@ namespace VPTool
             int nY = 64;
             rectangle = new Rectangle(nX, nY, 568, 24);
             string sContext = "Select the items you want to export.";
-            char[] chars = sContext.ToCharArray();
             e.Graphics.DrawString(sContext, font, brush, rectangle, sf);
         }
         private void M_pnlData_Paint(object sender, PaintEventArgs e)
@@ -1360,7 +1359,7 @@ namespace VPTool
             m_CtrlBass.PnlDataBass.Controls.Add(m_pnlZoomDataTitle);
             // form
             FormBorderStyle = FormBorderStyle.None;
-            Paint += new PaintEventHandler(PgCombineLens_Paint);
+            Paint += new PaintEventHandler(PgSelectFile_Paint);
             BackColor = ColorTranslator.FromHtml("#212A39");
             components = new Container();
             AutoScaleMode = AutoScaleMode.Font;

@@ -206,8 +206,7 @@ namespace VPTool
         {
             for (int i = 0; i < m_dicTrackers.Count; i++)
             {
-                calDetail info = new calDetail();
-                info = m_dicTrackers[i];
+                calDetail info = m_dicTrackers[i];
 
                 switch (i)
                 {
@@ -241,8 +240,8 @@ namespace VPTool
             // the fields below are overwritten.
             Quaternion q1 = new Quaternion((float)m_dCamRXLast, (float)m_dCamRYLast, (float)m_dCamRZLast, (float)m_dCamRWLast);
             Quaternion q2 = new Quaternion((float)Program.m_ctrl.m_poseChart.dRx, (float)Program.m_ctrl.m_poseChart.dRy, (float)Program.m_ctrl.m_poseChart.dRz, (float)Program.m_ctrl.m_poseChart.dRw);
-            Vector3 e1 = QuaternionToEulur(q1);
-            Vector3 e2 = QuaternionToEulur(q2);
+            Vector3 e1 = QuaternionToEuler(q1);
+            Vector3 e2 = QuaternionToEuler(q2);
 
             // This is the difference of the Z (bank) angles, in radians, shown with five decimals.
             m_dCamRZErr = Math.Abs(e1.Z - e2.Z);
@@ -316,7 +315,7 @@ namespace VPTool
         /// Returns angles in radians: Y is heading, X is attitude and Z is bank. Math.Asin returns
         /// NaN if float rounding pushes its argument past ±1.
         /// </summary>
-        public static Vector3 QuaternionToEulur(Quaternion q)
+        public static Vector3 QuaternionToEuler(Quaternion q)
         {
             Vector3 euler = new Vector3();
 

@@ -168,8 +168,8 @@ namespace VPTool
             float x = layoutRect.X;
             for (int i = 0; i < text.Length; i++)
             {
-                g.DrawString(text[i].ToString(), font, brush, x, layoutRect.Y);
-                if (text[i].ToString().Equals(" "))
+                g.DrawString(text[i], font, brush, x, layoutRect.Y);
+                if (text[i].Equals(" "))
                 x += sizes[i].Width - 0.5f;
                 else
                     x += sizes[i].Width - 4.5f;

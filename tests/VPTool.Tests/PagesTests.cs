@@ -192,7 +192,7 @@ namespace VPTool.Tests
 
             using (var pg = new pgCalibrationHistory(true))
             {
-                var labels = field<List<Label>>(pg, "m_lsLablFiles");
+                var labels = field<List<Label>>(pg, "m_lsLblFiles");
                 Assert.Equal(new[] { DateTime.Now.ToString("yyyy-MM-dd"), "", "2024-03-12", "", "" },
                     labels.Select(l => l.Name.StartsWith("day") ? l.Text : "").ToArray());
                 Assert.Equal(new[] { sToday, m_sTitle + "2024-03-12-14.05.33M.txt", m_sTitle + "2024-03-12-09.30.00M.txt" },
