@@ -184,31 +184,31 @@ namespace CsMod
             var dtNow = DateTime.Now;
             // en-US is used both to write and to parse, so the stored text reads back the same
             // under any user locale.
-            var dici = new System.Globalization.CultureInfo("en-US");
+            var culture = new System.Globalization.CultureInfo("en-US");
 
             var vDt = keyApp.GetValue(sNameDt);
             if (vDt == null)
             {
-                string s1 = dtNow.ToString(dici);
+                string s1 = dtNow.ToString(culture);
                 keyApp.SetValue(sNameDt, s1);
             }
             // Update the date if it is later than the stored one, otherwise fail.
             else
             {
                 string s1 = (string)vDt;
-                var dtRd = DateTime.Parse(s1, dici);
+                var dtRd = DateTime.Parse(s1, culture);
                 var ret = DateTime.Compare(dtNow, dtRd);
                 // Only a strictly later clock updates the value. An equal or earlier time returns
                 // false and leaves the stored date as it was.
                 if (ret > 0)
                 {
-                    var s2 = dtNow.ToString(dici);
+                    var s2 = dtNow.ToString(culture);
                     keyApp.SetValue(sNameDt, s2);
                 }
                 else
                 {
                     sErrMsg = string.Format("dateNow={0}, dateRd={1}",
-                        dtNow.ToString(dici), dtRd.ToString(dici));
+                        dtNow.ToString(culture), dtRd.ToString(culture));
                     Debug.WriteLine(sErrMsg);
                     return false;
                 }

@@ -186,9 +186,9 @@ namespace CsMod
 		/// <summary>
 		/// RGB values packed as 0xRRGGBB integers.
 		/// </summary>
-		public static readonly int		nColorNorm		= (int)0xFFFFFF;
-		public static readonly int		nColorHover		= (int)0x40A0FF;
-		public static readonly int		nColorDisable	= (int)0x373737;
+		public static readonly int		nColorNorm		= 0xFFFFFF;
+		public static readonly int		nColorHover		= 0x40A0FF;
+		public static readonly int		nColorDisable	= 0x373737;
 
 		public static readonly String	sFontName		= "Roboto Medium";
 

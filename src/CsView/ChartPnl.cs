@@ -189,7 +189,7 @@ namespace CsView
             int i;
             int nWid, nHgt, nWglr, nHgtr;
             int nLft, nX, nY;
-            int nMgn;
+            int nSteps;
 
             double dVal;
 
@@ -231,22 +231,22 @@ namespace CsView
                 // so marks and points line up.
                 rng = getRng(m_dMinX, m_dMaxX);
 
-                nMgn = 10;
+                nSteps = 10;
 
                 nY = this.ClientRectangle.Height - nHgtr;
                 // Ten steps from index 0 to 9, so the top rounded bound itself gets no label or
                 // line.
-                for (i = 0; i < nMgn; i++)
+                for (i = 0; i < nSteps; i++)
                 {
                     nX = nLft;
-                    nX += nWid * i / nMgn;
+                    nX += nWid * i / nSteps;
 
                     ptFr = new Point(nX, nY);
                     ptTo = new Point(nX, nY - 4);
                     graph.DrawLine(pn, ptFr, ptTo);
 
                     // With range 0 to 50, labels read 0, 5, 10 ... 45.
-                    dVal = rng.dX + (rng.dY - rng.dX) * i / nMgn;
+                    dVal = rng.dX + (rng.dY - rng.dX) * i / nSteps;
                     sTxt = dVal.ToString();
 
                     // Each X label box is a tenth of the plot width centred on its tick.
@@ -256,19 +256,19 @@ namespace CsView
 
                 rng = getRng(m_dMinY, m_dMaxY);
 
-                for (i = 0; i < nMgn; i++)
+                for (i = 0; i < nSteps; i++)
                 {
                     nX = nLft;
 
                     nY = this.ClientRectangle.Height - nHgtr;
-                    nY -= nHgt * i / nMgn;
+                    nY -= nHgt * i / nSteps;
 
                     ptFr = new Point(nX, nY);
                     nX = this.ClientRectangle.Width - nWglr;
                     ptTo = new Point(nX, nY);
                     graph.DrawLine(pn, ptFr, ptTo);
 
-                    dVal = rng.dX + (rng.dY - rng.dX) * i / nMgn;
+                    dVal = rng.dX + (rng.dY - rng.dX) * i / nSteps;
                     sTxt = dVal.ToString();
 
                     // Lifts the 20 high label box by half its height so the text centres on its

@@ -44,7 +44,7 @@ namespace CsView {
             m_fmtC.Alignment = StringAlignment.Center;
             m_fmtC.LineAlignment = StringAlignment.Center;
 
-            // nornal state
+            // normal state
             String sImgPath = String.Format("{0}\\{1}\\{2}\\btn_norm.png",
                 ConstDef.APP_DIR,
                 ConstDef.IMG_DIR,
@@ -617,7 +617,7 @@ namespace CsView {
             m_fmtC.Alignment = StringAlignment.Center;
             m_fmtC.LineAlignment = StringAlignment.Center;
 
-            // nornal state
+            // normal state
             m_imgNorm = VPTool.Properties.Resources.play;
 
             // hover state

@@ -57,8 +57,6 @@ namespace CsView
     {
         public PaintPicBoxIn()
         {
-            int x = m_rectFrm.Left;
-            int w = m_rectFrm.Right;
         }
 
         protected override void OnPaint(PaintEventArgs e)

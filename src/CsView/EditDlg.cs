@@ -38,13 +38,13 @@ namespace CsView
 		{
 			// The same sizing rule as SelDlg, but capped at 696 (816-24-96), and the scroll bar is
 			// always shown.
-			int nIdWanted	= m_pnlCtl.m_arrayCmpt.Count * m_pnlCtl.m_nCmptH + 12 + 108;
-			int nIdLimit	= 816 - 24 - 96;
-			if (nIdWanted > nIdLimit) {
-				nIdWanted = nIdLimit;
+			int nHWanted	= m_pnlCtl.m_arrayCmpt.Count * m_pnlCtl.m_nCmptH + 12 + 108;
+			int nHLimit	= 816 - 24 - 96;
+			if (nHWanted > nHLimit) {
+				nHWanted = nHLimit;
 			}
 
-			Size = new System.Drawing.Size(640, nIdWanted);
+			Size = new System.Drawing.Size(640, nHWanted);
 			CenterToScreen();
 		}	// init
 	}	// EditDlg

@@ -1095,12 +1095,12 @@ namespace CsView
         /// </summary>
         private void OnMouseWheel(object sender, MouseEventArgs e)
         {
-            // scroll down
+            // scroll up
             if (e.Delta > 0)
             {
                 setOfstV(m_nOfstV + this.m_nCmptH);
             }
-            // scroll up
+            // scroll down
             else
             {
                 setOfstV(m_nOfstV - this.m_nCmptH);
@@ -1166,7 +1166,7 @@ namespace CsView
                 nTop = m_btnUp.m_rect.Bottom;
 
                 int nViewH = getViewH();
-                int nMoveW = m_btnTrackV.m_rect.Height;
+                int nTrackH = m_btnTrackV.m_rect.Height;
 
                 // A track press below the thumb pages down by one thumb length, and a press above
                 // it pages up by one. The thumb top moves to that position and is turned back into
@@ -1183,7 +1183,7 @@ namespace CsView
                 // Example: the up button bottom is 17, the thumb top is 50 and its height is 40,
                 // with a click below. This gives nBtm = 90, and with 1000 px of content on a 200
                 // px track, (17 - 90) * 1000 / 200 = -365.
-                nOfst = (nTop - nBtm) * nViewH / nMoveW;
+                nOfst = (nTop - nBtm) * nViewH / nTrackH;
 
                 setOfstV(nOfst);
                 
@@ -1970,12 +1970,12 @@ namespace CsView
             Rectangle rectH;
             CmptObj cmpt;
 
-            SolidBrush brushBack;
+            SolidBrush brushTxt;
             // Text is white on the light theme and black on any other theme.
             if (ConstDef.nColorBkgnd == (int)EnumColorBkgnd.light)
-                brushBack = new SolidBrush(Color.White);
+                brushTxt = new SolidBrush(Color.White);
             else
-                brushBack = new SolidBrush(Color.Black);
+                brushTxt = new SolidBrush(Color.Black);
 
             cmpt = (CmptObj)m_arrayCmpt[m_nIdxPaint];
             Rectangle rectBtn = cmpt.getRectPaint(rect);
@@ -1987,7 +1987,7 @@ namespace CsView
             nX = rect.Left + 4;
             nW = rectBtn.Left - 4 - nX;
             rectH = new Rectangle(nX, rect.Top, nW, rect.Height);
-            graph.DrawString(cmpt.m_sName, m_font, brushBack, rectH, m_fmtL);
+            graph.DrawString(cmpt.m_sName, m_font, brushTxt, rectH, m_fmtL);
 
             // btn color 
             nY = rect.Top;
@@ -2009,7 +2009,7 @@ namespace CsView
 
             // value
             if (string.IsNullOrEmpty(cmpt.m_sVal))
-                graph.DrawString('×'.ToString(), m_font, brushBack, rectBtn, m_fmtC);
+                graph.DrawString('×'.ToString(), m_font, brushTxt, rectBtn, m_fmtC);
             else
             {
                 // color
@@ -2035,21 +2035,21 @@ namespace CsView
 
             Color colorWh;
             Color colorHv;
-            Color colorPs;
+            Color colorDs;
 
             if (ConstDef.nColorBkgnd == (int)EnumColorBkgnd.light)
             {
                 colorWh = Color.White;
                 // Hover text colours: orange on the light theme, blue on the dark theme. The
-                // pressed state reuses the hover colour. colorPs is used only for disabled text.
+                // pressed state reuses the hover colour. colorDs is used only for disabled text.
                 colorHv = Color.FromArgb(191, 95, 0);
-                colorPs = Color.FromArgb(55,55,55);
+                colorDs = Color.FromArgb(55,55,55);
             }
             else
             {
                 colorWh = Color.Black;
                 colorHv = Color.FromArgb(64, 160, 255);
-                colorPs = Color.FromArgb(200, 200, 200);
+                colorDs = Color.FromArgb(200, 200, 200);
             }
 
             cmpt = (CmptObj)m_arrayCmpt[m_nIdxPaint];
@@ -2155,7 +2155,7 @@ namespace CsView
                 graph.DrawImage(m_imgBtnDisable, rectH, nX, 0, 1, 36, GraphicsUnit.Pixel);
 
                 // name
-                SolidBrush brush = new SolidBrush(colorPs);
+                SolidBrush brush = new SolidBrush(colorDs);
                 graph.DrawString(cmpt.m_sName, m_font, brush, rect, m_fmtC);
             }
         }
@@ -2560,9 +2560,9 @@ namespace CsView
         /// <param name="nOfst"></param>
         public void setOfstH(int nOfst)
         {
-            int nIdxR;
+            int nTrackR;
 
-            nIdxR = -1;
+            nTrackR = -1;
 
             // Horizontal offsets are zero or negative as well. Any positive request snaps to 0,
             // the left edge.
@@ -2584,7 +2584,7 @@ namespace CsView
                     {
                         nOfst = 0;
                     }
-                    nIdxR = m_btnTrackH.m_rect.Right;
+                    nTrackR = m_btnTrackH.m_rect.Right;
                 }
             }
             else
@@ -2597,12 +2597,12 @@ namespace CsView
             // equal: repaint thumb
             if (m_nOfstH == nOfst)
             {
-                if (nIdxR != -1)
+                if (nTrackR != -1)
                 {
-                int nX = nIdxR - m_btnThumbH.m_rect.Width;
+                int nX = nTrackR - m_btnThumbH.m_rect.Width;
                     if (nX != m_btnThumbH.m_rect.Left)
                     {
-                        m_btnThumbH.m_rect = new Rectangle(nX, nTop, nIdxR - nX, m_btnThumbH.m_rect.Height);
+                        m_btnThumbH.m_rect = new Rectangle(nX, nTop, nTrackR - nX, m_btnThumbH.m_rect.Height);
                         this.Invalidate();
                     }
                 }
@@ -2612,7 +2612,7 @@ namespace CsView
             {
                 m_nOfstH = nOfst;
 
-                if (nIdxR == -1)
+                if (nTrackR == -1)
                 {
                     int nX;
                     int nTrackW = m_btnTrackH.m_rect.Width;
@@ -2624,8 +2624,8 @@ namespace CsView
                 }
                 else    
                 {
-                    int nX = nIdxR - m_btnThumbH.m_rect.Width;
-                    m_btnThumbH.m_rect = new Rectangle(nX, nTop, nIdxR - nX, m_btnThumbH.m_rect.Height);
+                    int nX = nTrackR - m_btnThumbH.m_rect.Width;
+                    m_btnThumbH.m_rect = new Rectangle(nX, nTop, nTrackR - nX, m_btnThumbH.m_rect.Height);
                 }
                 this.Invalidate();
             }
@@ -2642,7 +2642,7 @@ namespace CsView
             if (m_btnThumbV.m_rect.Height <= 0)
                 return;
             
-            int nIdxB = -1;
+            int nTrackB = -1;
             int nLeft;
             int nReal;
 
@@ -2660,7 +2660,7 @@ namespace CsView
                 if (nViewH + nOfstV < rectH.Height)
                 {
                     nOfstV = rectH.Height - nViewH;
-                    nIdxB = m_btnTrackV.m_rect.Bottom;
+                    nTrackB = m_btnTrackV.m_rect.Bottom;
                 }
             }
             else
@@ -2671,13 +2671,13 @@ namespace CsView
 
             if (m_nOfstV == nOfstV)
             {
-                if (nIdxB != -1)
+                if (nTrackB != -1)
                 {
-                    nReal = nIdxB - m_btnThumbV.m_rect.Height;
+                    nReal = nTrackB - m_btnThumbV.m_rect.Height;
                     if (nReal != m_btnThumbV.m_rect.Top)
                     {
                         nLeft = m_btnThumbV.m_rect.Left;
-                        m_btnThumbV.m_rect = new Rectangle(nLeft, nReal, m_btnThumbV.m_rect.Right - nLeft, nIdxB - nReal);
+                        m_btnThumbV.m_rect = new Rectangle(nLeft, nReal, m_btnThumbV.m_rect.Right - nLeft, nTrackB - nReal);
                         this.Invalidate();
                     }
                 }
@@ -2688,7 +2688,7 @@ namespace CsView
 
                 nLeft = m_btnThumbV.m_rect.Left;
 
-                if (nIdxB == -1)
+                if (nTrackB == -1)
                 {
                     int nY;
                     int nTop;
@@ -2708,8 +2708,8 @@ namespace CsView
                 else
                 {
                     nLeft = m_btnThumbV.m_rect.Left;
-                    nReal = nIdxB - m_btnThumbV.m_rect.Height;
-                    m_btnThumbV.m_rect = new Rectangle(nLeft, nReal, m_btnThumbV.m_rect.Right - nLeft, nIdxB - nReal);
+                    nReal = nTrackB - m_btnThumbV.m_rect.Height;
+                    m_btnThumbV.m_rect = new Rectangle(nLeft, nReal, m_btnThumbV.m_rect.Right - nLeft, nTrackB - nReal);
                 }
                 this.Invalidate();
             }

@@ -46,17 +46,17 @@ namespace CsView
 		{
 			int		nX, nY;
 
-			Color	colorBkgnd;
+			Color	colorTxt;
 
 			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.EnumColorBkgnd.BLACK) {
-                colorBkgnd = Color.White;
+                colorTxt = Color.White;
 			}
 			else {
-                colorBkgnd = Color.Black;
+                colorTxt = Color.Black;
 			}
-			SolidBrush		brushTxt	= new SolidBrush(colorBkgnd);
+			SolidBrush		brushTxt	= new SolidBrush(colorTxt);
 
-			e.Graphics.Clear(colorBkgnd == Color.White ? Color.Black : Color.White);
+			e.Graphics.Clear(colorTxt == Color.White ? Color.Black : Color.White);
 
 			e.Graphics.DrawString(m_objMsg.m_sVal, m_font, brushTxt
 													, m_objMsg.m_rect, m_fmtC);

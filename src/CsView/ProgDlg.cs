@@ -124,16 +124,7 @@ namespace CsView
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
 		{
-			Color	colorBkgnd;
-
-			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.EnumColorBkgnd.BLACK) {
-                colorBkgnd = Color.White;
-			}
-			else {
-                colorBkgnd = Color.Black;
-			}
-
-			SolidBrush		brushTxt	= new SolidBrush(colorBkgnd);
+			SolidBrush		brushTxt;
 
 			// -----------------------------------------------------------------
 			// Draw dialog title and text for status

@@ -35,10 +35,10 @@ namespace CsView
 			// give 480.
 			int nRow	= m_pnlSel.m_arrayCmpt.Count * m_pnlSel.m_nCmptH;
 
-			int nIdWanted	= nRow + 12 + 108;
-			int nIdLimit	= 720;
-			if (nIdWanted > nIdLimit) {
-                nIdWanted = nIdLimit;
+			int nHWanted	= nRow + 12 + 108;
+			int nHLimit	= 720;
+			if (nHWanted > nHLimit) {
+                nHWanted = nHLimit;
             }
 			else {
                 m_pnlSel.m_bShowScrollBarV = false;
@@ -47,7 +47,7 @@ namespace CsView
 			m_btnOk.Text		= m_dicLang["OK"];
 			m_btnCancel.Text	= m_dicLang["Cancel"];
 
-			this.Size = new System.Drawing.Size(640, nIdWanted);
+			this.Size = new System.Drawing.Size(640, nHWanted);
 			CenterToScreen();
 		}	// init
 

@@ -46,11 +46,9 @@ namespace CsView
                     // paintBtn reads the entry to draw from this field.
                     m_nIdxPaint = i;
                     Rectangle rect = new Rectangle(nOfstX, nOfstY, nLen, m_nCmptH);
-                    CmptObj cmpt = (CmptObj)m_arrayCmpt[i];
-
                     paintBtn(e.Graphics, rect);
 
-                    nCX = 0; int nCY = 0;
+                    int nCY;
                     nCX = rect.Left;
                     nCY = rect.Top;
                     // Lines drawn at both the top and bottom edges frame each entry. Adjacent

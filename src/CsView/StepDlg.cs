@@ -172,27 +172,27 @@ namespace CsView
 			int		nW;
 			Pen		oLine;
 			Rectangle	rect;
-			Color	colorImg, colorLn, colorTxtSel, colorTxtUnsel;
+			Color	colorImg, colorLn, colorBand, colorTxtUnsel;
 
 			if (CsMod.ConstDef.nColorBkgnd == (int)CsMod.ConstDef.EnumColorBkgnd.WHITE) {
 				colorImg		= Color.FromArgb(64, 158, 255);
 				colorLn			= Color.FromArgb(200, 200, 200);
-				colorTxtSel		= Color.FromArgb(245, 247, 250);
+				colorBand		= Color.FromArgb(245, 247, 250);
 				colorTxtUnsel	= Color.Black;
 			}
 			else {
 				colorImg		= Color.FromArgb(191, 97, 0);
 				colorLn			= Color.FromArgb(55, 55, 55);
-				colorTxtSel		= Color.FromArgb(10, 8, 5);
+				colorBand		= Color.FromArgb(10, 8, 5);
 				colorTxtUnsel	= Color.White;
 			}
 
 			SolidBrush brushUnsel	= new SolidBrush(colorLn);
-			SolidBrush brushTxtSel	= new SolidBrush(colorTxtSel);
+			SolidBrush brushBand	= new SolidBrush(colorBand);
 			SolidBrush brushTxtUnsel= new SolidBrush(colorTxtUnsel);
 
 			e.Graphics.Clear(Color.FromArgb(255, Color.FromArgb(CsMod.ConstDef.nColorBkgnd)));
-			e.Graphics.FillRectangle(brushTxtSel, m_rectBkgnd);
+			e.Graphics.FillRectangle(brushBand, m_rectBkgnd);
 			if (m_nAlign == 11)
 			{
 				// Each step gets an equal column. Integer division leaves up to Count-1 pixels

@@ -343,18 +343,17 @@ namespace CsView
             if (ConstDef.nColorBkgnd == 0)
             {
                 e.Graphics.Clear(Color.FromArgb(10, 8, 5));
-                Pen a1 = new Pen(Color.FromArgb(35, 32, 25));
-                e.Graphics.DrawRectangle(a1, new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1));
+                Pen penBorder = new Pen(Color.FromArgb(35, 32, 25));
+                e.Graphics.DrawRectangle(penBorder, new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1));
             }
             else
             {
                 e.Graphics.Clear(Color.FromArgb(245, 247, 250));
-                Pen a1 = new Pen(Color.FromArgb(220, 223, 230));
-                e.Graphics.DrawRectangle(a1, new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1));
+                Pen penBorder = new Pen(Color.FromArgb(220, 223, 230));
+                e.Graphics.DrawRectangle(penBorder, new Rectangle(0, 0, ClientRectangle.Width - 1, ClientRectangle.Height - 1));
             }
 
             Rectangle rect;
-            CmptObj objCmpt;
             if (m_nAlign == 11)
             {
                 y = 0;
@@ -369,7 +368,6 @@ namespace CsView
                     if (i >= m_arrayCmpt.Count - 1)
                         w = ClientRectangle.Width - x;
                     rect = new Rectangle(x, y, w, h);
-                    objCmpt = (CmptObj)m_arrayCmpt[i];
                     // Must use the same split as the mouse handlers so that what is drawn matches
                     // what is hit.
                     paintBtn(e.Graphics, rect);
@@ -387,7 +385,6 @@ namespace CsView
                     if (i >= m_arrayCmpt.Count - 1)
                         h = ClientRectangle.Height - y;
                     rect = new Rectangle(x, y, w, h);
-                    objCmpt = (CmptObj)m_arrayCmpt[i];
                     paintBtn(e.Graphics, rect);
                 }
             }

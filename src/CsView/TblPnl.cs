@@ -54,14 +54,14 @@ namespace CsView
             if (ConstDef.nColorBkgnd == 0)
             {
                 colorHead = Color.FromArgb(97, 60, 24);
-                colorLine = Color.FromArgb(171, 134, 99);
-                colorTxt = Color.FromArgb(15, 15, 15);
+                colorTxt = Color.FromArgb(171, 134, 99);
+                colorLine = Color.FromArgb(15, 15, 15);
             }
             else
             {
                 colorHead = Color.FromArgb(158, 195, 231);
-                colorLine = Color.FromArgb(84, 121, 156);
-                colorTxt = Color.FromArgb(240, 240, 240);
+                colorTxt = Color.FromArgb(84, 121, 156);
+                colorLine = Color.FromArgb(240, 240, 240);
             }
                                     
             // The stored background value is forced to full alpha, so a value with no alpha byte
@@ -81,8 +81,7 @@ namespace CsView
                     cmpt = (CmptObj)m_arrayCol[i];
 
                     //항목명 폭 확인 후 보정
-                    SizeF sz = new SizeF();
-                    sz = e.Graphics.MeasureString(cmpt.m_sName, m_font);
+                    SizeF sz = e.Graphics.MeasureString(cmpt.m_sName, m_font);
                     // Width only grows here and never shrinks. The +4 adds a little padding so
                     // text is not flush with the cell edge.
                     cmpt.m_rect.Width = (int)Math.Max(cmpt.m_rect.Width, sz.Width + 4);
@@ -134,7 +133,7 @@ namespace CsView
             }
 
             //헤더
-            Pen penLine = new Pen(colorTxt); //선 색몀
+            Pen penLine = new Pen(colorLine); //선 색몀
             // The header is filled after the rows so it covers any row that scrolled up under it.
             br = new SolidBrush(colorHead); //바탕 색명
             // The header band is m_nCmptH tall, while rows are offset by m_nCapH. These two values
@@ -144,7 +143,7 @@ namespace CsView
 
             // Headers follow the horizontal scroll offset so they stay aligned with the cells.
             nOfstX = m_nOfstH;
-            br = new SolidBrush(colorLine);  // 텍스트 색명
+            br = new SolidBrush(colorTxt);  // 텍스트 색명
             for (i = 0; i < m_arrayCol.Count; i++)
             {
                 objSel = (CmptObj)m_arrayCol[i];
@@ -229,7 +228,7 @@ namespace CsView
         {
             int nTop = m_btnTrackH.m_rect.Top;
             int nThumbW;
-            int nWidth = 17;
+            int nThumbX = 17;
             int nTrackX = this.ClientRectangle.Width - 17;
             int nTrackW = m_btnTrackH.m_rect.Width; //Width
 
@@ -239,9 +238,9 @@ namespace CsView
             if (nScrollW > nTrackX)
             {
                 nThumbW = (nTrackX * nTrackW) / nScrollW;
-                m_btnThumbH.m_rect = new Rectangle(nWidth, nTop, nThumbW, 17);
+                m_btnThumbH.m_rect = new Rectangle(nThumbX, nTop, nThumbW, 17);
             }
-            else m_btnThumbH.m_rect = new Rectangle(nWidth, nTop, 0, 0);
+            else m_btnThumbH.m_rect = new Rectangle(nThumbX, nTop, 0, 0);
         }
         /// <summary>
 		/// 항목 개체를 이 콘트롤에 추가

@@ -133,28 +133,28 @@ namespace CsView
         public void paintStr(System.Drawing.Graphics graph)
         {
             Rectangle rt;
-            SolidBrush fontBk;
+            SolidBrush brushTxt;
             if (this.Enabled == true)
             {
 
                 if (m_nStat == 16)
                 {
-                    fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#212A39")));
+                    brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#212A39")));
                     rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                    graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                    graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
                 }
                 else if (m_nStat == 17 || m_nStat == 18)
                 {
-                    fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#212A39")));
+                    brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#212A39")));
                     rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                    graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                    graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
                 }
             }
             else
             {
-                fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#4B596C")));
+                brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#4B596C")));
                 rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
 
             }
         }
@@ -595,34 +595,34 @@ namespace CsView
         public void paintStr(System.Drawing.Graphics graph)
         {
             Rectangle rt;
-            SolidBrush fontBk;
+            SolidBrush brushTxt;
             if (this.Enabled == true)
             {
 
                 if (m_nStat == 16)
                 {
-                    fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#B6C3D6")));
+                    brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#B6C3D6")));
                     rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                    graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                    graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
                 }
                 else if (m_nStat == 17)
                 {
-                    fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#FFFFFF")));
+                    brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#FFFFFF")));
                     rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                    graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                    graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
                 }
                 else if (m_nStat == 18)
                 {
-                    fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#FFFFFF")));
+                    brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#FFFFFF")));
                     rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                    graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                    graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
                 }
             }
             else
             {
-                fontBk = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#B6C3D6")));
+                brushTxt = new SolidBrush(Color.FromArgb(255, ColorTranslator.FromHtml("#B6C3D6")));
                 rt = new System.Drawing.Rectangle(0, 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
-                graph.DrawString(this.Text, m_font, fontBk, rt, m_fmtC);
+                graph.DrawString(this.Text, m_font, brushTxt, rt, m_fmtC);
 
             }
         }

@@ -272,7 +272,7 @@ namespace CsView
         {
             if (m_imgNorm == null) return;
 
-            int nx, ny;
+            int nx, nMidW;
             Rectangle rt = new Rectangle(0, 0, m_imgNorm.Width, m_imgNorm.Height);
 
             if (Enabled)
@@ -321,8 +321,8 @@ namespace CsView
                 nx = ClientRectangle.Width - 18;
                 rt = new Rectangle(nx, 0, 18, 36);
                 graph.DrawImage(bts, rt, 18, 0, 18, 36, GraphicsUnit.Pixel);
-                ny = ClientRectangle.Width - 36;
-                rt = new Rectangle(18, 0, ny, 36);
+                nMidW = ClientRectangle.Width - 36;
+                rt = new Rectangle(18, 0, nMidW, 36);
                 graph.DrawImage(bts, rt, 18, 0, 1, 36, GraphicsUnit.Pixel);
             }
         }

@@ -89,8 +89,8 @@ namespace DortaRen
 			int nY;
 			Font		fntNormal		= new Font(CsFont.PrivateFont.pfc.Families[0], 14F, GraphicsUnit.Pixel);
 			string		strMessage;
-			Brush		brBackgroundColor = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
-			Rectangle	rect = new Rectangle();
+			Brush		brTxt = new SolidBrush(System.Drawing.ColorTranslator.FromHtml("#D5E2F2"));
+			Rectangle	rect;
 			StringFormat strFormat = new StringFormat();
 			strFormat.FormatFlags = StringFormatFlags.NoWrap;
 			strFormat.Trimming = StringTrimming.EllipsisCharacter;
@@ -103,22 +103,22 @@ namespace DortaRen
 			nY = m_lblTitle.Location.Y + m_lblTitle.Height + 8;
 			rect = new System.Drawing.Rectangle(nX, nY, 456, 20);
 			strMessage = "Roll your camera lens to the starting mark to ensure that the focus and";
-			e.Graphics.DrawString(strMessage, fntNormal, brBackgroundColor, rect, strFormat);
+			e.Graphics.DrawString(strMessage, fntNormal, brTxt, rect, strFormat);
 
 			nY = m_lblTitle.Location.Y + m_lblTitle.Height + 8 + 25;
 			rect = new System.Drawing.Rectangle(nX, nY, 456, 20);
 			strMessage = "zoom rings are in the default position, then zero your lens encoders";
-			e.Graphics.DrawString(strMessage, fntNormal, brBackgroundColor, rect, strFormat);
+			e.Graphics.DrawString(strMessage, fntNormal, brTxt, rect, strFormat);
 
 			nY = m_lblTitle.Location.Y + m_lblTitle.Height + 8 + 50;
 			rect = new System.Drawing.Rectangle(nX, nY, 456, 20);
 			strMessage = "(shortest focal length and widest field of view). If your camera has an";
-			e.Graphics.DrawString(strMessage, fntNormal, brBackgroundColor, rect, strFormat);
+			e.Graphics.DrawString(strMessage, fntNormal, brTxt, rect, strFormat);
 
 			nY = m_lblTitle.Location.Y + m_lblTitle.Height + 8 + 75;
 			rect = new System.Drawing.Rectangle(nX, nY, 456, 20);
 			strMessage = "encoder alignment button, press it.";
-			e.Graphics.DrawString(strMessage, fntNormal, brBackgroundColor, rect, strFormat);
+			e.Graphics.DrawString(strMessage, fntNormal, brTxt, rect, strFormat);
 
 			// Each paint moves the OK button just under the last text line: 175 + 20 + 16 = 211,
 			// higher than the constructor's 240, and two pixels right of it (224 instead of 222).

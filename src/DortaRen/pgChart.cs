@@ -115,15 +115,15 @@ namespace DortaRen
             int nMiddleVal = (Program.m_ctrl.m_nMaxPixelVal - Program.m_ctrl.m_nMinPixelVal) / 2;
             int nFinalIdx = 0;
             bool bHasMiddle = false;
-            double nDif = 1000;
+            double dDif = 1000;
             for( int j=0;j<lsConnectBlur.Count;j++ )
             {
                 lsStart = lsConnectBlur[j];
                 foreach( int k in lsStart )
                 {
-                    if( Math.Abs(lsBlurInfo[k].nGreyLevel - nMiddleVal) < nDif )
+                    if( Math.Abs(lsBlurInfo[k].nGreyLevel - nMiddleVal) < dDif )
                     {
-                        nDif = Math.Abs(lsBlurInfo[k].nGreyLevel - nMiddleVal);
+                        dDif = Math.Abs(lsBlurInfo[k].nGreyLevel - nMiddleVal);
                         nFinalIdx = j;
                     }
                 }
@@ -588,11 +588,11 @@ namespace DortaRen
             m_lsChart[m_lsChart.Count - 1].Series.Add(seMean1);
             m_lsChart[m_lsChart.Count - 1].Series.Add(seMean2);
             m_lsChart[m_lsChart.Count - 1].Series.Add(seMean3);
-            double nMean1 = Program.m_ctrl.m_lsMean[0];
-            double nMean2 = Program.m_ctrl.m_lsMean[1];
-            double nMean3 = Program.m_ctrl.m_lsMean[2];
+            double dMean1 = Program.m_ctrl.m_lsMean[0];
+            double dMean2 = Program.m_ctrl.m_lsMean[1];
+            double dMean3 = Program.m_ctrl.m_lsMean[2];
             // The title reads samples/mean1-count1/mean2-count2/mean3-count3.
-            m_lsChart[m_lsChart.Count - 1].Titles.Add(lsColor.Count.ToString() + "/" + nMean1.ToString("f1") + "-" + nCntBlurNum.ToString() + "/" + nMean2.ToString("f1") + "-" + nCntCluster2.ToString()+ "/" + nMean3.ToString("f1") + "-" + nCntCluster3.ToString());
+            m_lsChart[m_lsChart.Count - 1].Titles.Add(lsColor.Count.ToString() + "/" + dMean1.ToString("f1") + "-" + nCntBlurNum.ToString() + "/" + dMean2.ToString("f1") + "-" + nCntCluster2.ToString()+ "/" + dMean3.ToString("f1") + "-" + nCntCluster3.ToString());
 
             m_lsChart[m_lsChart.Count - 1].Location = new Point(m_nChartLocationX, m_nChartLocationY);
             m_lsChart[m_lsChart.Count - 1].Size = new Size(m_nChartW, m_nChartH);
