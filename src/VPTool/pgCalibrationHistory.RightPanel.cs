@@ -363,12 +363,11 @@ namespace VPTool
         private void AddFocusMappingData()
         {
             int nTf = m_lblInputFocus.Location.Y + m_lblInputFocus.Height + 16;
-            // Reuses the label instances held in the mapping table instead of the new Label just
-            // created, and only restyles and repositions them.
+            // Restyles and repositions the label instances held in the mapping table; they only
+            // give the row pitch, since M_pnlFocusMapping_Paint draws the rows.
             for (int i = 0; i < Program.m_ctrl.m_lsMappingTbl.Count; i++)
             {
-                Label lblInput = new Label();
-                lblInput = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput;
+                Label lblInput = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput;
                 lblInput.Location = new Point(16, nTf);
                 lblInput.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
                 lblInput.Font = new System.Drawing.Font(PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
@@ -376,8 +375,7 @@ namespace VPTool
                 lblInput.TabIndex = i + 50;
                 lblInput.Text = Program.m_ctrl.m_lsMappingTbl[i].m_lblInput.Text;
 
-                Label lblMapping = new Label();
-                lblMapping = Program.m_ctrl.m_lsMappingTbl[i].m_lblMapping;
+                Label lblMapping = Program.m_ctrl.m_lsMappingTbl[i].m_lblMapping;
                 lblMapping.Location = new Point(m_lblEncoderFMapping.Location.X, nTf - 2);
                 lblMapping.ForeColor = ColorTranslator.FromHtml("#D5E2F2");
                 lblMapping.Font = new System.Drawing.Font(PrivateFont.pfc.Families[0], 14, GraphicsUnit.Pixel);
