@@ -60,7 +60,7 @@ namespace Emgu.CV.Util
 
         public void Dispose()
         {
-            m_lsPoint.Clear();
+            Clear();
         }
     }
 }
