@@ -405,7 +405,7 @@ namespace CsView
                 if(m_nIdxSel == m_nIdxPaint || objCmpt.m_nStat == ConstDef.nStat_Press)
                 {
                     SolidBrush brush1;
-                    brush1 = new SolidBrush(Color.FromArgb(255, Color.FromArgb(ConstDef.nColorBkgnd)));
+                    brush1 = new SolidBrush(ConstDef.nColorBkgnd == 0 ? Color.FromArgb(32, 32, 32) : Color.White);
                     graph.FillRectangle(brush1, rectTab);
                 }
             }
