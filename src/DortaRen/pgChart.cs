@@ -406,7 +406,7 @@ namespace DortaRen
                 // including it. It samples only when the end lies to the right.
                 while ( nStart < nEnd)
                 {
-                    lsColor.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(nStart, (int)(nSpanY * slope) + lsPt[i].p.Y)));
+                    lsColor.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(nStart, (int)(nTmp * slope) + lsPt[i].p.Y)));
                     nStart++;
                     nTmp++;
                 }
@@ -641,7 +641,7 @@ namespace DortaRen
                 int nTmp = 0;
                 while (nStart < nEnd)
                 {
-                    lsColor.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(nStart, (int)(nSpanY * slope) + lsPt[i].p.Y)));
+                    lsColor.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(nStart, (int)(nTmp * slope) + lsPt[i].p.Y)));
                     nStart++;
                     nTmp++;
                 }

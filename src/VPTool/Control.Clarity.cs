@@ -545,7 +545,7 @@ namespace VPTool
                     int countInLoop = 0;
                     for (; start < end; countInLoop++)
                     {
-                        lsSearchCorners.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(start, (int)(width * get_slope) + lsAllPos[i].p.Y)));    //(startX ~ endX, y1~y2, for 0733 corner#1, i = 1
+                        lsSearchCorners.Add(Program.m_ctrl.ArgbToInt(RgbImage.GetPixel(start, (int)(countInLoop * get_slope) + lsAllPos[i].p.Y)));    //(startX ~ endX, y1~y2, for 0733 corner#1, i = 1
                         start++; //next Pixel
                     }
 
@@ -685,7 +685,7 @@ namespace VPTool
                     int countInLoop = 0;
                     for(; start < end; countInLoop++)
                     {
-                        lsSearchCorners.Add(ArgbToInt(RgbImage.GetPixel(start, (int)(width * get_slope) + lsAllPos[i].p.Y)));    //(startX ~ endX, y1~y2, for 0733 corner#1, i = 1
+                        lsSearchCorners.Add(ArgbToInt(RgbImage.GetPixel(start, (int)(countInLoop * get_slope) + lsAllPos[i].p.Y)));    //(startX ~ endX, y1~y2, for 0733 corner#1, i = 1
                         start++; //next Pixel
                     }
 
