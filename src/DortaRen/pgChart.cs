@@ -326,6 +326,8 @@ namespace DortaRen
             Program.m_ctrl.m_nMaxPixelVal = 0;
             Program.m_ctrl.m_nMinPixelVal = 10000;
             Program.m_ctrl.m_nCntBlurTotal = 0;
+            Program.m_ctrl.m_lsclrNum.Clear();
+            Program.m_ctrl.m_dStdDeviation = 0;
             VectorOfPoint cornerPoints = new VectorOfPoint();
             // The corner list must hold m_nChessRow * m_nChessCol points, m_nChessRow per line.
             // calculateClr reads up to index m_nChessCol * m_nChessRow - 1.
@@ -485,6 +487,7 @@ namespace DortaRen
             Program.m_ctrl.m_nMaxPixelVal = 0;
             Program.m_ctrl.m_nMinPixelVal = 10000;
             Program.m_ctrl.m_nCntBlurTotal = 0;
+            Program.m_ctrl.m_lsclrNum.Clear();
             VectorOfPoint cornerPoints = new VectorOfPoint();
             bool bFindChessboardCorners = Program.m_ctrl.FindChessboardCorners(m_bmpSrc, ref cornerPoints, Program.m_ctrl.m_nChessRow, Program.m_ctrl.m_nChessCol);
             if (!bFindChessboardCorners)

@@ -633,6 +633,7 @@ namespace VPTool
                 m_nMinPixelVal = 10000;
                 m_nMaxPixelVal = 0;
                 m_nCntBlurTotal = 0;
+                m_lsclrNum.Clear();
 
                 if (!Program.m_ctrl.chkFirstBlock(cornerPoints))
                 {
