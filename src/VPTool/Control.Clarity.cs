@@ -427,7 +427,8 @@ namespace VPTool
                 for (int j = 0;  j < lsDataTmp.Count; j++)
                 {
                     if (lsDataTmp[j] > Q3 + 5.5 * IQR || lsDataTmp[j] < Q1 - 5.5 * IQR) {
-                        int dataPosInList = data.FindIndex(d => d == lsDataTmp[j]);
+                        int dataPosInList = 0;
+                        while (clustering[dataPosInList] != i || data[dataPosInList] != lsDataTmp[j]) dataPosInList++;
                         clustering[dataPosInList] = third;
                     }
                 }
