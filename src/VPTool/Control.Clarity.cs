@@ -498,7 +498,7 @@ namespace VPTool
                 return 0;
             }
             catch (Exception ex) {
-                return 0;
+                throw;
             }
         }
 
