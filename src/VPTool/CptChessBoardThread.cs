@@ -687,14 +687,13 @@ namespace VPTool
                         b2 = (c2 + 2.018f * e);
 
                         byte* scan = (byte*)dstScan0;
-                        // Values above 255 are clamped. Negative values are mirrored to their
-                        // absolute value, not set to 0. The bitmap's memory order is B, G, R.
-                        scan[idx_dst + 0] = (byte)((b < 0) ? -b : ((b > 255) ? 255 : b));
-                        scan[idx_dst + 1] = (byte)((g < 0) ? -g : ((g > 255) ? 255 : g));
-                        scan[idx_dst + 2] = (byte)((r < 0) ? -r : ((r > 255) ? 255 : r));
-                        scan[idx_dst + 3] = (byte)((b2 < 0) ? -b2 : ((b2 > 255) ? 255 : b2));
-                        scan[idx_dst + 4] = (byte)((g2 < 0) ? -g2 : ((g2 > 255) ? 255 : g2));
-                        scan[idx_dst + 5] = (byte)((r2 < 0) ? -r2 : ((r2 > 255) ? 255 : r2));
+                        // Values are clamped to 0..255. The bitmap's memory order is B, G, R.
+                        scan[idx_dst + 0] = (byte)((b < 0) ? 0 : ((b > 255) ? 255 : b));
+                        scan[idx_dst + 1] = (byte)((g < 0) ? 0 : ((g > 255) ? 255 : g));
+                        scan[idx_dst + 2] = (byte)((r < 0) ? 0 : ((r > 255) ? 255 : r));
+                        scan[idx_dst + 3] = (byte)((b2 < 0) ? 0 : ((b2 > 255) ? 255 : b2));
+                        scan[idx_dst + 4] = (byte)((g2 < 0) ? 0 : ((g2 > 255) ? 255 : g2));
+                        scan[idx_dst + 5] = (byte)((r2 < 0) ? 0 : ((r2 > 255) ? 255 : r2));
                         idx_dst += 6;
                     } // for i
                 } // for j

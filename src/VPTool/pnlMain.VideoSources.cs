@@ -83,11 +83,11 @@ namespace VPTool
                 resizeH = height / nZoomSc;
                 Program.m_ctrl.m_nDisplayResolutionW = resizeW;
                 Program.m_ctrl.m_nDisplayResolutionH = resizeH;
-                // In the reduced path every second row and every fourth source column is visited;
-                // otherwise every row and every second column, which covers one 4-byte group per
-                // two pixels.
-                skipY = 2;
-                skipX = 4;
+                // In the reduced path every nZoomSc-th row and one 4-byte group in every nZoomSc
+                // are visited (factor 2: every second row and fourth column); otherwise every row
+                // and every second column, which covers one 4-byte group per two pixels.
+                skipY = nZoomSc;
+                skipX = 2 * nZoomSc;
             }
             else
             {
@@ -111,10 +111,10 @@ namespace VPTool
                     // Bytes 1 and 3 are luma for the left and right pixel, and bytes 0 and 2 are
                     // the chroma pair both pixels use, Cb then Cr (AJA's 8-bit layout): YUV0 takes
                     // Cr, which the red term uses, and YUV2 Cb, which the blue term uses.
-                    YUV0 = *(((byte*)InBuffer) + 2 + rTIndex + ix * width * (skipY - 1));
-                    YUV1 = *(((byte*)InBuffer) + 1 + rTIndex + ix * width * (skipY - 1));
-                    YUV2 = *(((byte*)InBuffer) + rTIndex + ix * width * (skipY - 1));
-                    YUV3 = *(((byte*)InBuffer) + 3 + rTIndex + ix * width * (skipY - 1));
+                    YUV0 = *(((byte*)InBuffer) + 2 + rTIndex + ix / skipY * (skipY - 1) * 2 * width);
+                    YUV1 = *(((byte*)InBuffer) + 1 + rTIndex + ix / skipY * (skipY - 1) * 2 * width);
+                    YUV2 = *(((byte*)InBuffer) + rTIndex + ix / skipY * (skipY - 1) * 2 * width);
+                    YUV3 = *(((byte*)InBuffer) + 3 + rTIndex + ix / skipY * (skipY - 1) * 2 * width);
                     rTIndex += skipX * 2;
                     // The coefficients are the usual limited-range conversion. Luma is shifted by
                     // 16 and scaled by 1.164, and chroma is centred on 128. For example, Y=235
@@ -138,12 +138,12 @@ namespace VPTool
                     // Each group of two pixels writes six output bytes, three per pixel, one after
                     // another from the start of the locked bitmap, in its memory order B, G, R.
                     byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                    bTextPtr[0] = (byte)(fB1 < 0 ? -fB1 : fB1 > 255 ? 255 : fB1);
-                    bTextPtr[1] = (byte)(fG1 < 0 ? -fG1 : fG1 > 255 ? 255 : fG1);
-                    bTextPtr[2] = (byte)(fR1 < 0 ? -fR1 : fR1 > 255 ? 255 : fR1);
-                    bTextPtr[3] = (byte)(fB2 < 0 ? -fB2 : fB2 > 255 ? 255 : fB2);
-                    bTextPtr[4] = (byte)(fG2 < 0 ? -fG2 : fG2 > 255 ? 255 : fG2);
-                    bTextPtr[5] = (byte)(fR2 < 0 ? -fR2 : fR2 > 255 ? 255 : fR2);
+                    bTextPtr[0] = (byte)(fB1 < 0 ? 0 : fB1 > 255 ? 255 : fB1);
+                    bTextPtr[1] = (byte)(fG1 < 0 ? 0 : fG1 > 255 ? 255 : fG1);
+                    bTextPtr[2] = (byte)(fR1 < 0 ? 0 : fR1 > 255 ? 255 : fR1);
+                    bTextPtr[3] = (byte)(fB2 < 0 ? 0 : fB2 > 255 ? 255 : fB2);
+                    bTextPtr[4] = (byte)(fG2 < 0 ? 0 : fG2 > 255 ? 255 : fG2);
+                    bTextPtr[5] = (byte)(fR2 < 0 ? 0 : fR2 > 255 ? 255 : fR2);
                     wTIndex += 6;
                 }
             }
@@ -249,12 +249,12 @@ namespace VPTool
 
                         // the bitmap's memory order is B, G, R
                         byte* bTextPtr = ((byte*)ptr) + wTIndex;
-                        bTextPtr[0] = (byte)(fB1 < 0 ? -fB1 : fB1 > 255 ? 255 : fB1);
-                        bTextPtr[1] = (byte)(fG1 < 0 ? -fG1 : fG1 > 255 ? 255 : fG1);
-                        bTextPtr[2] = (byte)(fR1 < 0 ? -fR1 : fR1 > 255 ? 255 : fR1);
-                        bTextPtr[3] = (byte)(fB2 < 0 ? -fB2 : fB2 > 255 ? 255 : fB2);
-                        bTextPtr[4] = (byte)(fG2 < 0 ? -fG2 : fG2 > 255 ? 255 : fG2);
-                        bTextPtr[5] = (byte)(fR2 < 0 ? -fR2 : fR2 > 255 ? 255 : fR2);
+                        bTextPtr[0] = (byte)(fB1 < 0 ? 0 : fB1 > 255 ? 255 : fB1);
+                        bTextPtr[1] = (byte)(fG1 < 0 ? 0 : fG1 > 255 ? 255 : fG1);
+                        bTextPtr[2] = (byte)(fR1 < 0 ? 0 : fR1 > 255 ? 255 : fR1);
+                        bTextPtr[3] = (byte)(fB2 < 0 ? 0 : fB2 > 255 ? 255 : fB2);
+                        bTextPtr[4] = (byte)(fG2 < 0 ? 0 : fG2 > 255 ? 255 : fG2);
+                        bTextPtr[5] = (byte)(fR2 < 0 ? 0 : fR2 > 255 ? 255 : fR2);
                         wTIndex += 6;
                     }
                 }
