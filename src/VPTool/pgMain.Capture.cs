@@ -880,7 +880,9 @@ namespace VPTool
             }
 
 
-            // The button shows at most 22 chars, with "..." appended when cut.
+            // The button shows at most 22 chars, with "..." appended when cut; the whole name is
+            // kept in its Tag for lsLblCamContinue, as a cut name matches no device.
+            m_btnCmbVideo.Tag = lbl.Text;
             if (lbl.Text.Length > 22)
             {
                 m_btnCmbVideo.Text = lbl.Text.Substring(0, 22) + "...";
@@ -899,7 +901,7 @@ namespace VPTool
 
         void lsLblCamContinue()
         {
-            string sVideo = m_btnCmbVideo.Text.Trim();
+            string sVideo = ((string)m_btnCmbVideo.Tag ?? m_btnCmbVideo.Text).Trim();
 
             Program.m_ctrl.FormatLine(m_sTAG, "Video source continue working : " + sVideo);
 

@@ -749,8 +749,9 @@ namespace VPTool
                 }
             }
 
-            // Names longer than 22 characters are cut to fit the combo button; lsLblCamContinue
-            // reads this text back, so a cut name will not match any device there.
+            // Names longer than 22 characters are cut to fit the combo button; the whole name is
+            // kept in its Tag for lsLblCamContinue, as a cut name matches no device.
+            m_btnCmbVideo.Tag = lbl.Text;
             if (lbl.Text.Length > 22)
             {
                 m_btnCmbVideo.Text = lbl.Text.Substring(0, 22) + "...";
@@ -775,7 +776,7 @@ namespace VPTool
         /// </summary>
         private void lsLblCamContinue()
         {
-            string sVideo = m_btnCmbVideo.Text.Trim();
+            string sVideo = ((string)m_btnCmbVideo.Tag ?? m_btnCmbVideo.Text).Trim();
             Program.m_ctrl.FormatLine(m_sTAG, "Video source continue working : " + sVideo);
 
             if (DeckLinkDeviceDict.Count != 0 && DeckLinkDeviceDict.ContainsKey(sVideo.Trim()))
