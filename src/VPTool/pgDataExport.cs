@@ -39,6 +39,7 @@ namespace VPTool
         /// Starts paused so the list stays closed until the format button is clicked.
         /// </summary>
         private bool m_bPauseThrd = true;
+        private volatile bool m_bStopThrd = false;
         private SmallPicButton_select m_btnFileFormat = new SmallPicButton_select();
         private System.Windows.Forms.Panel m_pnlFormatList = new System.Windows.Forms.Panel();
         private SmallPicButton_folder m_btnDestFolder = new SmallPicButton_folder();
@@ -611,14 +612,19 @@ namespace VPTool
             TopMost = false;
             base.OnShown(e);
         }
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_bStopThrd = true;
+            base.OnFormClosed(e);
+        }
         /// <summary>
-        /// Loops for as long as it runs. While paused it sleeps 1 ms per pass. While unpaused it
+        /// Loops until the dialog closes. While paused it sleeps 1 ms per pass. While unpaused it
         /// calls setFormatList on the UI thread every pass; Invoke blocks until that call returns.
         /// Exceptions are logged and the loop continues.
         /// </summary>
         private void threadUpdateFormat()
         {
-            while (true)
+            while (!m_bStopThrd)
             {
                 try
                 {
