@@ -503,8 +503,7 @@ namespace VPTool
                     catch (Exception ex) { Program.m_ctrl.FormatLine(m_sTag, ex.ToString()); }
                 }
                 // Calibration parameters and the add-from-history flag are reset on success and on
-                // failure alike. On failure the dialog stays open and only the log records the
-                // exception.
+                // failure alike. On failure the dialog stays open and says the export failed.
                 Program.m_ctrl.ResetAllCalibrationPara();
                 Program.m_ctrl.m_bAddFromHistory = false;
                 DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -517,6 +516,7 @@ namespace VPTool
                 Program.m_ctrl.ResetAllCalibrationPara();
                 Program.m_ctrl.m_bAddFromHistory = false;
                 Program.m_ctrl.FormatLine(m_sTag, ex.ToString());
+                CustomMessageBox.ShowMessage("Export failed.", MessageBoxButtons.OK, "", "", "");
             }
 
         }
