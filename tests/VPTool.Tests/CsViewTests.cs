@@ -61,5 +61,25 @@ namespace VPTool.Tests
             }
             finally { File.Delete(sPath); }
         }
+
+        [Fact]
+        public void TabPnlFillsTheSelectedItemWithThePageColour()
+        {
+            using (var parent = new Panel())
+            using (var tab = new TabPnl { Size = new Size(200, 40) })
+            {
+                parent.Controls.Add(tab);
+                tab.addCmpt(new CmptObj { m_sName = "A" });
+                tab.addCmpt(new CmptObj { m_sName = "B" });
+                tab.clickCmpt(1);
+                using (var bmp = new Bitmap(200, 40))
+                {
+                    tab.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 40));
+                    // dark theme: B, selected, is filled with (32,32,32), not black; (190,20) lies
+                    // in B away from its text and edges
+                    Assert.Equal(Color.FromArgb(32, 32, 32).ToArgb(), bmp.GetPixel(190, 20).ToArgb());
+                }
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
@@ -111,6 +112,10 @@ namespace VPTool.Tests
                 type("taken");
                 Assert.False(btnExport.Enabled);
                 Assert.Equal("File already exists", lblErr.Text);
+
+                // closing the dialog ends its format list thread
+                pg.Close();
+                Assert.True(waitFor(() => field<Task>(pg, "m_taskUpdateFormat").IsCompleted));
             }
             using (var pg = new pgDataExport(""))
             {

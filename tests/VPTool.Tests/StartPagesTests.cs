@@ -46,6 +46,14 @@ namespace VPTool.Tests
             raise(ctl, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
         }
 
+        // as a mouse click on a button does: down, up, then the click
+        private static void press(WinControl ctl)
+        {
+            raise(ctl, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            raise(ctl, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            click(ctl);
+        }
+
         // Runs fnAct while the button sButton of each dialog T that opens is clicked; gives back
         // the dialogs it answered.
         private static List<T> answering<T>(string sButton, Action fnAct) where T : Form =>
@@ -165,17 +173,24 @@ namespace VPTool.Tests
             var pgMain = field<pnlMain>(form, "m_pgMain");
             var pbMulti = field<CsView.CheckedPictureBox>(pgMain, "m_pbRadioBtnMFL");
             var pbSingle = field<CsView.CheckedPictureBox>(pgMain, "m_pbRadioBtnSFL");
+            var btnMulti = field<CsView.VPSecondaryBtn_kpDown>(pgMode, "m_btnMulti");
+            var btnSingle = field<CsView.VPSecondaryBtn_kpDown>(pgMode, "m_btnSingle");
 
-            // multiple focal lengths: Next asks to zero the lens encoder first
+            // multiple focal lengths, chosen after single: only Multi stays pressed (18), Single
+            // is released to normal (16); Next asks to zero the lens encoder first
             form.selectPg(20);
-            click(field<WinControl>(pgMode, "m_btnMulti"));
+            press(btnSingle);
+            press(btnMulti);
+            Assert.Equal(new[] { 18, 16 }, new[] { btnMulti.m_nStat, btnSingle.m_nStat });
             Assert.Single(answering<DortaRen.DlgResetEncoder>("m_btnOK", () => click(field<WinControl>(pgMode, "m_btnNext"))));
             Assert.True(waitFor(() => pgMain.Visible));
             Assert.True(m_ctrl.m_bMultiLensMode);
             Assert.True(pbMulti.Checked && !pbSingle.Checked);
 
+            // single, chosen after multiple: Multi is released
             form.selectPg(20);
-            click(field<WinControl>(pgMode, "m_btnSingle"));
+            press(btnSingle);
+            Assert.Equal(new[] { 16, 18 }, new[] { btnMulti.m_nStat, btnSingle.m_nStat });
             Assert.Empty(answering<DortaRen.DlgResetEncoder>("m_btnOK", () => click(field<WinControl>(pgMode, "m_btnNext"))));
             Assert.True(waitFor(() => pgMain.Visible));
             Assert.False(m_ctrl.m_bMultiLensMode);
