@@ -58,6 +58,35 @@ namespace VPTool.Tests
                 Assert.True(m_ctrl.FindChessboardCorners(bmpSharp, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
                 Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpSharp, corners));
             }
+
+            // a frame whose edges fall between pixels: the capture's check after the clarity check
+            // finds the same grey pixels again, not twice as many
+            using (Bitmap bmpSoft = DrawBoard(640, 480, (x, y) => new PointF(140.5f + 40.3f * (float)x, 120.5f + 40.3f * (float)y)))
+            {
+                Assert.True(m_ctrl.FindChessboardCorners(bmpSoft, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+                m_ctrl.chkClarity(bmpSoft, corners);
+                int nGrey = m_ctrl.m_lsclrNum.Count;
+                Assert.NotEqual(0, nGrey);
+                m_ctrl.chkClarityAdv(bmpSoft, corners);
+                Assert.Equal(nGrey, m_ctrl.m_lsclrNum.Count);
+            }
+
+            // a sharp board leaning down to the right, its columns on whole pixels, from a 1920 wide
+            // camera: the samples follow each row of squares down its slant, so it is clear enough
+            m_ctrl.m_nDisplayResolutionW = 1920;
+            using (Bitmap bmpLeaning = DrawBoard(640, 480, (x, y) => new PointF(100 + 40 * (float)x, 60 + 20 * (float)x + 16 * (float)y)))
+            {
+                Assert.True(m_ctrl.FindChessboardCorners(bmpLeaning, ref corners, m_ctrl.m_nChessRow, m_ctrl.m_nChessCol));
+                Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarity(bmpLeaning, corners));
+                Assert.Equal((int)enErrorFailed.None, m_ctrl.chkClarityAdv(bmpLeaning, corners));
+            }
+
+            // one segment's grey levels: 20 black, two a little lighter, 20 mid grey, 20 white. The
+            // black ones do not spread, so both lighter ones lie far out and join the mid grey ones
+            List<int> lsGrey = Enumerable.Repeat(10, 20).Concat(new[] { 40, 40 }).Concat(Enumerable.Repeat(128, 20)).Concat(Enumerable.Repeat(250, 20)).ToList();
+            int[] anCluster = m_ctrl.doKMeans(lsGrey);
+            Assert.Equal(anCluster[22], anCluster[20]);
+            Assert.Equal(anCluster[22], anCluster[21]);
         }
 
         [Fact]

@@ -143,12 +143,14 @@ namespace VPTool.Tests
         /// still draws the thumbnails of pictures, and it keeps the last folder in the user's
         /// ~/.mono/mwf_config.
         /// </summary>
-        private static void loadBoard(pgChart pg, float fX, float fY, float fSquare)
+        private static void loadBoard(pgChart pg, Func<double, double, PointF> toPixel)
         {
-            Func<double, double, PointF> toPixel = (x, y) => new PointF(fX + fSquare * (float)x, fY + fSquare * (float)y);
             pg.GetType().GetField("m_bmpSrc", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pg,
                 ControlTests.DrawBoard(640, 480, toPixel));
         }
+
+        private static void loadBoard(pgChart pg, float fX, float fY, float fSquare) =>
+            loadBoard(pg, (x, y) => new PointF(fX + fSquare * (float)x, fY + fSquare * (float)y));
 
         [Fact]
         public void ClarityToolTestsAPictureOfTheBoardAndClustersItsGreyLevels()
@@ -169,6 +171,15 @@ namespace VPTool.Tests
                 Assert.Equal(35, pg.Controls.OfType<Chart>().Count());
                 Assert.Equal(new[] { "255", "0", "0", "0.000" }, new[] { "m_txtMaxBlur", "m_txtMinBlur", "m_txtTotalBlur", "m_txtStdDev" }.Select(text));
 
+                // a sharp board leaning down to the right, its columns on whole pixels: the samples
+                // follow each row of squares down its slant and meet no slanted edge
+                loadBoard(pg, (x, y) => new PointF(100 + 40 * (float)x, 60 + 20 * (float)x + 16 * (float)y));
+                call(pg, "m_btnTest_Click", null, EventArgs.Empty);
+                Assert.Equal(new[] { "255", "0", "0" }, new[] { "m_txtMaxBlur", "m_txtMinBlur", "m_txtTotalBlur" }.Select(text));
+                // and Clustering finds only black and white there
+                call(pg, "m_btnClustering_Click", null, EventArgs.Empty);
+                Assert.DoesNotContain(pg.Controls.OfType<Chart>().SelectMany(c => c.Series.Take(3)).SelectMany(se => se.Points), pt => pt.Y != 0 && pt.Y != 255);
+
                 // and one whose edges fall between pixels
                 loadBoard(pg, 140.5f, 120.5f, 40.3f);
                 call(pg, "m_btnTest_Click", null, EventArgs.Empty);
@@ -177,6 +188,7 @@ namespace VPTool.Tests
                 Assert.NotEqual(0, nBlur);
                 Assert.Equal(nBlur.ToString(), text("m_txtTotalBlur"));
                 Assert.Equal(((double)nBlur / 35).ToString("f3"), text("m_txtAvgTotalBlur"));
+                string sStdDev = text("m_txtStdDev");
 
                 // Clustering: black, white and the grey between them, each group near its mean
                 call(pg, "m_btnClustering_Click", null, EventArgs.Empty);
@@ -192,6 +204,15 @@ namespace VPTool.Tests
                         Assert.All(c.Series[k].Points, pt => Assert.InRange(pt.Y, adMean[k] - 30, adMean[k] + 30));
                     Assert.Equal(int.Parse(asTitle[0]), c.Series.Take(3).Sum(se => se.Points.Count));
                 });
+
+                // the deviation is the picture's own: testing another picture in between leaves
+                // this one's as it was
+                loadBoard(pg, 140.25f, 120.75f, 40.6f);
+                call(pg, "m_btnTest_Click", null, EventArgs.Empty);
+                Assert.NotEqual(sStdDev, text("m_txtStdDev"));
+                loadBoard(pg, 140.5f, 120.5f, 40.3f);
+                call(pg, "m_btnTest_Click", null, EventArgs.Empty);
+                Assert.Equal(sStdDev, text("m_txtStdDev"));
             }
         }
         #endregion
