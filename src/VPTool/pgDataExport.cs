@@ -470,13 +470,15 @@ namespace VPTool
                 if (m_btnFileFormat.Text == supportedFormat[0])
                 {
                     Program.m_ctrl.m_sExportLensFileName = "UE5_1_" + Program.m_ctrl.m_sExportLensFileName;
-                    Program.m_ctrl.writeResultJson_UE50_51_addEncoder_LinearRegression(enExportEngine.UE51);
+                    if (!Program.m_ctrl.writeResultJson_UE50_51_addEncoder_LinearRegression(enExportEngine.UE51))
+                        throw new IOException("The lens file was not written.");
                     Program.m_ctrl.writeResultJson_UE50_51_addEncoder_originCurve(enExportEngine.UE51);
                 }
                 else if (m_btnFileFormat.Text == supportedFormat[1])
                 {
                     Program.m_ctrl.m_sExportLensFileName = "UE5_0_" + Program.m_ctrl.m_sExportLensFileName;
-                    Program.m_ctrl.writeResultJson_UE50_51_addEncoder_LinearRegression(enExportEngine.UE50);
+                    if (!Program.m_ctrl.writeResultJson_UE50_51_addEncoder_LinearRegression(enExportEngine.UE50))
+                        throw new IOException("The lens file was not written.");
                     Program.m_ctrl.writeResultJson_UE50_51_addEncoder_originCurve(enExportEngine.UE50);
 
                 }
