@@ -47,7 +47,20 @@ namespace VPTool.Tests
             List<double> d = cr.m_lsDistort;
             Assert.Equal(string.Join(", ", 0, 120, d[0], d[1], d[4], d[2], d[3]), (string)tables[3]["data"]);
 
-            // The export resets the calibration, so the result is loaded again.
+            // The export resets the calibration, so the result is loaded again. Into a folder that
+            // is gone, the export says it failed and the dialog stays open.
+            m_ctrl.m_sExportLensFilePath = sExportDir + "\\gone";
+            loadSingleResult(makeResult(120, 0.88));
+            using (var pg = new pgDataExport(""))
+            {
+                field<CustomTextBox>(pg, "m_txtFileName").Text = "lensA";
+                field<Button>(pg, "m_btnFileFormat").Text = " .ulens (Unreal 5.1)";
+                List<Form> lsShown = answering(new Dictionary<Type, Action<Form>> { { typeof(CustomMessageBoxOk), frm => frm.Close() } },
+                    () => call(pg, "M_btnExport_Click", pg, EventArgs.Empty));
+                Assert.Single(lsShown);
+                Assert.NotEqual(DialogResult.OK, pg.DialogResult);
+            }
+
             m_ctrl.m_sExportLensFilePath = sExportDir;
             loadSingleResult(makeResult(120, 0.88));
             export("", "lensA", " .xml (Aximmetry)");
