@@ -257,9 +257,10 @@ namespace CsView
 
     public class VPSecondaryBtn_kpDown : System.Windows.Forms.Button
     {
-        // the kept-down state (18) that a caller sets to show the choice made
+        // the states a caller sets to show the choice made: normal (16) and kept down (18)
         public enum emCurStat
         {
+            NORM = 16,
             PRESS = 18
         }
 

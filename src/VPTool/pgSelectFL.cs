@@ -74,7 +74,7 @@ namespace VPTool
         {
             m_bMultipleLens = true;
             m_btnNext.Enabled = true;
-            m_btnSingle.setCurStat(16);
+            m_btnSingle.setCurStat((int)CsView.VPSecondaryBtn_kpDown.emCurStat.NORM);
             m_btnSingle.Invalidate();
         }
 
@@ -82,7 +82,7 @@ namespace VPTool
         {
             m_bMultipleLens = false;
             m_btnNext.Enabled = true;
-            m_btnMulti.setCurStat(16);
+            m_btnMulti.setCurStat((int)CsView.VPSecondaryBtn_kpDown.emCurStat.NORM);
             m_btnMulti.Invalidate();
         }
 

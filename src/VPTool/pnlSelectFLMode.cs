@@ -61,9 +61,9 @@ namespace VPTool
             m_bMultipleLens = true;
             // Next starts disabled and becomes usable once either mode has been clicked.
             m_btnNext.Enabled = true;
-            // Selecting one mode releases the other button (16, its normal state), and
-            // Invalidate repaints it at once.
-            m_btnSingle.setCurStat(16);
+            // Selecting one mode puts the other button back to its normal state, and Invalidate
+            // repaints it at once.
+            m_btnSingle.setCurStat((int)CsView.VPSecondaryBtn_kpDown.emCurStat.NORM);
             m_btnSingle.Invalidate();
         }
 
@@ -71,7 +71,7 @@ namespace VPTool
         {
             m_bMultipleLens = false;
             m_btnNext.Enabled = true;
-            m_btnMulti.setCurStat(16);
+            m_btnMulti.setCurStat((int)CsView.VPSecondaryBtn_kpDown.emCurStat.NORM);
             m_btnMulti.Invalidate();
         }
 
